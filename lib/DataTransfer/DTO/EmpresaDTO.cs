@@ -1,0 +1,14 @@
+namespace DataTransfer.DTO
+{
+    /// <summary>
+    /// A company (or rural producer) of the group.
+    /// </summary>
+    public class EmpresaDTO
+    {
+        public int Id { get; set; }
+        public string Nome { get; set; }
+        public string RazaoSocial { get; set; }
+        public string CnpjCpf { get; set; }
+        public bool Ativa { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+namespace DataTransfer.DTO
+{
+    /// <summary>
+    /// What a save answers: the record's id and its new version stamp.
+    /// </summary>
+    public class IdentificadorDTO
+    {
+        public int Id { get; set; }
+        public string TimeStamp { get; set; }
+    }
+}

@@ -1,0 +1,66 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+
+namespace Infra.Type
+{
+    public enum ColumnSortOrder { Ascending, Descending }
+
+    /// <summary>
+    /// A BindingList that sorts by property name (toggling the direction on the same property)
+    /// and searches the rows' text.
+    /// </summary>
+    public class ExtendedBindingList<T> : BindingList<T>
+    {
+        string ultimaPropriedade;
+        ListSortDirection direcao;
+
+        public ExtendedBindingList() { }
+
+        public ExtendedBindingList(IList<T> itens) : base(new List<T>(itens)) { }
+
+        public int LastIndex => Count - 1;
+
+        public void AddItem(T item) => Add(item);
+
+        public void InsertNewItem(int indice, T item) => InsertItem(indice, item);
+
+        public new void RemoveItem(int indice) => RemoveAt(indice);
+
+        public void ClearAll() => Clear();
+
+        public void Replace(IEnumerable<T> itens)
+        {
+            var ativo = RaiseListChangedEvents;
+            RaiseListChangedEvents = false;
+            Clear();
+            foreach (var item in itens)
+                Add(item);
+            RaiseListChangedEvents = ativo;
+            ResetBindings();
+        }
+
+        public void Sort(string propriedade)
+        {
+            direcao = propriedade == ultimaPropriedade && direcao == ListSortDirection.Ascending
+                ? ListSortDirection.Descending : ListSortDirection.Ascending;
+            Sort(propriedade, direcao);
+        }
+
+        public void Sort(string propriedade, ColumnSortOrder ordem)
+            => Sort(propriedade, ordem == ColumnSortOrder.Ascending ? ListSortDirection.Ascending : ListSortDirection.Descending);
+
+        public void Sort(string propriedade, ListSortDirection direcao)
+        {
+            var info = typeof(T).GetProperty(propriedade);
+            if (info == null)
+                return;
+            ultimaPropriedade = propriedade;
+            this.direcao = direcao;
+            var ordenados = direcao == ListSortDirection.Ascending
+                ? this.OrderBy(i => info.GetValue(i)).ToList()
+                : this.OrderByDescending(i => info.GetValue(i)).ToList();
+            Replace(ordenados);
+        }
+    }
+}
