@@ -31,6 +31,21 @@ namespace GarraNo
         ToolStripMenuItem Entrada(string texto, Func<Form> tela)
             => new ToolStripMenuItem(texto, null, (s, e) => Abre(tela));
 
+        /// <summary>
+        /// A menu entry that opens a WPF screen (a UserControl taking its owner's handle) hosted in
+        /// a child window. Under Mono, which has no WPF, the hosting fails and the program shows
+        /// the error instead.
+        /// </summary>
+        ToolStripMenuItem EntradaWpf(string texto, Func<IntPtr, object> tela)
+            => new ToolStripMenuItem(texto, null, (s, e) => Abre(() => Hospeda(texto, tela)));
+
+        Form Hospeda(string titulo, Func<IntPtr, object> tela)
+        {
+            var form = new Form { Text = titulo, ClientSize = new System.Drawing.Size(1100, 650) };
+            form.Controls.Add(new System.Windows.Forms.Integration.ElementHost { Dock = DockStyle.Fill, Child = (System.Windows.UIElement)tela(form.Handle) });
+            return form;
+        }
+
         void Abre(Func<Form> tela)
         {
             try

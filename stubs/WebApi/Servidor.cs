@@ -51,7 +51,12 @@ namespace WebApi
         public Servidor(string endereco, string arquivoDeDados)
         {
             listener.Prefixes.Add(endereco.EndsWith("/") ? endereco : endereco + "/");
-            rotas = new Rotas(JsonConvert.DeserializeObject<Dados>(File.ReadAllText(arquivoDeDados)));
+            // dados.json holds the first records; each dados.*.json beside it adds the records of
+            // one area of the ERP.
+            var dados = JsonConvert.DeserializeObject<Dados>(File.ReadAllText(arquivoDeDados));
+            foreach (var arquivo in Directory.GetFiles(Path.GetDirectoryName(arquivoDeDados), "dados.*.json").OrderBy(a => a))
+                JsonConvert.PopulateObject(File.ReadAllText(arquivo), dados);
+            rotas = new Rotas(dados);
             tabela = typeof(Rotas).GetMethods()
                 .SelectMany(m => m.GetCustomAttributes<RotaAttribute>().Select(r => (r, m)))
                 .OrderByDescending(t => t.r.Caminho.Length).ToList();

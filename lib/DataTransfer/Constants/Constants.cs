@@ -5,7 +5,7 @@ namespace Constants
     /// <summary>
     /// The fixed lists of options that the screens offer.
     /// </summary>
-    public static class Constants
+    public static partial class Constants
     {
         public static class AmbientesNFe { public static List<string> Ambientes => new List<string> { "Produção", "Homologação" }; }
         public static class AmbientesMDFe { public static List<string> Ambientes => new List<string> { "Produção", "Homologação" }; }

@@ -18,11 +18,20 @@ namespace Domain.selectable
 
     public class SelectableList : List<SelectableItem>
     {
-        public static SelectableList Copy(SelectableList origem)
+        public SelectableList Clone()
         {
             var copia = new SelectableList();
-            copia.AddRange(origem.Select(i => new SelectableItem { Id = i.Id, Caption = i.Caption, Objeto = i.Objeto, IsSelected = i.IsSelected }));
+            copia.AddRange(this.Select(i => new SelectableItem { Id = i.Id, Caption = i.Caption, Objeto = i.Objeto, IsSelected = i.IsSelected }));
             return copia;
+        }
+
+        /// <summary>
+        /// Copies the choices of the origin into the destination, which keeps its identity.
+        /// </summary>
+        public static void Copy(SelectableList origem, SelectableList destino)
+        {
+            destino.Clear();
+            destino.AddRange(origem);
         }
     }
 

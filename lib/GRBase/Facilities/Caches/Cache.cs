@@ -5,7 +5,7 @@ namespace Facilities.Caches
     /// <summary>
     /// The shared caches of the server's reference lists.
     /// </summary>
-    public static class Cache
+    public static partial class Cache
     {
         public static EmpresaCache EmpresaCache { get; } = new EmpresaCache();
 

@@ -8,7 +8,7 @@ namespace Facilities.Caches
     /// <summary>
     /// Lists read from the server on first use; setting one to null makes the next reader reload it.
     /// </summary>
-    public static class CacheLocal
+    public static partial class CacheLocal
     {
         static List<InscricaoEstadualDTO> inscricoesEstaduais;
 

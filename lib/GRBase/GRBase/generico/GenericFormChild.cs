@@ -10,7 +10,7 @@ namespace GRBase.generico
     /// Base of the screens opened from the main window: the IView messages, cursors and common
     /// dialogs, and the hooks that each screen overrides to bind its data and permissions.
     /// </summary>
-    public class GenericFormChild : Form, IView
+    public partial class GenericFormChild : Form, IView
     {
         public virtual void AtribuiPermissoes() { }
         public virtual void AtribuiDataSources() { }

@@ -6,7 +6,7 @@ namespace GRBase.generico
     /// <summary>
     /// What a view model asks of its screen: messages, cursors, closing and the common dialogs.
     /// </summary>
-    public interface IView
+    public partial interface IView
     {
         void showMessage(Exception ex);
         void showMessage(string mensagem);

@@ -1,0 +1,34 @@
+using System;
+using System.Windows.Forms;
+using GRBase.Interfaces;
+using Presentation.Infra.Context;
+
+namespace GRBase
+{
+    /// <summary>
+    /// The screens' IViewServices: the program's message boxes and the wait cursor.
+    /// </summary>
+    public class ViewServices : IViewServices
+    {
+        public void ShowError(Exception ex) => ShowError(ex.Message);
+
+        public void ShowError(string mensagem)
+        {
+            ShowDefaultCursor();
+            MessageBox.Show(mensagem, Context.NomeDoAplicativo, MessageBoxButtons.OK, MessageBoxIcon.Error);
+        }
+
+        public void ShowInfo(string mensagem)
+        {
+            ShowDefaultCursor();
+            MessageBox.Show(mensagem, Context.NomeDoAplicativo, MessageBoxButtons.OK, MessageBoxIcon.Information);
+        }
+
+        public void ShowWaitCursor() => Cursor.Current = Cursors.WaitCursor;
+
+        public void ShowDefaultCursor() => Cursor.Current = Cursors.Default;
+
+        public bool Confirm(string pergunta)
+            => MessageBox.Show(pergunta, Context.NomeDoAplicativo, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes;
+    }
+}

@@ -1,0 +1,92 @@
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using System.Linq;
+
+namespace Presentation.Infra.Collections
+{
+    /// <summary>
+    /// An ObservableCollection that sorts by property name (toggling the direction on the same
+    /// property) and filters its rows by a text. The int arguments give how many rows at the end
+    /// (totals) stay in place.
+    /// </summary>
+    public class ExtendedObservableCollection<T> : ObservableCollection<T>
+    {
+        List<T> todos = new List<T>();
+        string ultimaPropriedade;
+
+        public ListSortDirection SortDirection { get; private set; } = ListSortDirection.Ascending;
+
+        public int LastIndex => Count - 1;
+
+        public void AddItem(T item) { todos.Add(item); Add(item); }
+
+        public void InsertNewItem(int indice, T item) { todos.Insert(System.Math.Min(indice, todos.Count), item); Insert(indice, item); }
+
+        public new void RemoveItem(int indice) { todos.Remove(this[indice]); RemoveAt(indice); }
+
+        public void ClearAll() { todos.Clear(); Clear(); }
+
+        public void Replace(IEnumerable<T> itens)
+        {
+            todos = itens.ToList();
+            mostra(todos);
+        }
+
+        public void Sort(string propriedade) => Sort(propriedade, 0);
+
+        public void Sort(string propriedade, int linhasFixas)
+        {
+            SortDirection = propriedade == ultimaPropriedade && SortDirection == ListSortDirection.Ascending
+                ? ListSortDirection.Descending : ListSortDirection.Ascending;
+            ordena(propriedade, SortDirection, linhasFixas);
+        }
+
+        public void Sort(string propriedade, ListSortDirection direcao) => ordena(propriedade, direcao, 0);
+
+        /// <summary>
+        /// Shows only the rows in which some property's text holds the text searched; an empty
+        /// text shows every row again.
+        /// </summary>
+        public void Search(string texto) => Search(texto, 0);
+
+        public void Search(string texto, int linhasFixas)
+            => Search(typeof(T).GetProperties().Where(p => p.GetIndexParameters().Length == 0).Select(p => p.Name).ToList(), texto, linhasFixas);
+
+        public void Search(List<string> propriedades, string texto) => Search(propriedades, texto, 0);
+
+        void Search(List<string> propriedades, string texto, int linhasFixas)
+        {
+            if (string.IsNullOrEmpty(texto)) { mostra(todos); return; }
+            var infos = propriedades.Select(p => typeof(T).GetProperty(p)).Where(p => p != null).ToList();
+            var corpo = todos.Take(todos.Count - linhasFixas)
+                .Where(i => infos.Any(p => (p.GetValue(i)?.ToString() ?? string.Empty).IndexOf(texto, System.StringComparison.CurrentCultureIgnoreCase) >= 0));
+            mostra(corpo.Concat(todos.Skip(todos.Count - linhasFixas)).ToList());
+        }
+
+        void ordena(string propriedade, ListSortDirection direcao, int linhasFixas)
+        {
+            var info = typeof(T).GetProperty(propriedade);
+            if (info == null)
+                return;
+            ultimaPropriedade = propriedade;
+            SortDirection = direcao;
+            var fixas = this.Skip(Count - linhasFixas).ToList();
+            var corpo = this.Take(Count - linhasFixas);
+            corpo = direcao == ListSortDirection.Ascending ? corpo.OrderBy(i => info.GetValue(i)) : corpo.OrderByDescending(i => info.GetValue(i));
+            var ordenados = corpo.Concat(fixas).ToList();
+            todos = todos.Except(ordenados).Concat(ordenados).ToList();
+            mostra(ordenados);
+        }
+
+        void mostra(List<T> itens)
+        {
+            Items.Clear();
+            foreach (var item in itens)
+                Items.Add(item);
+            OnPropertyChanged(new PropertyChangedEventArgs("Count"));
+            OnPropertyChanged(new PropertyChangedEventArgs("Item[]"));
+            OnCollectionChanged(new System.Collections.Specialized.NotifyCollectionChangedEventArgs(System.Collections.Specialized.NotifyCollectionChangedAction.Reset));
+        }
+    }
+}
