@@ -6,7 +6,7 @@ namespace Facilities.classes
     /// <summary>
     /// The columns that the user hid on each screen, kept as a preference named after the screen.
     /// </summary>
-    public static class PreferenciasDeColunasCache
+    public static partial class PreferenciasDeColunasCache
     {
         static string chave(string nomeDoFormulario) => "ColunasOcultas." + nomeDoFormulario;
 

@@ -25,6 +25,8 @@ namespace Presentation.Infra.Collections
 
         public new void RemoveItem(int indice) { todos.Remove(this[indice]); RemoveAt(indice); }
 
+        public void RemoveItem(T item) { todos.Remove(item); Remove(item); }
+
         public void ClearAll() { todos.Clear(); Clear(); }
 
         public void Replace(IEnumerable<T> itens)
