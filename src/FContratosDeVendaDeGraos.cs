@@ -9,15 +9,12 @@ using Domain.selectable;
 using ExcelUtility;
 using Facilities.Caches;
 using Facilities.classes;
-using Facilities.Coordenadas;
 using GRBase.generico;
 using GRBase.selecao;
 using GRBase.servicos;
 using GarraNo.Properties;
 using GarraNo.Views;
-using Infra.exceptions;
 using Presentation.Infra.Context;
-using Presentation.Infra.ErrorReport;
 using Presentation.Infra.Images;
 using WebserviceClients.Rest;
 using WebserviceClients.Services;
@@ -288,7 +285,7 @@ namespace GarraNo
                     Tipo = TipoDeContratoDeVendaDeGraos.PrecoFixo
                 };
 
-                var view = new ContratoDeVendaDeGraosView(contrato);
+                var view = new ContratoDeVendaDeGraosView(contrato, false);
                 if (view.ShowDialog() != DialogResult.OK)
                     return;
 
@@ -316,7 +313,7 @@ namespace GarraNo
                 int i = grid.SelectedRows[0].Index;
                 var item = grid.Rows[i].DataBoundItem as Contrato;
                 var contrato = Vendas.ConsultaContrato(Login.SessionId, item.Id);
-                var view = new ContratoDeVendaDeGraosView(contrato);
+                var view = new ContratoDeVendaDeGraosView(contrato, false);
                 if (view.ShowDialog() != DialogResult.OK)
                     return;
                 adapta(contrato, item);

@@ -1,11 +1,11 @@
-using Facilities.Caches;
+using CacheLocal = Facilities.Caches.CacheLocal;
 using Facilities.classes;
 using GRBase.generico;
 using GRBase.viewModel;
 using Infra.Type;
 using Services = WebserviceClients.Services;
 using Infra.TypeExtension;
-using Facilities.Caches.Cache;
+using static Facilities.Caches.Cache;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -307,8 +307,8 @@ namespace GarraNo.ViewModels
                     }
                 }
 
-                // This call and the one in finally look the same; they act as a pair around the
-                // service call, so the finally block runs even when validation or the save fails.
+                // This call and the one in finally act as a pair around the service call, so the
+                // cursor is restored even when validation or the save fails.
                 view.showWaitCursor();
                 var id = Services.Vendas.SalvaContrato(Login.SessionId, Contrato);
                 // Id and TimeStamp returned by the service are written back, so a later save of
@@ -336,7 +336,7 @@ namespace GarraNo.ViewModels
             }
             finally
             {
-                view.showWaitCursor();
+                view.showDefaultCursor();
             }
         }
 

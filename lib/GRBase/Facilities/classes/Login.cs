@@ -37,6 +37,9 @@ namespace Facilities.classes
         public static int? GetPreferenciaAsInt(string chave, int? padrao = null)
             => int.TryParse(GetPreferencia(chave), out var valor) ? valor : padrao;
 
+        public static int GetPreferenciaAsInt(string chave, int padrao)
+            => int.TryParse(GetPreferencia(chave), out var valor) ? valor : padrao;
+
         public static bool GetPreferenciaAsBool(string chave, bool padrao = false)
             => bool.TryParse(GetPreferencia(chave), out var valor) ? valor : padrao;
 

@@ -27,6 +27,8 @@ namespace Infra.Type
 
         public new void RemoveItem(int indice) => RemoveAt(indice);
 
+        public void RemoveItem(T item) => Remove(item);
+
         public void ClearAll() => Clear();
 
         public void Replace(IEnumerable<T> itens)

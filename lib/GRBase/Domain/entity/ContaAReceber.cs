@@ -1,0 +1,22 @@
+using System;
+
+namespace Domain.entity
+{
+    /// <summary>
+    /// A receivable (título a receber) of the finance module, with the document that generated it.
+    /// </summary>
+    public class ContaAReceber
+    {
+        public int Id { get; set; }
+        public string Origem { get; set; }
+        public int? IdOrigem { get; set; }
+        public int IdCliente { get; set; }
+        public string NomeDoCliente { get; set; }
+        public DateTime DataVencimento { get; set; }
+        public string Tipo { get; set; }
+        public string NumeroDocumento { get; set; }
+        public string NumeroParcela { get; set; }
+        public decimal ValorPrincipal { get; set; }
+        public decimal ValorRecebido { get; set; }
+    }
+}

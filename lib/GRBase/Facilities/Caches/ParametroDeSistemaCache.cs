@@ -1,0 +1,37 @@
+using System.Collections.Generic;
+using WebserviceClients.Rest;
+
+namespace Facilities.Caches
+{
+    public static partial class Cache
+    {
+        public static ParametroDeSistemaCache ParametroDeSistemaCache { get; } = new ParametroDeSistemaCache();
+    }
+
+    /// <summary>
+    /// The system's parameters (name and value) as the server keeps them.
+    /// </summary>
+    public class ParametroDeSistemaCache : CacheBase
+    {
+        Dictionary<string, string> parametros;
+
+        public string ValorDeParametro(string nome)
+        {
+            if (parametros == null) Carrega();
+            return parametros.TryGetValue(nome, out var valor) ? valor : null;
+        }
+
+        public bool ValorDeParametroAsBool(string nome) => bool.TryParse(ValorDeParametro(nome), out var valor) && valor;
+
+        /// <summary>
+        /// The agricultural vertical of the ERP (grain contracts, crops) is in use.
+        /// </summary>
+        public bool IsVerticalAgricola => ValorDeParametroAsBool("VERTICAL_AGRICOLA");
+
+        public bool IsAvisarSobreVencimentoDeContasAReceberEmFinalDeSemana => ValorDeParametroAsBool("AVISAR_SOBRE_VENCIMENTO_DE_CONTAS_A_RECEBER_EM_FINAL_DE_SEMANA");
+
+        public bool IsAceitarVencimentosDeContasAReceberEmFinalDeSemana => ValorDeParametroAsBool("ACEITAR_VENCIMENTOS_DE_CONTAS_A_RECEBER_EM_FINAL_DE_SEMANA");
+
+        public override void Carrega() => parametros = RestClient.Get<Dictionary<string, string>>("AdministracaoAPI/ParametrosDeSistema");
+    }
+}
