@@ -95,6 +95,7 @@ namespace GarraNo.Tests
             Assert.True(consulta.IsModoConsulta);
             Assert.Equal("Frete CIF", consulta.Observacoes);
             Assert.Equal(600m, consulta.VolumeNegociadoSacas);
+            using (var tela = new ContratoDeVendaDeGraosView(consulta.Contrato, true)) tela.Show();
 
             Vendas.ExcluiContrato(null, id);
             Assert.DoesNotContain(contratosDoAno(2), c => c.Id == id);
@@ -192,6 +193,7 @@ namespace GarraNo.Tests
             var vm = new ContasAReceberDeContratoDeVendaDeGraosViewModel(view, 1);
             Assert.Equal(new[] { "1/2", "2/2", null }, vm.ContasAReceber.Select(c => c.NumeroParcela));
             Assert.Equal(1325000m, vm.ContasAReceber.Last().ValorPrincipal);
+            using (var tela = new ContasAReceberDeContratoDeVendaDeGraosView(1)) tela.Show();
 
             vm.Altera(0);
             vm.Exclui(1);
