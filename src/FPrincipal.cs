@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using Facilities.classes;
+using GarraNo.UserControls;
 using GarraNo.Views;
 using Presentation.Infra.Context;
 
@@ -20,6 +21,9 @@ namespace GarraNo
             var menu = new MenuStrip();
             var vendas = new ToolStripMenuItem("Vendas");
             vendas.DropDownItems.Add(Entrada("136 - Inscrições estaduais", () => new InscricoesEstaduaisView()));
+            vendas.DropDownItems.Add(EntradaWpf("250 - Condutores", h => new CondutoresView(h)));
+            vendas.DropDownItems.Add(EntradaWpf("251 - Veículos", h => new VeiculosView(h)));
+            vendas.DropDownItems.Add(EntradaWpf("252 - Proprietários de veículos", h => new ProprietariosDeVeiculosView(h)));
             menu.Items.Add(vendas);
             MainMenuStrip = menu;
             Controls.Add(menu);

@@ -1,8 +1,8 @@
 using DataTransfer.DTO;
 using Facilities.Caches;
 using Facilities.classes;
-using IxsaVan.Interfaces;
-using IxsaVan.viewModel;
+using GRBase.Interfaces;
+using GRBase.viewModel;
 using Infra.TypeExtension;
 using Presentation.Infra.Collections;
 using System;

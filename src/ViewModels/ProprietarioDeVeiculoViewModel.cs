@@ -7,7 +7,6 @@ using DataTransfer.DTO;
 using Facilities.Caches;
 using Facilities.classes;
 using GRBase.Interfaces;
-using GRBase.messages;
 using GRBase.viewModel;
 using Infra.Service;
 using Infra.TypeExtension;

@@ -4,8 +4,8 @@ using System.Linq;
 using DataTransfer.DTO;
 using Facilities.Caches;
 using Facilities.classes;
-using IxsaVan.Interfaces;
-using IxsaVan.viewModel;
+using GRBase.Interfaces;
+using GRBase.viewModel;
 using Presentation.Infra.Collections;
 using WebserviceClients.Services;
 

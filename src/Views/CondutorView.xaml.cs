@@ -1,4 +1,4 @@
-using IxsaVan;
+using GRBase;
 using GarraNo.ViewModels;
 using System.Windows;
 using System.Windows.Input;

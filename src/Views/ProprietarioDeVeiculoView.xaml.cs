@@ -1,6 +1,6 @@
 using System.Windows;
 using System.Windows.Input;
-using IxsaVan;
+using GRBase;
 using DataTransfer.DTO;
 using GarraNo.ViewModels;
 

@@ -3,7 +3,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 using DataTransfer.DTO;
-using IxsaVan;
+using GRBase;
 using GarraNo.ViewModels;
 using MaterialDesignThemes.Wpf;
 

@@ -4,7 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Threading;
-using IxsaVan;
+using GRBase;
 using DataTransfer.DTO;
 using GarraNo.ViewModels;
 

@@ -1,9 +1,11 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 using Domain.selectable;
+using Facilities.Caches;
 using Facilities.classes;
 using GRBase.generico;
 using WebApi;
@@ -32,6 +34,9 @@ namespace GarraNo.Tests
             new Thread(servidor.Atende) { IsBackground = true }.Start();
             RestClient.EnderecoDoServidor = endereco;
             Login.Entra(usuario);
+            // The local caches hold the previous server's records.
+            foreach (var lista in typeof(CacheLocal).GetProperties().Where(p => p.CanWrite))
+                lista.SetValue(null, null);
         }
 
         public void Dispose() => servidor.Dispose();

@@ -1,0 +1,12 @@
+namespace DataTransfer.DTO
+{
+    /// <summary>
+    /// A state of Brazil (Id 1 stands for abroad, "EX").
+    /// </summary>
+    public class UnidadeDaFederacaoDTO
+    {
+        public int Id { get; set; }
+        public string Sigla { get; set; }
+        public string Nome { get; set; }
+    }
+}
