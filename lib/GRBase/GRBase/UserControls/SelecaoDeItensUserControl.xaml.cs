@@ -1,0 +1,22 @@
+using System.Windows.Controls;
+
+namespace GRBase.UserControls
+{
+    /// <summary>
+    /// The list of options to tick of the filters' popups; each control below gives it its model.
+    /// </summary>
+    public partial class SelecaoDeItensUserControl : UserControl
+    {
+        public SelecaoDeItensUserControl()
+        {
+            InitializeComponent();
+        }
+    }
+
+    public class SelecaoDeEmpresasUserControl : SelecaoDeItensUserControl
+    {
+        public SelecaoDeEmpresasViewModel ViewModel { get; } = new SelecaoDeEmpresasViewModel();
+
+        public SelecaoDeEmpresasUserControl() { DataContext = ViewModel; }
+    }
+}
