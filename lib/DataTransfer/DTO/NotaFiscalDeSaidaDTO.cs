@@ -1,0 +1,43 @@
+using System;
+using System.Collections.Generic;
+
+namespace DataTransfer.DTO
+{
+    public class NotaFiscalDeSaidaDTO
+    {
+        public int Id { get; set; }
+        public string NumeroNotaFiscal { get; set; }
+        public string SerieNotaFiscal { get; set; }
+        public DateTime DataDeEmissao { get; set; }
+        public int IdEmpresa { get; set; }
+        public string NomeDaEmpresa { get; set; }
+        public int IdCliente { get; set; }
+        public string NomeDoCliente { get; set; }
+        public string CnpjCpfDoCliente { get; set; }
+        public NaturezaDeOperacaoDTO NaturezaDeOperacao { get; set; }
+        public string NomeDoAnoAgricola { get; set; }
+        public string NomeDaUnidadeDeNegocio { get; set; }
+        public int? NumeroDoPedido { get; set; }
+        public string NumeroDoTicketDePesagem { get; set; }
+        public int? IdFatura { get; set; }
+        public decimal ValorTotalDasRetencoes { get; set; }
+        public decimal ValorTotalLiquidoDoFrete { get; set; }
+        public List<ItemDTO> Itens { get; set; } = new List<ItemDTO>();
+
+        public class ItemDTO
+        {
+            public int Id { get; set; }
+            public ItemDeEstoqueDTO ItemDeEstoque { get; set; }
+            public string Discriminacao { get; set; }
+            public string AbreviaturaDaUnidadeDeMedida { get; set; }
+            public decimal Quantidade { get; set; }
+            public int? NumeroDeVolumes { get; set; }
+            public decimal? PesoLiquido { get; set; }
+            public decimal ValorTotal { get; set; }
+            public decimal ValorDesconto { get; set; }
+            public decimal ValorOutrasDespesas { get; set; }
+            public decimal ValorLiquido { get; set; }
+            public string NumeroDoContrato { get; set; }
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using System.Collections.Generic;
+using DataTransfer.DTO;
+
+namespace WebApi
+{
+    public partial class Dados
+    {
+        public List<NotaFiscalDeSaidaDTO> NotasFiscaisDeSaida { get; set; } = new List<NotaFiscalDeSaidaDTO>();
+        public List<ConfirmacaoDeEntregaDTO> ConfirmacoesDeEntrega { get; set; } = new List<ConfirmacaoDeEntregaDTO>();
+        public List<FaturaDTO> Faturas { get; set; } = new List<FaturaDTO>();
+    }
+}
