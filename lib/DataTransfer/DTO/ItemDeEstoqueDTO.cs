@@ -4,5 +4,7 @@ namespace DataTransfer.DTO
     {
         public int Id { get; set; }
         public string Nome { get; set; }
+        public string CodigoNcm { get; set; }
+        public int IdGrupo { get; set; }
     }
 }

@@ -14,6 +14,9 @@ namespace DataTransfer.DTO
         public int IdCliente { get; set; }
         public string NomeDoCliente { get; set; }
         public string CnpjCpfDoCliente { get; set; }
+        public string NomeFantasiaDoCliente { get; set; }
+        public string PlacaDoVeiculo { get; set; }
+        public string Observacoes { get; set; }
         public NaturezaDeOperacaoDTO NaturezaDeOperacao { get; set; }
         public string NomeDoAnoAgricola { get; set; }
         public string NomeDaUnidadeDeNegocio { get; set; }
@@ -29,6 +32,9 @@ namespace DataTransfer.DTO
             public int Id { get; set; }
             public ItemDeEstoqueDTO ItemDeEstoque { get; set; }
             public string Discriminacao { get; set; }
+            public int? CfopSaida { get; set; }
+            public string NomeDoLocalDeArmazenagem { get; set; }
+            public decimal ValorUnitario { get; set; }
             public string AbreviaturaDaUnidadeDeMedida { get; set; }
             public decimal Quantidade { get; set; }
             public int? NumeroDeVolumes { get; set; }
