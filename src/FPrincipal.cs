@@ -20,6 +20,7 @@ namespace GarraNo
             var menu = new MenuStrip();
             var vendas = new ToolStripMenuItem("Vendas");
             vendas.DropDownItems.Add(Entrada("136 - Inscrições estaduais", () => new InscricoesEstaduaisView()));
+            vendas.DropDownItems.Add(Entrada("Naturezas de operação", () => new NaturezasDeOperacoesView()));
             menu.Items.Add(vendas);
             MainMenuStrip = menu;
             Controls.Add(menu);

@@ -14,6 +14,8 @@ namespace Infra.Type
     {
         string ultimaPropriedade;
         ListSortDirection direcao;
+        // Every row while a search hides some of them; null when none is hidden.
+        List<T> todos;
 
         public ExtendedBindingList() { }
 
@@ -38,6 +40,38 @@ namespace Infra.Type
                 Add(item);
             RaiseListChangedEvents = ativo;
             ResetBindings();
+        }
+
+        /// <summary>
+        /// Shows only the rows in which some property's text holds the text searched; an empty
+        /// text shows every row again. Rows added meanwhile are kept for the next search.
+        /// </summary>
+        public void Search(string texto)
+        {
+            if (todos == null)
+                todos = this.ToList();
+            var infos = typeof(T).GetProperties().Where(p => p.GetIndexParameters().Length == 0).ToList();
+            var mostrados = string.IsNullOrEmpty(texto) ? todos
+                : todos.Where(i => infos.Any(p => (p.GetValue(i)?.ToString() ?? string.Empty).IndexOf(texto, System.StringComparison.CurrentCultureIgnoreCase) >= 0)).ToList();
+            Items.Clear();
+            foreach (var item in mostrados)
+                Items.Add(item);
+            if (string.IsNullOrEmpty(texto))
+                todos = null;
+            if (RaiseListChangedEvents)
+                ResetBindings();
+        }
+
+        protected override void InsertItem(int index, T item)
+        {
+            base.InsertItem(index, item);
+            todos?.Add(item);
+        }
+
+        protected override void ClearItems()
+        {
+            todos = null;
+            base.ClearItems();
         }
 
         public void Sort(string propriedade)

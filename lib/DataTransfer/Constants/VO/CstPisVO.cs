@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+
+namespace Constants.VO
+{
+    /// <summary>
+    /// The tax situations (CST) of PIS on outgoing operations.
+    /// </summary>
+    public class CstPisVO
+    {
+        public string Codigo { get; set; }
+        public string Nome { get; set; }
+
+        public static List<CstPisVO> Situacoes() => new List<CstPisVO>
+        {
+            new CstPisVO { Codigo = "01", Nome = "01 - Operação tributável com alíquota básica" },
+            new CstPisVO { Codigo = "02", Nome = "02 - Operação tributável com alíquota diferenciada" },
+            new CstPisVO { Codigo = "03", Nome = "03 - Operação tributável com alíquota por unidade de medida de produto" },
+            new CstPisVO { Codigo = "04", Nome = "04 - Operação tributável monofásica - revenda a alíquota zero" },
+            new CstPisVO { Codigo = "05", Nome = "05 - Operação tributável por substituição tributária" },
+            new CstPisVO { Codigo = "06", Nome = "06 - Operação tributável a alíquota zero" },
+            new CstPisVO { Codigo = "07", Nome = "07 - Operação isenta da contribuição" },
+            new CstPisVO { Codigo = "08", Nome = "08 - Operação sem incidência da contribuição" },
+            new CstPisVO { Codigo = "09", Nome = "09 - Operação com suspensão da contribuição" },
+            new CstPisVO { Codigo = "49", Nome = "49 - Outras operações de saída" },
+            new CstPisVO { Codigo = "99", Nome = "99 - Outras operações" }
+        };
+    }
+}

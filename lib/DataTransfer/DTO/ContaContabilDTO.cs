@@ -1,0 +1,14 @@
+namespace DataTransfer.DTO
+{
+    /// <summary>
+    /// An account of the chart of accounts.
+    /// </summary>
+    public class ContaContabilDTO
+    {
+        public int Id { get; set; }
+        public string Classificacao { get; set; }
+        public string CodigoReduzido { get; set; }
+        public string Nome { get; set; }
+        public bool IsAnalitica { get; set; }
+    }
+}

@@ -1,0 +1,33 @@
+using System.Collections.Generic;
+using WebserviceClients.Rest;
+
+namespace Facilities.Caches
+{
+    public static partial class Cache
+    {
+        public static ParametroDeSistemaCache ParametroDeSistemaCache { get; } = new ParametroDeSistemaCache();
+    }
+
+    /// <summary>
+    /// The system's parameters (name and value) as the server keeps them.
+    /// </summary>
+    public class ParametroDeSistemaCache : CacheBase
+    {
+        Dictionary<string, string> parametros;
+
+        public string ValorDeParametro(string nome)
+        {
+            if (parametros == null) Carrega();
+            return parametros.TryGetValue(nome, out var valor) ? valor : null;
+        }
+
+        public bool ValorDeParametroAsBool(string nome) => bool.TryParse(ValorDeParametro(nome), out var valor) && valor;
+
+        /// <summary>
+        /// The agricultural vertical of the ERP (grain contracts, crops) is in use.
+        /// </summary>
+        public bool IsVerticalAgricola => ValorDeParametroAsBool("VERTICAL_AGRICOLA");
+
+        public override void Carrega() => parametros = RestClient.Get<Dictionary<string, string>>("AdministracaoAPI/ParametrosDeSistema");
+    }
+}

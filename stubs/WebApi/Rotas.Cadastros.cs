@@ -1,0 +1,27 @@
+using System.Collections.Generic;
+using System.Linq;
+using DataTransfer.DTO;
+
+namespace WebApi
+{
+    public partial class Rotas
+    {
+        [Rota("GET", "ComprasAPI/GruposDeEstoque")]
+        public List<GrupoDeEstoqueDTO> GruposDeEstoque(Pedido pedido) => Dados.GruposDeEstoque.OrderBy(g => g.Nome).ToList();
+
+        [Rota("GET", "ComprasAPI/ItensDeEstoque")]
+        public List<ItemDeEstoqueDTO> ItensDeEstoque(Pedido pedido) => Dados.ItensDeEstoque.OrderBy(i => i.Nome).ToList();
+
+        /// <summary>
+        /// The chart of accounts; with the argument true, only the analytic accounts (those that
+        /// take entries).
+        /// </summary>
+        [Rota("GET", "FinanceiroAPI/ContasContabeis")]
+        public List<ContaContabilDTO> ContasContabeis(Pedido pedido)
+            => Dados.ContasContabeis.Where(c => pedido.Argumentos.Length == 0 || !bool.Parse(pedido.Argumentos[0]) || c.IsAnalitica)
+                                    .OrderBy(c => c.Classificacao).ToList();
+
+        [Rota("GET", "AdministracaoAPI/ParametrosDeSistema")]
+        public Dictionary<string, string> ParametrosDeSistema(Pedido pedido) => Dados.ParametrosDeSistema;
+    }
+}
