@@ -571,7 +571,7 @@ namespace GarraNo.Views
             // 
             tbLocalizar.AutoSize = false;
             tbLocalizar.Name = "tbLocalizar";
-            tbLocalizar.Size = new Size(200, 42);
+            tbLocalizar.Size = new Size(200, 23);
             tbLocalizar.ToolTipText = "Localizar (Ctrl+L)";
             tbLocalizar.TextChanged += new EventHandler(tbLocalizar_TextChanged);
             // 
