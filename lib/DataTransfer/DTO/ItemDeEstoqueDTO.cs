@@ -1,13 +1,15 @@
 namespace DataTransfer.DTO
 {
     /// <summary>
-    /// A stock item (product) and its group.
+    /// A stock item; a grain has the crop (culture) it comes from.
     /// </summary>
     public class ItemDeEstoqueDTO
     {
         public int Id { get; set; }
         public string Nome { get; set; }
+        public int? IdCultura { get; set; }
+        public string NomeDaCultura { get; set; }
+        public bool Ativo { get; set; }
         public int IdGrupoDeEstoque { get; set; }
-        public bool IsAtivo { get; set; }
     }
 }

@@ -15,7 +15,7 @@ namespace Facilities.Caches
         List<ItemDeEstoqueDTO> itens;
 
         public List<ItemDeEstoqueDTO> Itens { get { if (itens == null) Carrega(); return itens; } }
-        public List<ItemDeEstoqueDTO> ItensAtivos => Itens.Where(i => i.IsAtivo).ToList();
+        public List<ItemDeEstoqueDTO> ItensAtivos => Itens.Where(i => i.Ativo).ToList();
 
         public ItemDeEstoqueDTO Consulta(int id) => Itens.FirstOrDefault(i => i.Id == id);
 
