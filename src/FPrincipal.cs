@@ -25,6 +25,7 @@ namespace GarraNo
             vendas.DropDownItems.Add(EntradaWpf("251 - Veículos", h => new VeiculosView(h)));
             vendas.DropDownItems.Add(EntradaWpf("252 - Proprietários de veículos", h => new ProprietariosDeVeiculosView(h)));
             vendas.DropDownItems.Add(Entrada("170 - Relatório de vendas", () => new RelatorioDeVendasView()));
+            vendas.DropDownItems.Add(Entrada("Naturezas de operação", () => new NaturezasDeOperacoesView()));
             menu.Items.Add(vendas);
             MainMenuStrip = menu;
             Controls.Add(menu);
