@@ -9,7 +9,7 @@ namespace Facilities.Caches
     }
 
     /// <summary>
-    /// The ERP's system parameters, by name.
+    /// The system's parameters (name and value) as the server keeps them.
     /// </summary>
     public class ParametroDeSistemaCache : CacheBase
     {
@@ -21,10 +21,12 @@ namespace Facilities.Caches
             return parametros.TryGetValue(nome, out var valor) ? valor : null;
         }
 
+        public bool ValorDeParametroAsBool(string nome) => bool.TryParse(ValorDeParametro(nome), out var valor) && valor;
+
         /// <summary>
-        /// The ERP's vertical ("Agrícola", "Serviços"...) decides which agribusiness columns show.
+        /// The agricultural vertical of the ERP (grain contracts, crops) is in use.
         /// </summary>
-        public bool IsVerticalAgricola => ValorDeParametro("VERTICAL") == "Agrícola";
+        public bool IsVerticalAgricola => ValorDeParametroAsBool("VERTICAL_AGRICOLA");
 
         public override void Carrega() => parametros = RestClient.Get<Dictionary<string, string>>("AdministracaoAPI/ParametrosDeSistema");
     }
