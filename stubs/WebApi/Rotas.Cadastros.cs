@@ -21,6 +21,15 @@ namespace WebApi
             => Dados.ContasContabeis.Where(c => pedido.Argumentos.Length == 0 || !bool.Parse(pedido.Argumentos[0]) || c.IsAnalitica)
                                     .OrderBy(c => c.Classificacao).ToList();
 
+        [Rota("GET", "AdministracaoAPI/AnosAgricolas")]
+        public List<AnoAgricolaDTO> AnosAgricolas(Pedido pedido) => Dados.AnosAgricolas;
+
+        [Rota("GET", "AdministracaoAPI/UnidadesDeNegocio")]
+        public List<UnidadeDeNegocioDTO> UnidadesDeNegocio(Pedido pedido) => Dados.UnidadesDeNegocio.OrderBy(u => u.Nome).ToList();
+
+        [Rota("GET", "AdministracaoAPI/ClientesFornecedores")]
+        public List<ClienteFornecedorDTO> ClientesFornecedores(Pedido pedido) => Dados.ClientesFornecedores.OrderBy(c => c.Nome).ToList();
+
         [Rota("GET", "AdministracaoAPI/ParametrosDeSistema")]
         public Dictionary<string, string> ParametrosDeSistema(Pedido pedido) => Dados.ParametrosDeSistema;
     }
