@@ -25,6 +25,7 @@ namespace GarraNo
             vendas.DropDownItems.Add(EntradaWpf("251 - Veículos", h => new VeiculosView(h)));
             vendas.DropDownItems.Add(EntradaWpf("252 - Proprietários de veículos", h => new ProprietariosDeVeiculosView(h)));
             vendas.DropDownItems.Add(Entrada("170 - Relatório de vendas", () => new RelatorioDeVendasView()));
+            vendas.DropDownItems.Add(EntradaWpf("Relatório de itens de notas fiscais de saída", h => new RelatorioDeItensDeNotasFiscaisDeSaidaView(h)));
             vendas.DropDownItems.Add(Entrada("Naturezas de operação", () => new NaturezasDeOperacoesView()));
             vendas.DropDownItems.Add(Entrada("044 - Contratos de venda de grãos", () => new FContratosDeVendaDeGraos()));
             menu.Items.Add(vendas);

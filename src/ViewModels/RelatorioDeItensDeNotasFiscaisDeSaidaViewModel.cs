@@ -1,5 +1,5 @@
 using DataTransfer.DTO;
-using Facilities.Caches.Cache;
+using static Facilities.Caches.Cache;
 using Facilities.classes;
 using GarraNo.Interfaces;
 using Presentation.Infra.Collections;
@@ -8,9 +8,9 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using WebserviceClients.Rest;
-using IxsaVan;
-using IxsaVan.Interfaces;
-using IxsaVan.viewModel;
+using GRBase;
+using GRBase.Interfaces;
+using GRBase.viewModel;
 using Domain.selectable;
 using Infra.TypeExtension;
 

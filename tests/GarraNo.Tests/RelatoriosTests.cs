@@ -20,6 +20,12 @@ namespace GarraNo.Tests
 
         class RelatorioDeVendasDeTeste : ViewDeTeste, IRelatorioDeVendasView { }
 
+        class RelatorioDeItensDeTeste : IRelatorioDeItensDeNotasFiscaisDeSaidaView
+        {
+            public Action<Domain.selectable.SelectableList> Opcoes;
+            public bool SelecionaOpcoesDeAutoFiltro(Domain.selectable.SelectableList opcoes) { Opcoes(opcoes); return true; }
+        }
+
         /// <summary>
         /// The sales report over November 2026 (the stand-in's notes 9001 and 9002).
         /// </summary>
@@ -111,6 +117,56 @@ namespace GarraNo.Tests
                 var planilha = new DirectoryInfo(Facilities.classes.FileWriter.Pasta).GetFiles("*.xlsx").OrderBy(f => f.LastWriteTime).Last();
                 Assert.True(planilha.LastWriteTime >= antes);
             }
+        }
+
+        /// <summary>
+        /// The items report as its view drives it: the dates typed, OK, a column's filter, sort,
+        /// search; the filters' descriptions head the exports.
+        /// </summary>
+        [Fact]
+        public void RelatorioDeItensListaOsItensDasNotasDoPeriodoFiltraOrdenaELocaliza()
+        {
+            var view = new RelatorioDeItensDeTeste();
+            var vm = new RelatorioDeItensDeNotasFiscaisDeSaidaViewModel(view) { DataInicial = "01/11/2026", DataFinal = "30/11/2026" };
+            Assert.True(vm.IsFiltroAlterado);
+            vm.AplicaFiltro();
+            Assert.False(vm.IsFiltroAlterado);
+            Assert.Equal(new[] { "SOJA EM GRAOS A GRANEL", "BOVINO MACHO", "BOVINO FEMEA" }, vm.Itens.Select(i => i.DiscriminacaoDoItem));
+            var soja = vm.Itens[0];
+            Assert.Equal("04.252.011/0001-10", soja.DocumentoDoCliente);
+            Assert.Equal("Agropecuária Santa Luzia Ltda", soja.RazaoSocialDaEmpresa);
+            Assert.Equal("Grãos", soja.NomeDoGrupoDeEstoque);
+            Assert.Equal(5101, soja.CfopSaida);
+
+            view.Opcoes = opcoes => opcoes.ForEach(o => o.IsSelected = o.Caption == "Bovinos");
+            vm.Filtra(nameof(RelatorioDeItensDeNotasFiscaisDeSaidaViewModel.ItemVM.NomeDoGrupoDeEstoque));
+            Assert.Equal("FilterCheck", vm.KindFiltroNomeDoGrupoDeEstoque);
+            Assert.Equal("Filter", vm.KindFiltroNomeDoCliente);
+            vm.Ordena(nameof(RelatorioDeItensDeNotasFiscaisDeSaidaViewModel.ItemVM.ValorTotal));
+            Assert.Equal(new[] { 60000m, 21000m }, vm.Itens.Select(i => i.ValorTotal));
+            vm.TextToSearch = "femea";
+            Assert.Equal("Vaca gorda", Assert.Single(vm.Itens).NomeDoItemDeEstoque);
+            Assert.Equal("01/11/2026", vm.DescricoesDosFiltros["Data inicial: "]);
+            Assert.Equal("30/11/2026", vm.DescricoesDosFiltros["Data final: "]);
+        }
+
+        [Fact]
+        public void RelatorioDeItensRecusaDatasInvalidasECancelaVoltaAoPeriodoEmVigor()
+        {
+            var vm = new RelatorioDeItensDeNotasFiscaisDeSaidaViewModel(new RelatorioDeItensDeTeste()) { DataInicial = "01/11/2026", DataFinal = "30/11/2026" };
+            vm.AplicaFiltro();
+            vm.DataFinal = "31/10/2026";
+            vm.AplicaFiltro();
+            Assert.Equal("Data anterior à inicial", vm.GetErrors(nameof(vm.DataFinal)).Cast<string>().Single());
+            Assert.True(vm.IsFiltroAlterado);
+            Assert.Equal(3, vm.Itens.Count);
+            vm.DataInicial = "";
+            Assert.Equal("Data não informada", vm.GetErrors(nameof(vm.DataInicial)).Cast<string>().Single());
+
+            vm.CancelaFiltro();
+            Assert.Equal("01/11/2026", vm.DataInicial);
+            Assert.Equal("30/11/2026", vm.DataFinal);
+            Assert.False(vm.IsFiltroAlterado);
         }
     }
 }

@@ -16,6 +16,7 @@ namespace Facilities.Caches
         List<ClienteFornecedorDTO> clientesFornecedores;
 
         public List<ClienteFornecedorDTO> ClientesFornecedores { get { if (clientesFornecedores == null) Carrega(); return clientesFornecedores; } }
+        public List<ClienteFornecedorDTO> Clientes => ClientesFornecedores.Where(c => c.IsCliente).ToList();
         public List<ClienteFornecedorDTO> ClientesAtivos => ClientesFornecedores.Where(c => c.Ativo && c.IsCliente).ToList();
         public List<ClienteFornecedorDTO> ClientesFornecedoresAtivos => ClientesFornecedores.Where(c => c.Ativo).ToList();
 

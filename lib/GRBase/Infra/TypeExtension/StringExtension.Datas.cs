@@ -14,6 +14,8 @@ namespace Infra.TypeExtension
         public static DateTime FormatAndParse(this string texto)
             => DateTime.TryParseExact((texto ?? string.Empty).Trim(), formatosDeData, CultureInfo.InvariantCulture, DateTimeStyles.None, out var data) ? data : DateTime.MinValue;
 
+        public static DateTime ToDateTime(this string texto) => texto.FormatAndParse();
+
         public static bool IsSabadoOuDomingo(this DateTime data) => data.DayOfWeek == DayOfWeek.Saturday || data.DayOfWeek == DayOfWeek.Sunday;
     }
 }
