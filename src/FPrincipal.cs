@@ -21,6 +21,7 @@ namespace GarraNo
             var vendas = new ToolStripMenuItem("Vendas");
             vendas.DropDownItems.Add(Entrada("136 - Inscrições estaduais", () => new InscricoesEstaduaisView()));
             vendas.DropDownItems.Add(Entrada("Naturezas de operação", () => new NaturezasDeOperacoesView()));
+            vendas.DropDownItems.Add(Entrada("Opções de venda", () => new OpcoesDeVendasView()));
             menu.Items.Add(vendas);
             MainMenuStrip = menu;
             Controls.Add(menu);

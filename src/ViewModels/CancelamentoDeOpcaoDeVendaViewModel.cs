@@ -1,6 +1,4 @@
-using DataTransfer.classes;
 using DataTransfer.DTO;
-using Domain.classes;
 using Facilities;
 using Facilities.Caches;
 using Facilities.classes;

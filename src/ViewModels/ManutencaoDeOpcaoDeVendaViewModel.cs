@@ -1,4 +1,3 @@
-using DataTransfer.classes;
 using DataTransfer.DTO;
 using Facilities;
 using Facilities.Caches;

@@ -10,6 +10,7 @@ namespace WebApi
         public List<GrupoDeEstoqueDTO> GruposDeEstoque(Pedido pedido) => Dados.GruposDeEstoque.OrderBy(g => g.Nome).ToList();
 
         [Rota("GET", "ComprasAPI/ItensDeEstoque")]
+        [Rota("GET", "AdministracaoAPI/ItensDeEstoque")]
         public List<ItemDeEstoqueDTO> ItensDeEstoque(Pedido pedido) => Dados.ItensDeEstoque.OrderBy(i => i.Nome).ToList();
 
         /// <summary>
@@ -20,6 +21,15 @@ namespace WebApi
         public List<ContaContabilDTO> ContasContabeis(Pedido pedido)
             => Dados.ContasContabeis.Where(c => pedido.Argumentos.Length == 0 || !bool.Parse(pedido.Argumentos[0]) || c.IsAnalitica)
                                     .OrderBy(c => c.Classificacao).ToList();
+
+        [Rota("GET", "AdministracaoAPI/AnosAgricolas")]
+        public List<AnoAgricolaDTO> AnosAgricolas(Pedido pedido) => Dados.AnosAgricolas;
+
+        [Rota("GET", "AdministracaoAPI/UnidadesDeNegocio")]
+        public List<UnidadeDeNegocioDTO> UnidadesDeNegocio(Pedido pedido) => Dados.UnidadesDeNegocio.OrderBy(u => u.Nome).ToList();
+
+        [Rota("GET", "AdministracaoAPI/ClientesFornecedores")]
+        public List<ClienteFornecedorDTO> ClientesFornecedores(Pedido pedido) => Dados.ClientesFornecedores.OrderBy(c => c.Nome).ToList();
 
         [Rota("GET", "AdministracaoAPI/ParametrosDeSistema")]
         public Dictionary<string, string> ParametrosDeSistema(Pedido pedido) => Dados.ParametrosDeSistema;

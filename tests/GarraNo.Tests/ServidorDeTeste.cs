@@ -40,7 +40,7 @@ namespace GarraNo.Tests
     /// <summary>
     /// A view that records what the view model shows and answers its questions as told.
     /// </summary>
-    public class ViewDeTeste : IView
+    public partial class ViewDeTeste : IView
     {
         public string Mensagem;
         public bool? Fechada;

@@ -1,0 +1,32 @@
+using System;
+using System.ComponentModel;
+
+namespace DataTransfer.DTO
+{
+    /// <summary>
+    /// An accounting entry and its debit and credit lines (partidas).
+    /// </summary>
+    public class LancamentoContabilDTO
+    {
+        public int Id { get; set; }
+        public DateTime DataReferencia { get; set; }
+        public int IdAnoAgricola { get; set; }
+        public int IdEmpresa { get; set; }
+        public bool IsPrevisao { get; set; }
+        public string NumeroDocumento { get; set; }
+        public string Origem { get; set; }
+        public decimal Valor { get; set; }
+        public BindingList<Partida> Partidas { get; set; } = new BindingList<Partida>();
+
+        public class Partida
+        {
+            public int? IdContaContabil { get; set; }
+            public string CodigoReduzidoDaContaContabil { get; set; }
+            public string NomeDaContaContabil { get; set; }
+            public int? IdClienteFornecedor { get; set; }
+            public string NomeDoClienteFornecedor { get; set; }
+            public decimal ValorDebito { get; set; }
+            public decimal ValorCredito { get; set; }
+        }
+    }
+}
