@@ -7,9 +7,10 @@ namespace DataTransfer.DTO
     {
         public int Id { get; set; }
         public string Nome { get; set; }
+        public string CodigoNcm { get; set; }
+        public int IdGrupo { get; set; }
         public int? IdCultura { get; set; }
         public string NomeDaCultura { get; set; }
         public bool Ativo { get; set; }
-        public int IdGrupoDeEstoque { get; set; }
     }
 }

@@ -41,7 +41,7 @@ namespace GRBase.selecao
         {
             var idGrupo = ((GrupoDeEstoqueDTO)grupo.SelectedItem).Id;
             lista.Items.Clear();
-            lista.Items.AddRange(itens.Where(i => idGrupo == 0 || i.IdGrupoDeEstoque == idGrupo).OrderBy(i => i.Nome).ToArray());
+            lista.Items.AddRange(itens.Where(i => idGrupo == 0 || i.IdGrupo == idGrupo).OrderBy(i => i.Nome).ToArray());
         }
     }
 }
