@@ -28,7 +28,7 @@ namespace GarraNo.Tests
                 => RestClient.Get<List<ContaContabilDTO>>("FinanceiroAPI/ContasContabeis", true).First(c => c.Nome.Contains(Conta));
 
             public ItemDeEstoqueDTO SelecionaProduto(List<GrupoDeEstoqueDTO> grupos, List<ItemDeEstoqueDTO> itens)
-                => itens.First(i => i.IdGrupoDeEstoque == grupos.First().Id);
+                => itens.First(i => i.IdGrupo == grupos.First().Id);
 
             public GrupoDeEstoqueDTO SelecionaGrupoDeEstoque(List<GrupoDeEstoqueDTO> grupos) => grupos.First();
         }
