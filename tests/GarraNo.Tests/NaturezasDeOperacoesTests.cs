@@ -180,6 +180,41 @@ namespace GarraNo.Tests
             Assert.Empty(natureza.ParametrosIbsCbs);
         }
 
+        /// <summary>
+        /// The editor's view model shows its messages through its own ViewServices; the test's
+        /// services take their place.
+        /// </summary>
+        static ServicosDeTeste servicosDe(NaturezaDeOperacaoViewModel vm)
+        {
+            var servicos = new ServicosDeTeste();
+            typeof(NaturezaDeOperacaoViewModel).GetField("viewServices", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(vm, servicos);
+            return servicos;
+        }
+
+        [Fact]
+        public void RegrasRepetidasSemContasERetencoesIncompletasNaoSeSalvam()
+        {
+            var natureza = RestClient.Get<NaturezaDeOperacaoDTO>("VendasAPI/NaturezaDeOperacao", 1);
+            var vm = new NaturezaDeOperacaoViewModel(new EditorDeTeste(), natureza, false);
+            var servicos = servicosDe(vm);
+            vm.AdicionaRegraDeContabilizacao();
+            Assert.False(vm.Salva());
+            Assert.Equal(new[] { "Conta de débito do valor da operação não informada!", "Conta de crédito do valor da operação não informada!",
+                                 "Conta de débito do movimento de estoque não informada!" },
+                         servicos.Mensagem.Trim().Split(new[] { Environment.NewLine }, StringSplitOptions.None));
+
+            vm.RegrasDeContabilizacao[1].Regra.Produto = natureza.RegrasDeContabilizacao[0].Produto;
+            Assert.False(vm.Salva());
+            Assert.StartsWith("É permitida apenas uma regra de contabilização para cada produto!", servicos.Mensagem);
+
+            vm.ExcluiRegraDeContabilizacao(vm.RegrasDeContabilizacao[1]);
+            vm.AdicionaRetencao();
+            vm.Retencoes[1].Percentagem = 2;
+            Assert.False(vm.Salva());
+            Assert.Equal("Nome da retenção não informado na linha 2!" + Environment.NewLine + "Conta débito da retenção não informada na linha 2!", servicos.Mensagem.Trim());
+            Assert.Equal("1", RestClient.Get<NaturezaDeOperacaoDTO>("VendasAPI/NaturezaDeOperacao", 1).TimeStamp);
+        }
+
         [Fact]
         public void InformacoesAdicionaisPerdemAcentos()
         {
