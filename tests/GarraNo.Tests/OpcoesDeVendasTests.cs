@@ -66,7 +66,7 @@ namespace GarraNo.Tests
             var manutencao = new ManutencaoDeOpcaoDeVendaViewModel(editor, opcao) { IdProduto = 1, IdVendedor = 1, IdUnidadeDeNegocio = 2, IdMoeda = 1, IdComprador = 2, Quantidade = 1000, Preco = 2.5m };
             manutencao.Salva();
             Assert.True(editor.Fechada);
-            Assert.Equal("Trading Exportadora S.A.", opcao.NomeDoComprador);
+            Assert.Equal("Cooperativa Agroindustrial Vale Verde", opcao.NomeDoComprador);
             Assert.Equal("2", Login.GetPreferencia("ID_ANO_AGRICOLA"));
 
             opcao = Vendas.ConsultaOpcaoDeVenda(null, opcao.Id);

@@ -28,6 +28,10 @@ namespace Facilities.Caches
         /// </summary>
         public bool IsVerticalAgricola => ValorDeParametroAsBool("VERTICAL_AGRICOLA");
 
+        public bool IsAvisarSobreVencimentoDeContasAReceberEmFinalDeSemana => ValorDeParametroAsBool("AVISAR_SOBRE_VENCIMENTO_DE_CONTAS_A_RECEBER_EM_FINAL_DE_SEMANA");
+
+        public bool IsAceitarVencimentosDeContasAReceberEmFinalDeSemana => ValorDeParametroAsBool("ACEITAR_VENCIMENTOS_DE_CONTAS_A_RECEBER_EM_FINAL_DE_SEMANA");
+
         public override void Carrega() => parametros = RestClient.Get<Dictionary<string, string>>("AdministracaoAPI/ParametrosDeSistema");
     }
 }
