@@ -10,6 +10,7 @@ namespace WebApi
         public List<GrupoDeEstoqueDTO> GruposDeEstoque(Pedido pedido) => Dados.GruposDeEstoque.OrderBy(g => g.Nome).ToList();
 
         [Rota("GET", "ComprasAPI/ItensDeEstoque")]
+        [Rota("GET", "AdministracaoAPI/ItensDeEstoque")]
         public List<ItemDeEstoqueDTO> ItensDeEstoque(Pedido pedido) => Dados.ItensDeEstoque.OrderBy(i => i.Nome).ToList();
 
         /// <summary>

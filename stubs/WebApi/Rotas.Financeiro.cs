@@ -1,14 +1,22 @@
 using System.Collections.Generic;
 using System.Linq;
+using DataTransfer.DTO;
 using Domain.entity;
 
 namespace WebApi
 {
     public partial class Rotas
     {
+        [Rota("GET", "FinanceiroAPI/Moedas")]
+        public List<MoedaDTO> Moedas(Pedido pedido) => Dados.Moedas;
+
         [Rota("GET", "FinanceiroAPI/ContasAReceberDaOrigem")]
         public List<ContaAReceber> ContasAReceberDaOrigem(Pedido pedido)
             => Dados.ContasAReceber.Where(c => c.Origem == pedido.Argumentos[0] && c.IdOrigem == pedido.Inteiro(1)).OrderBy(c => c.DataVencimento).ToList();
+
+        [Rota("GET", "FinanceiroAPI/ContasAReceberDeOrigemIdentificada")]
+        public ContasAReceberDeOrigemDTO ContasAReceberDeOrigemIdentificada(Pedido pedido)
+            => new ContasAReceberDeOrigemDTO { ValorPrincipal = ContasAReceberDaOrigem(pedido).Sum(c => c.ValorPrincipal) };
 
         [Rota("GET", "FinanceiroAPI/ContasAReceber")]
         public ContaAReceber ContaAReceber(Pedido pedido) => Dados.Consulta(Dados.ContasAReceber, c => c.Id == pedido.Inteiro(0));
@@ -41,5 +49,10 @@ namespace WebApi
             Dados.Exclui(Dados.ContasAReceber, c => c.Id == id);
             return null;
         }
+
+        [Rota("GET", "AdministracaoAPI/Transacoes")]
+        public List<TransacaoDTO> Transacoes(Pedido pedido)
+            => Dados.Transacoes.Where(t => t.Tabela == pedido.Argumentos[0] && t.IdRegistro == pedido.Inteiro(1))
+                               .Select(t => new TransacaoDTO { DataEHora = t.DataEHora, Usuario = t.Usuario, Operacao = t.Operacao }).ToList();
     }
 }

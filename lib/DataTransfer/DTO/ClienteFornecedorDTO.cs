@@ -13,7 +13,9 @@ namespace DataTransfer.DTO
         public bool IsCliente { get; set; }
         public bool IsFornecedor { get; set; }
         public bool Ativo { get; set; }
+        public int? IdContaCliente { get; set; }
 
         public string NomeECnpj => Nome + " - " + CnpjCpf;
+        public string NomeENomeFantasia => string.IsNullOrEmpty(NomeFantasia) ? Nome : Nome + " (" + NomeFantasia + ")";
     }
 }

@@ -18,5 +18,18 @@ namespace Domain.entity
         public string NumeroParcela { get; set; }
         public decimal ValorPrincipal { get; set; }
         public decimal ValorRecebido { get; set; }
+        public int IdEmpresa { get; set; }
+        public int IdAnoAgricola { get; set; }
+        public int IdUnidadeDeNegocio { get; set; }
+        public string NomeDaUnidadeDeNegocio { get; set; }
+        public string NomeFantasiaDoCliente { get; set; }
+        public string RazaoSocialENomeFantasiaDoCliente { get; set; }
+        public int IdMoeda { get; set; }
+        public string NomeDaMoeda { get; set; }
+        public string SimboloDaMoeda { get; set; }
+        public DateTime DataEmissao { get; set; }
+        public DateTime DataFluxoDeCaixa { get; set; }
+        public DataTransfer.DTO.DocumentoEmMoedaEstrangeiraDTO DocumentoEmMoedaEstrangeira { get; set; }
+        public DataTransfer.DTO.LancamentoContabilDTO LancamentoContabil { get; set; }
     }
 }
