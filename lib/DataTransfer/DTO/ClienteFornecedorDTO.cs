@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 namespace DataTransfer.DTO
 {
     /// <summary>
@@ -5,6 +7,37 @@ namespace DataTransfer.DTO
     /// </summary>
     public class ClienteFornecedorDTO
     {
+        public string CpfCnpj { get; set; }
+        public List<ContaAReceberDTO> ContasAReceberEmAtraso { get; set; }
+        public class ContaCorrenteDTO
+        {
+        }
+        public string ContasCorrentes { get; set; }
+        public class DadosPixDTO
+        {
+        }
+        public string DadosPix { get; set; }
+        public string IdsCategorias { get; set; }
+        public class PaisDTO
+        {
+            public string Nome { get; set; }
+            public string CodigoRfb { get; set; }
+            public string CodigoIso { get; set; }
+        }
+        public string Pais { get; set; }
+        public string FormaDeCobranca { get; set; }
+        public int? IdMunicipio { get; set; }
+        public string Municipio { get; set; }
+        public string InscricaoEstadual { get; set; }
+        public string Telefone { get; set; }
+        public string Cep { get; set; }
+        public string Bairro { get; set; }
+        public string Complemento { get; set; }
+        public int Numero { get; set; }
+        public string Logradouro { get; set; }
+        public string Cpf { get; set; }
+        public string Cnpj { get; set; }
+        public string Juridica { get; set; }
         public int Id { get; set; }
         public string Nome { get; set; }
         public string NomeFantasia { get; set; }
@@ -17,5 +50,14 @@ namespace DataTransfer.DTO
 
         public string NomeECnpj => Nome + " - " + CnpjCpf;
         public string NomeENomeFantasia => string.IsNullOrEmpty(NomeFantasia) ? Nome : Nome + " (" + NomeFantasia + ")";
+
+        public class ContaAReceberDTO
+        {
+            public decimal SaldoAReceber { get; set; }
+            public int NumeroParcela { get; set; }
+            public int NumeroDocumento { get; set; }
+            public int Id { get; set; }
+            public DateTime? DataVencimento { get; set; }
+        }
     }
 }

@@ -5,6 +5,10 @@ namespace DataTransfer.DTO
     /// </summary>
     public class EmpresaDTO
     {
+        public byte[] Logotipo { get; set; }
+        public string EnderecoDaSede { get; set; }
+        public string NomeCertificadoNFe { get; set; }
+        public string CodigoRegimeTributario { get; set; }
         public int Id { get; set; }
         public string Nome { get; set; }
         public string RazaoSocial { get; set; }

@@ -6,6 +6,8 @@ namespace DataTransfer.DTO
     /// </summary>
     public class InscricaoEstadualDTO
     {
+        public string Descricao { get; set; }
+        public int? IdImovelPrincipal { get; set; }
         public int Id { get; set; }
         public string TimeStamp { get; set; }
         public int IdEmpresa { get; set; }

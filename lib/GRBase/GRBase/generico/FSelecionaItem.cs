@@ -29,5 +29,7 @@ namespace GRBase.generico
             Controls.Add(ok);
             AcceptButton = ok;
         }
+
+        protected void SelecionaInicial(SelectableItem item) => lista.SelectedItem = item;
     }
 }

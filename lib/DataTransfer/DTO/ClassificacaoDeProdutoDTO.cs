@@ -1,0 +1,40 @@
+using System;
+using System.Collections.Generic;
+
+namespace DataTransfer.DTO
+{
+    public class ClassificacaoDeProdutoDTO
+    {
+        public decimal? QuantidadeBase { get; set; }
+        public decimal? QuantidadeLiquida { get; set; }
+        public int Id { get; set; }
+        public class NotaFiscalDeSaidaDTO
+        {
+            public string Serie { get; set; }
+            public int Numero { get; set; }
+            public string NomeDoCliente { get; set; }
+            public int Id { get; set; }
+        }
+        public string NotaFiscalDeSaida { get; set; }
+        public class Item
+        {
+            public string NomeDaVariavel { get; set; }
+            public decimal? QuantidadeBase { get; set; }
+            public string PercentagemDesconto { get; set; }
+            public int? IdVariavel { get; set; }
+        }
+        public List<Item> Itens { get; set; }
+        public string PrefixoDaBalanca { get; set; }
+        public string PlacaDoVeiculo { get; set; }
+        public int NumeroDoTicket { get; set; }
+        public int? IdPesagem { get; set; }
+        public string Tipo { get; set; }
+        public string NomeDaTabela { get; set; }
+        public string NomeDaFazenda { get; set; }
+        public string NomeDaCultura { get; set; }
+        public int? IdTabela { get; set; }
+        public int? IdFazenda { get; set; }
+        public int? IdCultura { get; set; }
+        public DateTime? DataEHora { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+using System.Collections.Generic;
+
+namespace DataTransfer.DTO
+{
+    public class CulturaDTO
+    {
+        public string Nome { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+using System.Collections.Generic;
+
+namespace DataTransfer.DTO
+{
+    public class ImoveisRuraisDTO
+    {
+        public class Item
+        {
+            public int Id { get; set; }
+            public string Nome { get; set; }
+        }
+    }
+}

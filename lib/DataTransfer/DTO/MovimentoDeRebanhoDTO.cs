@@ -1,0 +1,15 @@
+using System;
+using System.Collections.Generic;
+
+namespace DataTransfer.DTO
+{
+    public class MovimentoDeRebanhoDTO
+    {
+        public class Item
+        {
+        }
+        public string Itens { get; set; }
+        public string UnidadeDoPreco { get; set; }
+        public int NumeroDocumento { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace GRIbsCbs.CalculadoraIbsCbs
+{
+    public class CalculadoraIbsCbs
+    {
+        public static class CalculadoraRestClient
+        {
+        }
+    }
+}
