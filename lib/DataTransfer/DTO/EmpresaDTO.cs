@@ -10,5 +10,9 @@ namespace DataTransfer.DTO
         public string RazaoSocial { get; set; }
         public string CnpjCpf { get; set; }
         public bool Ativa { get; set; }
+        /// <summary>
+        /// The digital certificate with which the company signs its CT-es (null: none).
+        /// </summary>
+        public string NumeroCertificadoCTe { get; set; }
     }
 }
