@@ -24,6 +24,8 @@ namespace GarraNo
             vendas.DropDownItems.Add(EntradaWpf("250 - Condutores", h => new CondutoresView(h)));
             vendas.DropDownItems.Add(EntradaWpf("251 - Veículos", h => new VeiculosView(h)));
             vendas.DropDownItems.Add(EntradaWpf("252 - Proprietários de veículos", h => new ProprietariosDeVeiculosView(h)));
+            vendas.DropDownItems.Add(EntradaWpf("254 - Pedidos de venda", h => new VendasPorPedidoUserControl(h)));
+            vendas.DropDownItems.Add(Entrada("254 - Pedidos de venda - previsões financeiras", () => new PedidosDeVendaView()));
             vendas.DropDownItems.Add(Entrada("170 - Relatório de vendas", () => new RelatorioDeVendasView()));
             vendas.DropDownItems.Add(Entrada("Naturezas de operação", () => new NaturezasDeOperacoesView()));
             vendas.DropDownItems.Add(Entrada("044 - Contratos de venda de grãos", () => new FContratosDeVendaDeGraos()));

@@ -4,7 +4,7 @@ using DataTransfer.DTO;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
 using Presentation.Infra.Context;
-using Color = iTextSharp.text.Color;
+using Color = iTextSharp.text.BaseColor;
 using Font = iTextSharp.text.Font;
 using Paragraph = iTextSharp.text.Paragraph;
 using PdfUtility;
@@ -41,7 +41,7 @@ namespace GarraNo.Builders
             table.DefaultCell.BorderWidth = 0;
             table.DefaultCell.HorizontalAlignment = HORIZONTAL_ALIGN_CENTER;
             table.DefaultCell.VerticalAlignment = VERTICAL_ALIGN_CENTER;
-            table.DefaultCell.BackgroundColor = Color.WHITE;
+            table.DefaultCell.BackgroundColor = Color.White;
 
             base.AddCell("PEDIDO DE VENDA");
             document.Add(table);
@@ -153,7 +153,7 @@ namespace GarraNo.Builders
 
             table.DefaultCell.BorderWidth = 0.5f;
             table.DefaultCell.BorderColor = TABLE_HEADER_BORDER_LIGHT_GRAY;
-            table.DefaultCell.BackgroundColor = Color.WHITE;
+            table.DefaultCell.BackgroundColor = Color.White;
             table.DefaultCell.FixedHeight = 16f;
             table.DefaultCell.VerticalAlignment = PdfUtility.BasicPdfWriter.VERTICAL_ALIGN_CENTER;
 

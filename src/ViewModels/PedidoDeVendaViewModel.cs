@@ -2,7 +2,6 @@ using Constants.VO;
 using DataTransfer.DTO;
 using Facilities.Caches;
 using Facilities.classes;
-using GRBase.validation;
 using GRBase.viewModel;
 using Infra.Type;
 using Infra.TypeExtension;

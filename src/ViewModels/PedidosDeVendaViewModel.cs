@@ -448,7 +448,7 @@ namespace GarraNo.ViewModels
 
 				// Nothing is saved here; the forecast goes to the editor and the view decides
 				// whether to keep it.
-				view.EditaPrevisaoFinanceira(previsao, isBaixa:false);
+				view.EditaPrevisaoFinanceira(previsao, isReparcelamento:false);
 			}
 			catch (ArgumentOutOfRangeException) { }
 			catch (Exception e)

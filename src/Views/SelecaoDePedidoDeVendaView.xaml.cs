@@ -3,7 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using MaterialDesignThemes.Wpf;
-using IxsaVan;
+using GRBase;
 using GarraNo.ViewModels;
 using DataTransfer.DTO;
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DataTransfer.DTO;
+using DataTransfer.Proxy;
 
 namespace WebApi
 {
@@ -42,10 +43,26 @@ namespace WebApi
                     IdPedido = p.Id, NumeroDoPedido = p.NumeroDoPedido, DataDeEmissao = p.DataDeEmissao, IdEmpresa = p.InfoEmpresa.Id, IdCliente = p.InfoCliente.Id,
                     ItemDeEstoque = new VendasPorPedidoDTO.ItemDeEstoqueDTO { Id = i.InfoItemDeEstoque.Id, Nome = i.InfoItemDeEstoque.Nome },
                     UnidadeDeMedida = new VendasPorPedidoDTO.UnidadeDeMedidaDTO { Abreviatura = i.InfoItemDeEstoque.InfoUnidadeDeMedida?.Abreviatura },
-                    Quantidade = i.Quantidade, PrecoUnitario = i.PrecoUnitario, ValorTotal = i.Valor
+                    Quantidade = i.Quantidade, PrecoUnitario = i.PrecoUnitario, ValorTotal = i.Valor,
+                    ContaAReceber = contaAReceberDoPedido(p.Id)
                 })).ToList(),
                 Empresas = pedidos.GroupBy(p => p.InfoEmpresa.Id).Select(g => new VendasPorPedidoDTO.EmpresaDTO { Id = g.Key, Nome = g.First().InfoEmpresa.Nome }).ToList(),
                 Clientes = pedidos.GroupBy(p => p.InfoCliente.Id).Select(g => new VendasPorPedidoDTO.ClienteDTO { Id = g.Key, Nome = g.First().InfoCliente.Nome }).ToList()
+            };
+        }
+
+        /// <summary>
+        /// The order's forecasts taken together: how many instalments, their principal and what
+        /// was received of it; null when the order has none.
+        /// </summary>
+        VendasPorPedidoDTO.ContaAReceberDTO contaAReceberDoPedido(int idPedido)
+        {
+            var contas = Dados.ContasAReceber.Where(c => c.Origem == "Pedido de Venda" && c.IdOrigem == idPedido).ToList();
+            return contas.Count == 0 ? null : new VendasPorPedidoDTO.ContaAReceberDTO
+            {
+                NumeroParcela = contas.Count + (contas.Count == 1 ? " parcela" : " parcelas"),
+                ValorPrincipal = contas.Sum(c => c.ValorPrincipal),
+                ValorPrincipalRecebido = contas.Sum(c => c.ValorRecebido)
             };
         }
 
@@ -87,5 +104,15 @@ namespace WebApi
             Dados.Exclui(Dados.PedidosDeVenda, p => ids.Contains(p.Id));
             return null;
         }
+    
+        [Rota("GET", "FinanceiroAPI/Moedas")]
+        public List<MoedaDTO> Moedas(Pedido pedido) => Dados.Moedas;
+
+        [Rota("GET", "ComprasAPI/LocaisDeArmazenagem")]
+        public List<LocalDeArmazenagemDTO> LocaisDeArmazenagem(Pedido pedido) => Dados.LocaisDeArmazenagem.Where(l => l.Ativo).OrderBy(l => l.Nome).ToList();
+
+        [Rota("GET", "PlanejamentoAgricolaAPI/LavourasAtivasDaCultura")]
+        public List<LavouraProxy> LavourasAtivasDaCultura(Pedido pedido)
+            => Dados.Lavouras.Where(l => l.Ativa && l.IdCultura == pedido.Inteiro(0)).OrderBy(l => l.NomeDaFazenda).ThenBy(l => l.CodigoDoTalhao).ToList();
     }
 }

@@ -8,5 +8,7 @@ namespace DataTransfer.DTO
         public int Id { get; set; }
         public string AnoFormatado { get; set; }
         public bool Ativo { get; set; }
+        public System.DateTime DataInicial { get; set; }
+        public System.DateTime DataFinal { get; set; }
     }
 }

@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using System.Linq;
+
 namespace DataTransfer.DTO
 {
     /// <summary>
@@ -14,6 +17,46 @@ namespace DataTransfer.DTO
         public bool IsFornecedor { get; set; }
         public bool Ativo { get; set; }
 
+        public bool Juridica { get; set; }
+        public int IdContaCliente { get; set; }
+        public int IdContaFornecedor { get; set; }
+        public ContaContabilDTO ContaContabilCliente { get; set; }
+        public string FormaDeCobranca { get; set; }
+        public List<int> IdsCategorias { get; set; }
+        public List<ContaCorrenteDTO> ContasCorrentes { get; set; }
+        public DadosPixDTO DadosPix { get; set; }
+        public MunicipioDTO Municipio { get; set; }
+        public PaisDTO Pais { get; set; }
+
         public string NomeECnpj => Nome + " - " + CnpjCpf;
+
+        public ClienteFornecedorDTO Clona()
+        {
+            var clone = new ClienteFornecedorDTO();
+            Copia(this, clone);
+            return clone;
+        }
+
+        /// <summary>
+        /// Copies every field; the lists are copied, not shared.
+        /// </summary>
+        public static void Copia(ClienteFornecedorDTO origem, ClienteFornecedorDTO destino)
+        {
+            foreach (var propriedade in typeof(ClienteFornecedorDTO).GetProperties().Where(p => p.CanWrite))
+                propriedade.SetValue(destino, propriedade.GetValue(origem));
+            destino.IdsCategorias = origem.IdsCategorias?.ToList();
+            destino.ContasCorrentes = origem.ContasCorrentes?.ToList();
+        }
+
+        public class ContaCorrenteDTO { }
+
+        public class DadosPixDTO { }
+
+        public class PaisDTO
+        {
+            public string Nome { get; set; }
+            public string CodigoRfb { get; set; }
+            public string CodigoIso { get; set; }
+        }
     }
 }

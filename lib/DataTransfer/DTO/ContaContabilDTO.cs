@@ -10,5 +10,7 @@ namespace DataTransfer.DTO
         public string CodigoReduzido { get; set; }
         public string Nome { get; set; }
         public bool IsAnalitica { get; set; }
+        public bool ExigeCentroDeCustos { get; set; }
+        public bool ExigeUnidadeDeNegocios { get; set; }
     }
 }

@@ -12,5 +12,8 @@ namespace DataTransfer.DTO
         public int? IdCultura { get; set; }
         public string NomeDaCultura { get; set; }
         public bool Ativo { get; set; }
+        public int IdTipo { get; set; }
+        public int IdUnidade { get; set; }
+        public UnidadeDeMedidaDTO Unidade { get; set; }
     }
 }

@@ -14,6 +14,14 @@ namespace PdfUtility
         protected static readonly Font ARIAL_8_NORMAL = FontFactory.GetFont(FontFactory.HELVETICA, 8);
         protected static readonly Font ARIAL_8_BOLD = FontFactory.GetFont(FontFactory.HELVETICA_BOLD, 8);
         protected static readonly Font ARIAL_10_BOLD = FontFactory.GetFont(FontFactory.HELVETICA_BOLD, 10);
+        protected static readonly Font ARIAL_7_NORMAL = FontFactory.GetFont(FontFactory.HELVETICA, 7);
+        protected static readonly Font ARIAL_7_BOLD = FontFactory.GetFont(FontFactory.HELVETICA_BOLD, 7);
+        protected static readonly BaseColor TABLE_HEADER_BORDER_LIGHT_GRAY = new BaseColor(200, 200, 200);
+        protected static readonly BaseColor TABLE_HEADER_BACKGROUND_COLOR = new BaseColor(235, 235, 235);
+        public static readonly int HORIZONTAL_ALIGN_LEFT = Element.ALIGN_LEFT;
+        public static readonly int HORIZONTAL_ALIGN_CENTER = Element.ALIGN_CENTER;
+        public static readonly int HORIZONTAL_ALIGN_RIGHT = Element.ALIGN_RIGHT;
+        public static readonly int VERTICAL_ALIGN_CENTER = Element.ALIGN_MIDDLE;
 
         protected Document document;
         protected PdfPTable table;

@@ -18,5 +18,16 @@ namespace Domain.entity
         public string NumeroParcela { get; set; }
         public decimal ValorPrincipal { get; set; }
         public decimal ValorRecebido { get; set; }
+        public int CodigoDoTipoDeDocumento { get; set; }
+        public DateTime DataEmissao { get; set; }
+        public int IdEmpresa { get; set; }
+        public string NomeDaEmpresa { get; set; }
+        public int IdAnoAgricola { get; set; }
+        public string NomeDoAnoAgricola { get; set; }
+        public int IdMoeda { get; set; }
+        public string NomeDaMoeda { get; set; }
+        public string SimboloDaMoeda { get; set; }
+        public string Observacoes { get; set; }
+        public DataTransfer.DTO.LancamentoContabilDTO LancamentoContabil { get; set; }
     }
 }

@@ -20,6 +20,11 @@ namespace Facilities.Caches
 
         public AnoAgricolaDTO Consulta(int id) => AnosAgricolas.FirstOrDefault(a => a.Id == id);
 
+        /// <summary>
+        /// The crop year that the date falls in.
+        /// </summary>
+        public AnoAgricolaDTO Consulta(System.DateTime data) => AnosAgricolas.FirstOrDefault(a => a.DataInicial <= data.Date && data.Date <= a.DataFinal);
+
         public override void Carrega() => anos = Administracao.ListaAnosAgricolas(Login.SessionId);
     }
 }

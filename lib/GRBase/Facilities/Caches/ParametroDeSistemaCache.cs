@@ -23,6 +23,8 @@ namespace Facilities.Caches
 
         public bool ValorDeParametroAsBool(string nome) => bool.TryParse(ValorDeParametro(nome), out var valor) && valor;
 
+        public int ValorDeParametroAsInt(string nome) => int.TryParse(ValorDeParametro(nome), out var valor) ? valor : 0;
+
         /// <summary>
         /// The agricultural vertical of the ERP (grain contracts, crops) is in use.
         /// </summary>

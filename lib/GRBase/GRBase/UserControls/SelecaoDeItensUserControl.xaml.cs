@@ -19,4 +19,18 @@ namespace GRBase.UserControls
 
         public SelecaoDeEmpresasUserControl() { DataContext = ViewModel; }
     }
+
+    public class SelecaoDeClientesFornecedoresUserControl : SelecaoDeItensUserControl
+    {
+        public SelecaoDeClientesFornecedoresViewModel ViewModel { get; } = new SelecaoDeClientesFornecedoresViewModel();
+
+        public SelecaoDeClientesFornecedoresUserControl() { DataContext = ViewModel; }
+    }
+
+    public class SelecaoDeItensDeEstoqueUserControl : SelecaoDeItensUserControl
+    {
+        public SelecaoDeItensDeEstoqueViewModel ViewModel { get; } = new SelecaoDeItensDeEstoqueViewModel();
+
+        public SelecaoDeItensDeEstoqueUserControl() { DataContext = ViewModel; }
+    }
 }

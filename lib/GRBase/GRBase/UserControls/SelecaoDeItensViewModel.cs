@@ -105,4 +105,18 @@ namespace GRBase.UserControls
 
         public List<DataTransfer.DTO.EmpresaDTO> Empresas { get => Itens; set => Itens = value; }
     }
+
+    public class SelecaoDeClientesFornecedoresViewModel : SelecaoDeItensViewModel<DataTransfer.DTO.ClienteFornecedorDTO>
+    {
+        public SelecaoDeClientesFornecedoresViewModel() : base(c => c.Id, c => c.NomeFantasia ?? c.Nome) { }
+
+        public List<DataTransfer.DTO.ClienteFornecedorDTO> ClientesFornecedores { get => Itens; set => Itens = value; }
+    }
+
+    public class SelecaoDeItensDeEstoqueViewModel : SelecaoDeItensViewModel<DataTransfer.DTO.ItemDeEstoqueDTO>
+    {
+        public SelecaoDeItensDeEstoqueViewModel() : base(i => i.Id, i => i.Nome) { }
+
+        public List<DataTransfer.DTO.ItemDeEstoqueDTO> ItensDeEstoque { get => Itens; set => Itens = value; }
+    }
 }

@@ -48,11 +48,16 @@ namespace Infra.Type
         /// Shows only the rows in which some property's text holds the text searched; an empty
         /// text shows every row again. Rows added meanwhile are kept for the next search.
         /// </summary>
-        public void Search(string texto)
+        public void Search(string texto) => Search(typeof(T).GetProperties().Where(p => p.GetIndexParameters().Length == 0).Select(p => p.Name).ToList(), texto);
+
+        /// <summary>
+        /// The same, looking only at the properties named.
+        /// </summary>
+        public void Search(List<string> propriedades, string texto)
         {
             if (todos == null)
                 todos = this.ToList();
-            var infos = typeof(T).GetProperties().Where(p => p.GetIndexParameters().Length == 0).ToList();
+            var infos = propriedades.Select(p => typeof(T).GetProperty(p)).Where(p => p != null).ToList();
             var mostrados = string.IsNullOrEmpty(texto) ? todos
                 : todos.Where(i => infos.Any(p => (p.GetValue(i)?.ToString() ?? string.Empty).IndexOf(texto, System.StringComparison.CurrentCultureIgnoreCase) >= 0)).ToList();
             Items.Clear();
