@@ -105,9 +105,6 @@ namespace WebApi
             return null;
         }
     
-        [Rota("GET", "FinanceiroAPI/Moedas")]
-        public List<MoedaDTO> Moedas(Pedido pedido) => Dados.Moedas;
-
         [Rota("GET", "ComprasAPI/LocaisDeArmazenagem")]
         public List<LocalDeArmazenagemDTO> LocaisDeArmazenagem(Pedido pedido) => Dados.LocaisDeArmazenagem.Where(l => l.Ativo).OrderBy(l => l.Nome).ToList();
 

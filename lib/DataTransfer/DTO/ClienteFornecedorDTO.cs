@@ -16,9 +16,9 @@ namespace DataTransfer.DTO
         public bool IsCliente { get; set; }
         public bool IsFornecedor { get; set; }
         public bool Ativo { get; set; }
+        public int? IdContaCliente { get; set; }
 
         public bool Juridica { get; set; }
-        public int IdContaCliente { get; set; }
         public int IdContaFornecedor { get; set; }
         public ContaContabilDTO ContaContabilCliente { get; set; }
         public string FormaDeCobranca { get; set; }
@@ -29,6 +29,7 @@ namespace DataTransfer.DTO
         public PaisDTO Pais { get; set; }
 
         public string NomeECnpj => Nome + " - " + CnpjCpf;
+        public string NomeENomeFantasia => string.IsNullOrEmpty(NomeFantasia) ? Nome : Nome + " (" + NomeFantasia + ")";
 
         public ClienteFornecedorDTO Clona()
         {

@@ -24,5 +24,11 @@ namespace WebserviceClients.Services
 
         public static void ExcluiContaAReceber(string sessionId, int id)
             => RestClient.Post("FinanceiroAPI/ExcluiContaAReceber", id);
+
+        /// <summary>
+        /// The sum of the receivables of a document of another module.
+        /// </summary>
+        public static DataTransfer.DTO.ContasAReceberDeOrigemDTO ConsultaContasAReceberDeOrigemIdentificada(string sessionId, string origem, int idOrigem)
+            => RestClient.Get<DataTransfer.DTO.ContasAReceberDeOrigemDTO>("FinanceiroAPI/ContasAReceberDeOrigemIdentificada", origem, idOrigem);
     }
 }
