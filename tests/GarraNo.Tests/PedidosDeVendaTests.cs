@@ -68,7 +68,15 @@ namespace GarraNo.Tests
             {
                 e.IdEmpresa = 1;
                 e.NumeroDoPedido = "PV-100";
-                e.IdCliente = 2;
+                e.IncluiCliente(c =>
+                {
+                    c.Nome = "Armazéns Gerais Norte Ltda";
+                    c.NomeFantasia = "AG Norte";
+                    c.CnpjCpf = "45678901000175";
+                    c.Id = Administracao.SalvaClienteFornecedor(null, c);
+                    return true;
+                });
+                Assert.Equal("T-01", e.RecuperaLavouras(1).Single().CodigoDoTalhao);
                 e.AdicionaItens(produtos => produtos.Where(p => p.Id == 1 || p.Id == 2).ToList());
                 e.Itens[0].Quantidade = 100;
                 e.Itens[0].PrecoUnitario = 120.5m;
@@ -83,7 +91,7 @@ namespace GarraNo.Tests
             var salvo = RestClient.Get<PedidoDeVendaDTO>("VendasAPI/PedidosDeVenda/Pedido", editado.Id);
             Assert.Equal(new[] { 12050m, 3000m }, salvo.Itens.Select(i => i.Valor));
             Assert.All(salvo.Itens, i => Assert.Equal("Silo Retiro", i.InfoLocalDeArmazenagem.Nome));
-            Assert.Equal("Coop Vale Verde", salvo.InfoCliente.Nome);
+            Assert.Equal("AG Norte", salvo.InfoCliente.Nome);
 
             var linha = vm.Pedidos.Single(p => p.IdPedido == editado.Id);
             vm.PedidosSelecionados = new List<VendasPorPedidoViewModel.PedidoVM> { linha };
