@@ -15,6 +15,10 @@ namespace DataTransfer.DTO
         public bool IsPrevisao { get; set; }
         public string NumeroDocumento { get; set; }
         public string Origem { get; set; }
+        public int? IdOrigem { get; set; }
+        public string Historico { get; set; }
+        public string NomeDoAnoAgricola { get; set; }
+        public string NomeDaEmpresa { get; set; }
         public decimal Valor { get; set; }
         public BindingList<Partida> Partidas { get; set; } = new BindingList<Partida>();
 
@@ -25,6 +29,9 @@ namespace DataTransfer.DTO
             public string NomeDaContaContabil { get; set; }
             public int? IdClienteFornecedor { get; set; }
             public string NomeDoClienteFornecedor { get; set; }
+            public bool ExigeCentroDeCustos { get; set; }
+            public bool ExigeUnidadeDeNegocios { get; set; }
+            public bool IsPrevisao { get; set; }
             public decimal ValorDebito { get; set; }
             public decimal ValorCredito { get; set; }
         }
