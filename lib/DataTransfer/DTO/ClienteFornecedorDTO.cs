@@ -1,5 +1,6 @@
-using System;
 using System.Collections.Generic;
+using System.Linq;
+
 namespace DataTransfer.DTO
 {
     /// <summary>
@@ -7,37 +8,6 @@ namespace DataTransfer.DTO
     /// </summary>
     public class ClienteFornecedorDTO
     {
-        public string CpfCnpj { get; set; }
-        public List<ContaAReceberDTO> ContasAReceberEmAtraso { get; set; }
-        public class ContaCorrenteDTO
-        {
-        }
-        public string ContasCorrentes { get; set; }
-        public class DadosPixDTO
-        {
-        }
-        public string DadosPix { get; set; }
-        public string IdsCategorias { get; set; }
-        public class PaisDTO
-        {
-            public string Nome { get; set; }
-            public string CodigoRfb { get; set; }
-            public string CodigoIso { get; set; }
-        }
-        public string Pais { get; set; }
-        public string FormaDeCobranca { get; set; }
-        public int? IdMunicipio { get; set; }
-        public string Municipio { get; set; }
-        public string InscricaoEstadual { get; set; }
-        public string Telefone { get; set; }
-        public string Cep { get; set; }
-        public string Bairro { get; set; }
-        public string Complemento { get; set; }
-        public int Numero { get; set; }
-        public string Logradouro { get; set; }
-        public string Cpf { get; set; }
-        public string Cnpj { get; set; }
-        public string Juridica { get; set; }
         public int Id { get; set; }
         public string Nome { get; set; }
         public string NomeFantasia { get; set; }
@@ -48,16 +18,46 @@ namespace DataTransfer.DTO
         public bool Ativo { get; set; }
         public int? IdContaCliente { get; set; }
 
+        public bool Juridica { get; set; }
+        public int IdContaFornecedor { get; set; }
+        public ContaContabilDTO ContaContabilCliente { get; set; }
+        public string FormaDeCobranca { get; set; }
+        public List<int> IdsCategorias { get; set; }
+        public List<ContaCorrenteDTO> ContasCorrentes { get; set; }
+        public DadosPixDTO DadosPix { get; set; }
+        public MunicipioDTO Municipio { get; set; }
+        public PaisDTO Pais { get; set; }
+
         public string NomeECnpj => Nome + " - " + CnpjCpf;
         public string NomeENomeFantasia => string.IsNullOrEmpty(NomeFantasia) ? Nome : Nome + " (" + NomeFantasia + ")";
 
-        public class ContaAReceberDTO
+        public ClienteFornecedorDTO Clona()
         {
-            public decimal SaldoAReceber { get; set; }
-            public int NumeroParcela { get; set; }
-            public int NumeroDocumento { get; set; }
-            public int Id { get; set; }
-            public DateTime? DataVencimento { get; set; }
+            var clone = new ClienteFornecedorDTO();
+            Copia(this, clone);
+            return clone;
+        }
+
+        /// <summary>
+        /// Copies every field; the lists are copied, not shared.
+        /// </summary>
+        public static void Copia(ClienteFornecedorDTO origem, ClienteFornecedorDTO destino)
+        {
+            foreach (var propriedade in typeof(ClienteFornecedorDTO).GetProperties().Where(p => p.CanWrite))
+                propriedade.SetValue(destino, propriedade.GetValue(origem));
+            destino.IdsCategorias = origem.IdsCategorias?.ToList();
+            destino.ContasCorrentes = origem.ContasCorrentes?.ToList();
+        }
+
+        public class ContaCorrenteDTO { }
+
+        public class DadosPixDTO { }
+
+        public class PaisDTO
+        {
+            public string Nome { get; set; }
+            public string CodigoRfb { get; set; }
+            public string CodigoIso { get; set; }
         }
     }
 }

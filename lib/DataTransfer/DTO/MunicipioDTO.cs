@@ -1,11 +1,13 @@
-using System;
-using System.Collections.Generic;
-
 namespace DataTransfer.DTO
 {
+    /// <summary>
+    /// A municipality, with its IBGE code and its state (IdEstado: UnidadeDaFederacaoDTO.Id).
+    /// </summary>
     public class MunicipioDTO
     {
-        public string CodigoIBGE { get; set; }
         public int Id { get; set; }
+        public string Nome { get; set; }
+        public string CodigoIBGE { get; set; }
+        public int IdEstado { get; set; }
     }
 }

@@ -1,10 +1,14 @@
-using System;
-using System.Collections.Generic;
-
 namespace Constants.VO
 {
+    /// <summary>
+    /// A country with its codes at the Receita Federal and in ISO 3166.
+    /// </summary>
     public class PaisVO
     {
-        public string Brasil { get; set; }
+        public string Nome { get; set; }
+        public string CodigoRfb { get; set; }
+        public string CodigoIso { get; set; }
+
+        public static PaisVO Brasil { get; } = new PaisVO { Nome = "Brasil", CodigoRfb = "1058", CodigoIso = "BR" };
     }
 }
