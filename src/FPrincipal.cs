@@ -29,6 +29,7 @@ namespace GarraNo
             vendas.DropDownItems.Add(Entrada("Naturezas de operação", () => new NaturezasDeOperacoesView()));
             vendas.DropDownItems.Add(Entrada("Opções de venda", () => new OpcoesDeVendasView()));
             vendas.DropDownItems.Add(Entrada("044 - Contratos de venda de grãos", () => new FContratosDeVendaDeGraos()));
+            vendas.DropDownItems.Add(Entrada("242 - Confirmações de entrega", () => new ConfirmacoesDeEntregaView()));
             menu.Items.Add(vendas);
             MainMenuStrip = menu;
             Controls.Add(menu);

@@ -1,8 +1,6 @@
 using DataTransfer.DTO;
 using DataTransfer.Proxy;
-using Domain.dao.Filters;
 using Domain.selectable;
-using Facilities.caches;
 using Facilities.classes;
 using GRBase;
 using GRBase.Interfaces;
@@ -720,7 +718,7 @@ namespace GarraNo.ViewModels
                 // the empty catch silently ignores it.
                 item.ClassificacaoDeEntrada.QuantidadeBase = (int?)item.PesagemDeEntrada.PesoLiquido;
                 notify(nameof(ClassificacaoDeEntrada));
-                notify("QuantidadeBase");
+                ClassificacaoDeEntrada.Notify("QuantidadeBase");
 
                 ClassificacaoDeEntrada.CaclulaDescontos();
             }
@@ -1290,7 +1288,19 @@ namespace GarraNo.ViewModels
 
             public virtual string NomeDaVariavel => item.NomeDaVariavel;
 
-            public virtual decimal? Leitura => item.Leitura;
+            /// <summary>
+            /// A reading typed in the grid recomputes the classification's discounts.
+            /// </summary>
+            public virtual decimal? Leitura
+            {
+                get { return item.Leitura; }
+                set
+                {
+                    item.Leitura = value;
+                    classificacaoService?.CalculaDescontos();
+                    classificacao.Itens.ResetBindings();
+                }
+            }
 
             public virtual int? QuantidadeDesconto => item.QuantidadeDesconto;
 

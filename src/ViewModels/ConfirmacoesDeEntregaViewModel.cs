@@ -1,7 +1,6 @@
 using Domain.selectable;
 using Domain.service;
 using DataTransfer.DTO;
-using DataTransfer.Types;
 using Facilities.Caches;
 using Facilities.classes;
 using GRBase.viewModel;
@@ -33,13 +32,13 @@ namespace GarraNo.ViewModels {
 		bool isBotoesDoFiltroVisiveis;
 		int[] indicesDasConfirmacoesSelecionadas;
 
-		public List<EmpresaDTO> Empresas { get { return EmpresaCache.Empresas; } }
+		public List<EmpresaDTO> Empresas { get { return Cache.EmpresaCache.Empresas; } }
 		/// <summary>
 		/// When companies are being filtered, only active registrations of the selected companies
 		/// are offered; otherwise all active ones are.
 		/// </summary>
 		public List<InscricaoEstadualDTO> InscricoesEstaduais { get { return Filtro.IsFiltrarEmpresas ? (from i in CacheLocal.InscricoesEstaduais where Filtro.IdsEmpresas.Contains(i.IdEmpresa) && i.Ativa select i).ToList() : (from i in CacheLocal.InscricoesEstaduais where i.Ativa select i).ToList(); } }
-		public List<ClienteFornecedorDTO> Clientes { get { return ClienteFornecedorCache.Clientes; } }
+		public List<ClienteFornecedorDTO> Clientes { get { return Cache.ClienteFornecedorCache.Clientes; } }
 
 		public ExtendedBindingList<ConfirmacaoVM> Confirmacoes { get; } = new ExtendedBindingList<ConfirmacaoVM>();
 		/// <summary>
@@ -519,15 +518,13 @@ namespace GarraNo.ViewModels {
 			var quantidadeDescontos = confirmacaoDoItemDTO?.ClassificacaoDeEntrada == null ? 0 : (from i in confirmacaoDoItemDTO.ClassificacaoDeEntrada.Itens select i.QuantidadeDesconto).Sum();
 			confirmacaoVM.Confirmacao.DataDaConfirmacaoDeEntrega = confirmacaoDTO.DataDaEntrega;
 			confirmacaoVM.Confirmacao.IsDispensaConfirmacao = false;
-			// When the entry classification has no positive base quantity, the sum of entry
-			// quantities across every item of the confirmation is used instead of this item's own
-			// value. With items of 10 and 5 and no classification, this row gets 15.
-			confirmacaoVM.Confirmacao.QuantidadeBrutaConfirmada = quantidadeBruta > 0 ? quantidadeBruta : (from c in confirmacaoDTO.Itens select c.QuantidadeEntrada ?? 0).Sum();
+			// When the entry classification has no positive base quantity, this item's entry
+			// quantity is used.
+			confirmacaoVM.Confirmacao.QuantidadeBrutaConfirmada = quantidadeBruta > 0 ? quantidadeBruta : confirmacaoDoItemDTO?.QuantidadeEntrada ?? 0;
 			confirmacaoVM.Confirmacao.QuantidadeDescontosConfirmada = quantidadeDescontos;
 			// Net is gross minus discounts when a classification exists. For example, 1000 gross
-			// with 35 in discounts gives 965. Otherwise it is the same summed entry quantity as
-			// the gross.
-			confirmacaoVM.Confirmacao.QuantidadeLiquidaConfirmada = quantidadeBruta <= 0 ? (from c in confirmacaoDTO.Itens select (c.QuantidadeEntrada ?? 0)).Sum() :
+			// with 35 in discounts gives 965. Otherwise it is the same entry quantity as the gross.
+			confirmacaoVM.Confirmacao.QuantidadeLiquidaConfirmada = quantidadeBruta <= 0 ? confirmacaoDoItemDTO?.QuantidadeEntrada ?? 0 :
 															 quantidadeBruta - quantidadeDescontos.Value;
 			// confirmacaoDoItemDTO is read without a null check here and below, so a confirmation
 			// lacking this row's item throws and the caller shows the message.

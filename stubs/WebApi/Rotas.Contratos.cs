@@ -16,8 +16,8 @@ namespace WebApi
         /// confirmed), invoiced and received, and the number of attached files.
         /// </summary>
         [Rota("GET", "VendasAPI/ContratosDeVendaDeGraos")]
-        public ContratosDeVendaDeGraosDTO ContratosDeVendaDeGraos(Pedido pedido)
-            => new ContratosDeVendaDeGraosDTO
+        public object ContratosDeVendaDeGraos(Pedido pedido)
+            => pedido.Argumentos.Length == 4 ? (object)contratosParaApropriacao(pedido) : new ContratosDeVendaDeGraosDTO
             {
                 Contratos = Dados.ContratosDeVendaDeGraos.Where(c => c.IdAnoAgricola == pedido.Inteiro(0)).OrderBy(c => c.DataDoContrato).ThenBy(c => c.Numero)
                     .Select(c => new ContratosDeVendaDeGraosDTO.Contrato

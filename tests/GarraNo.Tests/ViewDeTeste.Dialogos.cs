@@ -1,4 +1,8 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using DataTransfer.DTO;
+using Domain.selectable;
 
 namespace GarraNo.Tests
 {
@@ -13,5 +17,14 @@ namespace GarraNo.Tests
 
         public DateTime? EditaDataAnulavel(string titulo, DateTime? data) => Data;
         public void ApresentaHistoricoDeTransacoes(string tabela, int id, string titulo) => Historico = tabela + " " + id;
+
+        /// <summary>
+        /// The ids the user ticks in the multiple-choice dialogs; null cancels them.
+        /// </summary>
+        public List<int> IdsEscolhidos;
+
+        public List<int> SelecionaMultiplosItens(string titulo, ExtendedSelectableList itens, List<int> idsSelecionados, bool ordena) => IdsEscolhidos;
+        public List<EmpresaDTO> SelecionaEmpresas(List<EmpresaDTO> empresas, List<int> idsSelecionados) => IdsEscolhidos == null ? null : empresas.Where(e => IdsEscolhidos.Contains(e.Id)).ToList();
+        public List<int> SelecionaClientesFornecedores(List<ClienteFornecedorDTO> clientes, List<int> idsSelecionados) => IdsEscolhidos;
     }
 }

@@ -26,6 +26,12 @@ namespace DataTransfer.DTO
         public decimal ValorTotalDasRetencoes { get; set; }
         public decimal ValorTotalLiquidoDoFrete { get; set; }
         public List<ItemDTO> Itens { get; set; } = new List<ItemDTO>();
+        public DateTime DataDeSaida { get; set; }
+        public int? IdInscricaoEstadual { get; set; }
+        public string NumeroDaInscricaoEstadual { get; set; }
+        public int? IdNaturezaDeOperacao { get; set; }
+        public int? IdAnoAgricola { get; set; }
+        public bool DispensaConfirmacao { get; set; }
 
         public class ItemDTO
         {
@@ -44,6 +50,8 @@ namespace DataTransfer.DTO
             public decimal ValorOutrasDespesas { get; set; }
             public decimal ValorLiquido { get; set; }
             public string NumeroDoContrato { get; set; }
+            public int? IdContratoDeVendaDeGraos { get; set; }
+            public int? IdLocalDeArmazenagem { get; set; }
         }
     }
 }

@@ -1,8 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using DataTransfer.DTO;
+using Domain.selectable;
+using GRBase.selecao;
 using Infra.TypeExtension;
 using WebserviceClients.Rest;
 
@@ -10,6 +13,30 @@ namespace GRBase.generico
 {
     public partial class GenericFormChild
     {
+        public List<int> SelecionaMultiplosItens(string titulo, ExtendedSelectableList itens, List<int> idsSelecionados, bool ordena)
+        {
+            var opcoes = new SelectableList();
+            opcoes.AddRange(ordena ? itens.OrderBy(i => i.Caption) : itens.AsEnumerable());
+            opcoes.ForEach(o => o.IsSelected = idsSelecionados?.Contains(o.Id) ?? false);
+            using (var dialogo = new FSelecionaOpcoes(opcoes) { Text = titulo })
+                return dialogo.ShowDialog(this) == DialogResult.OK ? opcoes.Where(o => o.IsSelected).Select(o => o.Id).ToList() : null;
+        }
+
+        public List<EmpresaDTO> SelecionaEmpresas(List<EmpresaDTO> empresas, List<int> idsSelecionados)
+        {
+            var itens = new ExtendedSelectableList();
+            itens.AddRange(empresas.Select(e => new SelectableItem { Id = e.Id, Caption = e.Nome, Objeto = e }));
+            var ids = SelecionaMultiplosItens("Selecione as empresas", itens, idsSelecionados, true);
+            return ids == null ? null : empresas.Where(e => ids.Contains(e.Id)).ToList();
+        }
+
+        public List<int> SelecionaClientesFornecedores(List<ClienteFornecedorDTO> clientes, List<int> idsSelecionados)
+        {
+            var itens = new ExtendedSelectableList();
+            itens.AddRange(clientes.Select(c => new SelectableItem { Id = c.Id, Caption = c.Nome, Objeto = c }));
+            return SelecionaMultiplosItens("Selecione os clientes", itens, idsSelecionados, true);
+        }
+
         public DateTime? EditaDataAnulavel(string titulo, DateTime? data)
         {
             using (var dialogo = new Form { Text = titulo, StartPosition = FormStartPosition.CenterParent, ClientSize = new Size(260, 70), FormBorderStyle = FormBorderStyle.FixedDialog, MaximizeBox = false, MinimizeBox = false })

@@ -1,0 +1,12 @@
+namespace DataTransfer.Proxy
+{
+    /// <summary>
+    /// A grain sale contract as offered for choice: its id and numbers.
+    /// </summary>
+    public class ContratoDeVendaDeGraosProxy
+    {
+        public int IdContrato { get; set; }
+        public string Numero { get; set; }
+        public string NumeroDoContratoDoCliente { get; set; }
+    }
+}

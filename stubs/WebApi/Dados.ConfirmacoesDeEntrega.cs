@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+using DataTransfer.DTO;
+
+namespace WebApi
+{
+    /// <summary>
+    /// The grain classification tables, units of measure and storage places
+    /// (dados.confirmacoes.json); the confirmations and invoices are kept with the sale notes.
+    /// </summary>
+    public partial class Dados
+    {
+        public List<TabelaDeClassificacaoDeGraosDTO> TabelasDeClassificacaoDeGraos { get; set; } = new List<TabelaDeClassificacaoDeGraosDTO>();
+        public List<UnidadeDeMedidaDTO> UnidadesDeMedida { get; set; } = new List<UnidadeDeMedidaDTO>();
+        public List<LocalDeArmazenagemDTO> LocaisDeArmazenagem { get; set; } = new List<LocalDeArmazenagemDTO>();
+    }
+}
