@@ -1,5 +1,7 @@
 using System;
+using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using DataTransfer.DTO;
 using Facilities.classes;
@@ -85,7 +87,17 @@ namespace GarraNo.Tests
                 Assert.Equal(108000m, linhas.Last().QuantidadeLiquidaSaida);
                 Assert.Equal("Trading Grãos do Cerrado S.A.", linhas[0].NomeDoCliente);
                 Assert.Equal("CV-001/2025", linhas[0].NumeroDoContrato);
+
+                var antes = DateTime.Now.AddSeconds(-1);
+                typeof(ConfirmacoesDeEntregaView).GetMethod("miExportarParaExcel_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tela, new object[] { null, EventArgs.Empty });
+                Assert.True(new DirectoryInfo(FileWriter.Pasta).GetFiles("*.xlsx").Max(f => f.LastWriteTime) >= antes);
             }
+
+            view.OpcoesDeAutoFiltro = opcoes => opcoes.ForEach(o => o.IsSelected = o.Caption == "CV-001/2025");
+            vm.FiltraConfirmacoesComAutoFiltro("NumeroDoContrato");
+            Assert.True(vm.FiltroAtivado("NumeroDoContrato"));
+            Assert.Equal(new int?[] { 2101, 2102, null }, vm.Confirmacoes.Select(c => c.NumeroNotaFiscal));
+            Assert.Equal(58000m, vm.Confirmacoes.Last().QuantidadeLiquidaSaida);
 
             view.IdsEscolhidos = new[] { 2 }.ToList();
             vm.SelecionaClientes();
