@@ -224,9 +224,6 @@ namespace WebApi
         [Rota("GET", "ComprasAPI/UnidadesDeMedida")]
         public List<UnidadeDeMedidaDTO> UnidadesDeMedida(Pedido pedido) => Dados.UnidadesDeMedida.OrderBy(u => u.Abreviatura).ToList();
 
-        [Rota("GET", "ComprasAPI/LocaisDeArmazenagem")]
-        public List<LocalDeArmazenagemDTO> LocaisDeArmazenagem(Pedido pedido) => Dados.LocaisDeArmazenagem.OrderBy(l => l.Nome).ToList();
-
         [Rota("GET", "GraosAPI/TabelasDeClassificacaoDeGraos")]
         public List<TabelaDeClassificacaoDeGraosDTO> TabelasDeClassificacaoDeGraos(Pedido pedido) => Dados.TabelasDeClassificacaoDeGraos;
 

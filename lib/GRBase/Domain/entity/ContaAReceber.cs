@@ -30,6 +30,10 @@ namespace Domain.entity
         public DateTime DataEmissao { get; set; }
         public DateTime DataFluxoDeCaixa { get; set; }
         public DataTransfer.DTO.DocumentoEmMoedaEstrangeiraDTO DocumentoEmMoedaEstrangeira { get; set; }
+        public int CodigoDoTipoDeDocumento { get; set; }
+        public string NomeDaEmpresa { get; set; }
+        public string NomeDoAnoAgricola { get; set; }
+        public string Observacoes { get; set; }
         public DataTransfer.DTO.LancamentoContabilDTO LancamentoContabil { get; set; }
     }
 }

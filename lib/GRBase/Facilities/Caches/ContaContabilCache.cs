@@ -21,6 +21,12 @@ namespace Facilities.Caches
 
         public ContaContabilDTO ConsultaContaPorId(int? id) => Contas.FirstOrDefault(c => c.Id == id);
 
+        /// <summary>
+        /// The account whose id the system parameter given holds.
+        /// </summary>
+        public ContaContabilDTO ConsultaContaParametrizada(string parametro)
+            => int.TryParse(Cache.ParametroDeSistemaCache.ValorDeParametro(parametro), out var id) ? ConsultaContaPorId(id) : null;
+
         public override void Carrega() => contas = RestClient.Get<List<ContaContabilDTO>>("FinanceiroAPI/ContasContabeis");
     }
 }
