@@ -1,14 +1,12 @@
-using System;
-using System.Collections.Generic;
-
 namespace DataTransfer.Proxy
 {
+    /// <summary>
+    /// A grain sale contract as offered for choice: its id and numbers.
+    /// </summary>
     public class ContratoDeVendaDeGraosProxy
     {
-        public int NumeroDoContratoDoCliente { get; set; }
-        public string Descricao { get; set; }
-        public int Numero { get; set; }
-        public decimal SaldoAEntregar { get; set; }
-        public int? IdContrato { get; set; }
+        public int IdContrato { get; set; }
+        public string Numero { get; set; }
+        public string NumeroDoContratoDoCliente { get; set; }
     }
 }
