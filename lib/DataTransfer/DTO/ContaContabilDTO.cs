@@ -5,8 +5,6 @@ namespace DataTransfer.DTO
     /// </summary>
     public class ContaContabilDTO
     {
-        public bool ExigeUnidadeDeNegocios { get; set; }
-        public bool ExigeCentroDeCustos { get; set; }
         public int Id { get; set; }
         public string Classificacao { get; set; }
         public string CodigoReduzido { get; set; }

@@ -37,11 +37,9 @@ namespace DataTransfer.DTO
         public DateTime? DataEHoraDaPesagem { get; set; }
         public string CodigoSituacaoSefaz { get; set; }
         public int? IdContaContabilDoCliente { get; set; }
-        public bool DispensaConfirmacao { get; set; }
         public string PrefixoDaBalanca { get; set; }
         public string PlacaDoVeiculo { get; set; }
         public int? IdPesagem { get; set; }
-        public int? IdAnoAgricola { get; set; }
         public DateTime? DataDaConfirmacaoDeEntrega { get; set; }
         public string SituacaoNFe { get; set; }
         public List<EventoDTO> Eventos { get; set; }
@@ -85,13 +83,9 @@ namespace DataTransfer.DTO
             public DateTime? DataVencimento { get; set; }
         }
         public string DescricaoDaInscricaoEstadual { get; set; }
-        public int? IdInscricaoEstadual { get; set; }
-        public int? IdNaturezaDeOperacao { get; set; }
         public string ChaveDeAcesso { get; set; }
         public string NumeroDaInscricaoEstadualDoCliente { get; set; }
-        public string NumeroDaInscricaoEstadual { get; set; }
         public string CnpjCpfDaEmpresa { get; set; }
-        public DateTime DataDeSaida { get; set; }
         public string TipoDeNotaFiscal { get; set; }
         public Constants.VO.TipoDeNotaFiscalDeSaidaVO Tipo { get; set; }
         public class LavouraDeOrigemDTO
@@ -204,11 +198,9 @@ namespace DataTransfer.DTO
             public string InformacoesAdicionais { get; set; }
             public int? IdUnidadeDeMedida { get; set; }
             public string DescricaoDoContratoDeVendaDeGraos { get; set; }
-            public int? IdContratoDeVendaDeGraos { get; set; }
             public decimal QuantidadeOriginal { get; set; }
             public string CstIcms { get; set; }
             public ParametrosBaseDeCalculoIbsCbsDTO ParametrosBaseDeCalculoIbsCbs { get; set; }
-            public int? IdLocalDeArmazenagem { get; set; }
             public IbsCbsIsDTO IbsCbsIs { get; set; }
             public string CstIpi { get; set; }
             public string CEnqIpi { get; set; }
