@@ -40,9 +40,9 @@ namespace WebApi
                         NaturezaDaOperacao = nota.NaturezaDeOperacao?.Descricao,
                         PadraoDeFaturamento = confirmacao?.CriterioPesoEClassificacao,
                         NumeroDaNotaFiscalDeSaida = $"{nota.NumeroNotaFiscal}/{nota.SerieNotaFiscal}",
-                        NumeroDoPedido = nota.NumeroDoPedido,
+                        NumeroDoPedido = int.TryParse(nota.NumeroDoPedido, out var numeroDoPedido) ? numeroDoPedido : (int?)null,
                         NumeroDaNotaFiscalDeEntrada = confirmacao?.NumeroNFEntrada,
-                        NumeroDoRomaneioDeSaida = nota.NumeroDoTicketDePesagem,
+                        NumeroDoRomaneioDeSaida = nota.NumeroDoTicketDePesagem?.ToString(),
                         NumeroDoRomaneioDeEntrada = confirmacao?.NumeroRomaneioEntrada,
                         IdFatura = fatura?.Id,
                         DataDeVencimento = fatura?.Duplicatas.Where(d => d.ValorRecebido < d.Valor).Select(d => (DateTime?)d.DataDeVencimento).Min(),
@@ -67,7 +67,7 @@ namespace WebApi
                         ValorAcrescimosSaida = item.ValorOutrasDespesas,
                         ValorDescontoFatura = decimal.Round((fatura?.ValorDesconto ?? 0) * parteNaFatura, 2),
                         ValorRetencoes = decimal.Round(nota.ValorTotalDasRetencoes * parteNaNota, 2),
-                        ValorDoFrete = decimal.Round(nota.ValorTotalLiquidoDoFrete * parteNaNota, 2),
+                        ValorDoFrete = decimal.Round((nota.ValorTotalLiquidoDoFrete ?? 0) * parteNaNota, 2),
                         ValorRecebido = decimal.Round((fatura?.Duplicatas.Sum(d => d.ValorRecebido) ?? 0) * parteNaFatura, 2)
                     });
                 }

@@ -1,3 +1,4 @@
+using System;
 namespace DataTransfer.DTO
 {
     /// <summary>

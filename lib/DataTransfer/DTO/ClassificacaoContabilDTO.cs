@@ -11,7 +11,7 @@ namespace DataTransfer.DTO
             public int? IdCentroDeCustos { get; set; }
             public int? IdContaContabil { get; set; }
         }
-        public List<ItemDTO> Itens { get; set; }
+        public List<Item> Itens { get; set; }
         public int? IdEmpresa { get; set; }
 
         public class ItemDTO

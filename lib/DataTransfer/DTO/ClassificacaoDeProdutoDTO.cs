@@ -20,13 +20,13 @@ namespace DataTransfer.DTO
         {
             public string NomeDaVariavel { get; set; }
             public decimal? QuantidadeBase { get; set; }
-            public string PercentagemDesconto { get; set; }
+            public decimal PercentagemDesconto { get; set; }
             public int? IdVariavel { get; set; }
         }
         public List<Item> Itens { get; set; }
         public string PrefixoDaBalanca { get; set; }
         public string PlacaDoVeiculo { get; set; }
-        public int NumeroDoTicket { get; set; }
+        public int? NumeroDoTicket { get; set; }
         public int? IdPesagem { get; set; }
         public string Tipo { get; set; }
         public string NomeDaTabela { get; set; }

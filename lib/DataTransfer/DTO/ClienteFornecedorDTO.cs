@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -8,6 +9,18 @@ namespace DataTransfer.DTO
     /// </summary>
     public class ClienteFornecedorDTO
     {
+        public string CpfCnpj { get; set; }
+        public List<ContaAReceberDTO> ContasAReceberEmAtraso { get; set; }
+        public int? IdMunicipio { get; set; }
+        public string InscricaoEstadual { get; set; }
+        public string Telefone { get; set; }
+        public string Cep { get; set; }
+        public string Bairro { get; set; }
+        public string Complemento { get; set; }
+        public int Numero { get; set; }
+        public string Logradouro { get; set; }
+        public string Cpf { get; set; }
+        public string Cnpj { get; set; }
         public int Id { get; set; }
         public string Nome { get; set; }
         public string NomeFantasia { get; set; }
@@ -58,6 +71,15 @@ namespace DataTransfer.DTO
             public string Nome { get; set; }
             public string CodigoRfb { get; set; }
             public string CodigoIso { get; set; }
+        }
+
+        public class ContaAReceberDTO
+        {
+            public decimal SaldoAReceber { get; set; }
+            public int NumeroParcela { get; set; }
+            public int NumeroDocumento { get; set; }
+            public int Id { get; set; }
+            public DateTime? DataVencimento { get; set; }
         }
     }
 }

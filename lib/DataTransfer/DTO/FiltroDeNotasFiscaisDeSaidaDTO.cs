@@ -6,11 +6,11 @@ namespace DataTransfer.DTO
     public class FiltroDeNotasFiscaisDeSaidaDTO
     {
         public bool IsFiltrarClientes { get; set; }
-        public string IdsClientes { get; set; }
+        public List<int> IdsClientes { get; set; }
         public bool IsFiltrarInscricoesEstaduais { get; set; }
-        public string IdsInscricoesEstaduais { get; set; }
+        public List<int> IdsInscricoesEstaduais { get; set; }
         public bool IsFiltrarEmpresas { get; set; }
-        public string IdsEmpresas { get; set; }
+        public List<int> IdsEmpresas { get; set; }
         public BasicPeriodoDTO Periodo { get; set; }
     }
 }

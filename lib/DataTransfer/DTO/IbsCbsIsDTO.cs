@@ -10,7 +10,7 @@ namespace DataTransfer.DTO
         public class IsDTO
         {
             public decimal ValorIs { get; set; }
-            public string SituacaoTributaria { get; set; }
+            public SituacaoTributariaDTO SituacaoTributaria { get; set; }
         }
         public class IbsCbsDTO
         {

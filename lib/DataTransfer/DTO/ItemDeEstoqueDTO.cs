@@ -5,6 +5,14 @@ namespace DataTransfer.DTO
     /// </summary>
     public class ItemDeEstoqueDTO
     {
+        public bool IsIncideIS { get; set; }
+        public InfoCombustivelDTO InfoCombustivel { get; set; }
+        public bool ControlarEstoquePorLote { get; set; }
+        public GrupoDTO Grupo { get; set; }
+        public string OrigemMercadoria { get; set; }
+        public Constants.VO.TipoDeEstoqueVO Tipo { get; set; }
+        public string Codigo { get; set; }
+        public bool ExigeRequisicao { get; set; }
         public int Id { get; set; }
         public string Nome { get; set; }
         public string CodigoNcm { get; set; }
@@ -15,5 +23,17 @@ namespace DataTransfer.DTO
         public int IdTipo { get; set; }
         public int IdUnidade { get; set; }
         public UnidadeDeMedidaDTO Unidade { get; set; }
+
+        public class GrupoDTO
+        {
+            public int? IdContaContabil { get; set; }
+        }
+
+        public class InfoCombustivelDTO
+        {
+            public string NomeAnp { get; set; }
+            public string CodigoAnp { get; set; }
+            public decimal AliquotaIcmsAdRem { get; set; }
+        }
     }
 }

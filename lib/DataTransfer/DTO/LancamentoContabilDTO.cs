@@ -26,7 +26,7 @@ namespace DataTransfer.DTO
         public class Partida
         {
             public int? IdContaContabil { get; set; }
-            public string CodigoReduzidoDaContaContabil { get; set; }
+            public int? CodigoReduzidoDaContaContabil { get; set; }
             public string NomeDaContaContabil { get; set; }
             public int? IdClienteFornecedor { get; set; }
             public string NomeDoClienteFornecedor { get; set; }

@@ -5,7 +5,7 @@ namespace DataTransfer.DTO
 {
     public class ModeloDeEmailDTO
     {
-        public int? IdConta { get; set; }
+        public int IdConta { get; set; }
         public string Texto { get; set; }
         public string Assunto { get; set; }
         public string Tipo { get; set; }

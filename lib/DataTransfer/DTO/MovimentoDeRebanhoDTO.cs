@@ -8,7 +8,7 @@ namespace DataTransfer.DTO
         public class Item
         {
         }
-        public string Itens { get; set; }
+        public List<Item> Itens { get; set; }
         public string UnidadeDoPreco { get; set; }
         public int NumeroDocumento { get; set; }
     }

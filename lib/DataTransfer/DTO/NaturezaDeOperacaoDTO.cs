@@ -73,7 +73,7 @@ namespace DataTransfer.DTO
         {
             public int Id { get; set; }
             public string Classificacao { get; set; }
-            public string CodigoReduzido { get; set; }
+            public int? CodigoReduzido { get; set; }
             public string Nome { get; set; }
         }
 

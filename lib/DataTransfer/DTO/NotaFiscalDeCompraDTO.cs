@@ -5,7 +5,7 @@ namespace DataTransfer.DTO
 {
     public class NotaFiscalDeCompraDTO
     {
-        public string Itens { get; set; }
+        public IList<ItemDTO> Itens { get; set; }
         public string ModalidadeFrete { get; set; }
         public int? IdPesagem { get; set; }
         public string NomeDoAnoAgricola { get; set; }
@@ -17,7 +17,7 @@ namespace DataTransfer.DTO
         public decimal ValorTotalDosProdutos { get; set; }
         public string CnpjCpfDoFornecedor { get; set; }
         public string NomeDoFornecedor { get; set; }
-        public int? IdFornecedor { get; set; }
+        public int IdFornecedor { get; set; }
         public class ItemDTO
         {
             public string Cest { get; set; }
@@ -51,7 +51,7 @@ namespace DataTransfer.DTO
             public decimal ValorIpi { get; set; }
             public decimal ValorIcmsSt { get; set; }
             public decimal ValorIcms { get; set; }
-            public string CfopEntrada { get; set; }
+            public int? CfopEntrada { get; set; }
             public int? CfopSaida { get; set; }
             public decimal ValorLiquido { get; set; }
             public decimal ValorDesconto { get; set; }
@@ -68,7 +68,7 @@ namespace DataTransfer.DTO
         public class LoteDTO
         {
             public DateTime? DataDeValidade { get; set; }
-            public int Numero { get; set; }
+            public string Numero { get; set; }
             public string TimeStamp { get; set; }
             public int Id { get; set; }
         }

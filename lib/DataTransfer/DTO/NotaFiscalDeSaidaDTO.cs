@@ -23,7 +23,7 @@ namespace DataTransfer.DTO
             public int? IdNota { get; set; }
             public int Id { get; set; }
         }
-        public bool IsConsumidorFinal { get; set; }
+        public int IsConsumidorFinal { get; set; }
         public string Finalidade { get; set; }
         public string PlacaDoReboque { get; set; }
         public string NomeDaTransportadora { get; set; }
@@ -100,7 +100,7 @@ namespace DataTransfer.DTO
         public class LoteDTO
         {
             public string TimeStamp { get; set; }
-            public int Numero { get; set; }
+            public string Numero { get; set; }
             public int Id { get; set; }
             public DateTime? DataDeValidade { get; set; }
         }
@@ -111,7 +111,7 @@ namespace DataTransfer.DTO
             public string NomeEvento { get; set; }
             public string CodigoSituacao { get; set; }
             public string NumeroProtocolo { get; set; }
-            public DateTime? DataEHora { get; set; }
+            public DateTime DataEHora { get; set; }
             public int Id { get; set; }
             public string ArquivoXml { get; set; }
         }
@@ -139,11 +139,11 @@ namespace DataTransfer.DTO
         public NaturezaDeOperacaoDTO NaturezaDeOperacao { get; set; }
         public string NomeDoAnoAgricola { get; set; }
         public string NomeDaUnidadeDeNegocio { get; set; }
-        public int? NumeroDoPedido { get; set; }
-        public string NumeroDoTicketDePesagem { get; set; }
+        public string NumeroDoPedido { get; set; }
+        public int? NumeroDoTicketDePesagem { get; set; }
         public int? IdFatura { get; set; }
         public decimal ValorTotalDasRetencoes { get; set; }
-        public decimal ValorTotalLiquidoDoFrete { get; set; }
+        public decimal? ValorTotalLiquidoDoFrete { get; set; }
         public List<ItemDTO> Itens { get; set; } = new List<ItemDTO>();
         public DateTime DataDeSaida { get; set; }
         public int? IdInscricaoEstadual { get; set; }
@@ -154,7 +154,7 @@ namespace DataTransfer.DTO
 
         public class ItemDTO
         {
-            public decimal ValorUnitarioConfirmado { get; set; }
+            public decimal? ValorUnitarioConfirmado { get; set; }
             public string TimeStamp { get; set; }
             public int? IdNota { get; set; }
             public ClassificacaoDeProdutoDTO ClassificacaoDoProduto { get; set; }

@@ -10,8 +10,8 @@ namespace DataTransfer.DTO
         {
             public decimal ValorLiquido { get; set; }
             public int? IdFornecedor { get; set; }
-            public DateTime? DataDeEmissao { get; set; }
-            public int NumeroNotaFiscal { get; set; }
+            public DateTime DataDeEmissao { get; set; }
+            public string NumeroNotaFiscal { get; set; }
             public int Id { get; set; }
         }
     }

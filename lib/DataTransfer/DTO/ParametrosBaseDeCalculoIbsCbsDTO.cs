@@ -5,18 +5,18 @@ namespace DataTransfer.DTO
 {
     public class ParametrosBaseDeCalculoIbsCbsDTO
     {
-        public string valorBem { get; set; }
-        public string pis { get; set; }
-        public string outrosTributos { get; set; }
-        public string multas { get; set; }
-        public string juros { get; set; }
-        public string iss { get; set; }
-        public string impostoSeletivo { get; set; }
-        public string icms { get; set; }
-        public string frete { get; set; }
-        public string encargos { get; set; }
-        public string demaisImportancias { get; set; }
-        public string cofins { get; set; }
-        public string anoFatoGerador { get; set; }
+        public decimal valorBem { get; set; }
+        public decimal pis { get; set; }
+        public decimal outrosTributos { get; set; }
+        public decimal multas { get; set; }
+        public decimal juros { get; set; }
+        public decimal iss { get; set; }
+        public decimal impostoSeletivo { get; set; }
+        public decimal icms { get; set; }
+        public decimal frete { get; set; }
+        public decimal encargos { get; set; }
+        public decimal demaisImportancias { get; set; }
+        public decimal cofins { get; set; }
+        public int anoFatoGerador { get; set; }
     }
 }

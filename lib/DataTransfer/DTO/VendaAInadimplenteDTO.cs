@@ -6,7 +6,7 @@ namespace DataTransfer.DTO
     public class VendaAInadimplenteDTO
     {
         public decimal ValorDaVenda { get; set; }
-        public int NumeroDoDocumento { get; set; }
+        public string NumeroDoDocumento { get; set; }
         public string NomeDoCliente { get; set; }
         public string NaturezaDaOperacao { get; set; }
         public string Justificativa { get; set; }
@@ -17,7 +17,7 @@ namespace DataTransfer.DTO
         {
             public decimal Valor { get; set; }
             public int NumeroParcela { get; set; }
-            public int Id { get; set; }
+            public int? Id { get; set; }
             public DateTime? DataVencimento { get; set; }
         }
         public List<DuplicataDTO> DuplicatasDaNota { get; set; }

@@ -5,6 +5,8 @@ namespace DataTransfer.Proxy
     /// </summary>
     public class ContratoDeVendaDeGraosProxy
     {
+        public string Descricao { get; set; }
+        public decimal SaldoAEntregar { get; set; }
         public int IdContrato { get; set; }
         public string Numero { get; set; }
         public string NumeroDoContratoDoCliente { get; set; }

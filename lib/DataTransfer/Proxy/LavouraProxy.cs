@@ -5,6 +5,9 @@ namespace DataTransfer.Proxy
     /// </summary>
     public class LavouraProxy
     {
+        public string Nome { get; set; }
+        public string NomeDaVariedade { get; set; }
+        public string Area { get; set; }
         public int Id { get; set; }
         public string NomeDaFazenda { get; set; }
         public string CodigoDoTalhao { get; set; }
