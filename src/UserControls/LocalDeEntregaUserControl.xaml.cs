@@ -4,8 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Threading;
-using Facilities.converters;
-using Facilities.validation;
 using GRBase;
 using GarraNo.ViewModels;
 

@@ -1,6 +1,4 @@
-using Domain.business;
 using Domain.selectable;
-using GRBase.command;
 using GRBase.generico;
 using GRBase.servicos;
 using GRBase.viewModel;
@@ -21,15 +19,11 @@ namespace GarraNo.ViewModels
     using Constants.VO;
     using Constants;
     using DataTransfer.DTO;
-    using Domain.excel;
     using Facilities.Caches;
     using Facilities.classes;
     using GRNFe.Conector;
     using Properties;
-    using WebserviceClients.Excel;
     using WebserviceClients.Rest;
-    using WebserviceClients.VendasService;
-    using ashx = WebserviceClients.Ashx.AnexosAshxClient;
 
     public partial class NotasFiscaisDeSaidaViewModel : VmBase
     {

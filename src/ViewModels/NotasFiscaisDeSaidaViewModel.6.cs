@@ -431,9 +431,6 @@ namespace GarraNo.ViewModels
 
         public partial class NotaVM : GRBase.viewModel.VmBase
         {
-
-            public NotasFiscaisDeSaidaDTO.Nota Nota { get; }
-
             public virtual int? Id { get { return Nota.Id; } }
 
             public virtual int? IdEmpresa { get { return Nota.IdEmpresa; } }

@@ -157,7 +157,7 @@ namespace GarraNo.ViewModels
                     return;
 
                 textoParaBusca = value;
-                PropertyChanged(nameof(TextoParaBusca));
+                notify(nameof(TextoParaBusca));
                 // Every change of the text reruns the search, so each keystroke filters the list
                 // again.
                 pesquisaNotas();
@@ -217,7 +217,7 @@ namespace GarraNo.ViewModels
             {
                 if (isBotoesDoFiltroVisiveis == value) return;
                 isBotoesDoFiltroVisiveis = value;
-                PropertyChanged(nameof(IsBotoesDoFiltroVisiveis));
+                notify(nameof(IsBotoesDoFiltroVisiveis));
             }
         }
 
@@ -231,7 +231,7 @@ namespace GarraNo.ViewModels
                 // Any change to a filter switch shows the apply/cancel buttons; they stay shown
                 // until hidden elsewhere.
                 IsBotoesDoFiltroVisiveis = true;
-                PropertyChanged(nameof(IsFiltrarEmpresas));
+                notify(nameof(IsFiltrarEmpresas));
             }
         }
 
@@ -243,7 +243,7 @@ namespace GarraNo.ViewModels
                 if (IsFiltrarInscricoesEstaduais == value) return;
                 Filtro.IsFiltrarInscricoesEstaduais = value;
                 IsBotoesDoFiltroVisiveis = true;
-                PropertyChanged(nameof(IsFiltrarInscricoesEstaduais));
+                notify(nameof(IsFiltrarInscricoesEstaduais));
             }
         }
 
@@ -255,7 +255,7 @@ namespace GarraNo.ViewModels
                 if (IsFiltrarClientes == value) return;
                 Filtro.IsFiltrarClientes = value;
                 IsBotoesDoFiltroVisiveis = true;
-                PropertyChanged(nameof(IsFiltrarClientes));
+                notify(nameof(IsFiltrarClientes));
             }
         }
 
@@ -345,7 +345,7 @@ namespace GarraNo.ViewModels
                     return;
 
                 indicesDasNotasSelecionadas = value;
-                PropertyChanged(nameof(IndicesDasNotasSelecionadas));
+                notify(nameof(IndicesDasNotasSelecionadas));
             }
         }
 

@@ -1,6 +1,5 @@
 using Constants.VO;
 using DataTransfer.DTO;
-using Domain.entity;
 using Facilities.classes;
 using Facilities.Caches;
 using GRBase.cadastro.Views;

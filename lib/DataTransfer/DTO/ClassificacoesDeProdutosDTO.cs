@@ -5,9 +5,10 @@ namespace DataTransfer.DTO
 {
     public class ClassificacoesDeProdutosDTO
     {
-        public string Itens { get; set; }
+        public List<Item> Itens { get; set; }
         public class Item
         {
+            public string Descricao { get; set; }
             public int Id { get; set; }
         }
     }

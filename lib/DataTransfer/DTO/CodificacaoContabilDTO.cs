@@ -10,7 +10,7 @@ namespace DataTransfer.DTO
         public string NomeDaUnidadeDeNegocio { get; set; }
         public string NomeDaContaContabil { get; set; }
         public string Classificacao { get; set; }
-        public int CodigoReduzido { get; set; }
+        public int? CodigoReduzido { get; set; }
         public int? IdUnidadeDeNegocio { get; set; }
         public int? IdContaContabil { get; set; }
     }

@@ -9,7 +9,7 @@ namespace DataTransfer.DTO
         public string Texto { get; set; }
         public string Assunto { get; set; }
         public string Tipo { get; set; }
-        public int? IdEmpresa { get; set; }
+        public int IdEmpresa { get; set; }
         public int Id { get; set; }
         public int? IdContaDeEmail { get; set; }
     }

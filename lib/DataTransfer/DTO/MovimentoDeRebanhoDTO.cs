@@ -10,6 +10,6 @@ namespace DataTransfer.DTO
         }
         public List<Item> Itens { get; set; }
         public string UnidadeDoPreco { get; set; }
-        public int NumeroDocumento { get; set; }
+        public string NumeroDocumento { get; set; }
     }
 }

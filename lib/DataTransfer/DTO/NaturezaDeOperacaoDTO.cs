@@ -69,6 +69,24 @@ namespace DataTransfer.DTO
                 propriedade.SetValue(destino, propriedade.GetValue(origem));
         }
 
+        /// <summary>
+        /// The accounting rule of the product, else of its stock group, else the general one
+        /// (neither product nor group); null when none applies.
+        /// </summary>
+        public RegraDeContabilizacaoDTO ObtemRegraDeContabilizacao(int? idProduto, int? idGrupo)
+            => RegrasDeContabilizacao?.FirstOrDefault(r => idProduto != null && r.Produto?.Id == idProduto)
+               ?? RegrasDeContabilizacao?.FirstOrDefault(r => r.Produto == null && idGrupo != null && r.GrupoDeEstoque?.Id == idGrupo)
+               ?? RegrasDeContabilizacao?.FirstOrDefault(r => r.Produto == null && r.GrupoDeEstoque == null);
+
+        /// <summary>
+        /// The IBS/CBS parameters of the product, else of its stock group, else the general ones;
+        /// null when none applies (without product and group, only the general ones).
+        /// </summary>
+        public ParametroIbsCbsDTO ObtemParametroIbsCbs(int? idProduto, int? idGrupo)
+            => ParametrosIbsCbs?.FirstOrDefault(p => idProduto != null && p.Produto?.Id == idProduto)
+               ?? ParametrosIbsCbs?.FirstOrDefault(p => p.Produto == null && idGrupo != null && p.GrupoDeEstoque?.Id == idGrupo)
+               ?? ParametrosIbsCbs?.FirstOrDefault(p => p.Produto == null && p.GrupoDeEstoque == null);
+
         public class ContaContabilDTO
         {
             public int Id { get; set; }

@@ -86,7 +86,7 @@ namespace DataTransfer.DTO
         public string ChaveDeAcesso { get; set; }
         public string NumeroDaInscricaoEstadualDoCliente { get; set; }
         public string CnpjCpfDaEmpresa { get; set; }
-        public string TipoDeNotaFiscal { get; set; }
+        public int TipoDeNotaFiscal { get; set; }
         public Constants.VO.TipoDeNotaFiscalDeSaidaVO Tipo { get; set; }
         public class LavouraDeOrigemDTO
         {

@@ -1,3 +1,4 @@
+using System.Linq;
 using System;
 using System.Collections.Generic;
 
@@ -5,7 +6,27 @@ namespace DataTransfer.DTO
 {
     public class NotasFiscaisDeSaidaDTO
     {
-        public string Notas { get; set; }
+        public List<Nota> Notas { get; set; } = new List<Nota>();
+        public List<Pessoa> Empresas { get; set; } = new List<Pessoa>();
+        public List<Pessoa> Clientes { get; set; } = new List<Pessoa>();
+
+        /// <summary>
+        /// Companies and clients come once each; this gives their names to the notes.
+        /// </summary>
+        public void Denormaliza()
+        {
+            foreach (var nota in Notas)
+            {
+                nota.NomeDaEmpresa = Empresas.FirstOrDefault(e => e.Id == nota.IdEmpresa)?.Nome ?? nota.NomeDaEmpresa;
+                nota.NomeDoCliente = Clientes.FirstOrDefault(c => c.Id == nota.IdCliente)?.Nome ?? nota.NomeDoCliente;
+            }
+        }
+
+        public class Pessoa
+        {
+            public int Id { get; set; }
+            public string Nome { get; set; }
+        }
         public class Nota
         {
             public int? IdPedido { get; set; }
@@ -37,7 +58,7 @@ namespace DataTransfer.DTO
             public string NomeFantasiaDaEmpresa { get; set; }
             public string NomeDaEmpresa { get; set; }
             public int IdEmpresa { get; set; }
-            public decimal ValorTotalLiquidoDoFrete { get; set; }
+            public decimal? ValorTotalLiquidoDoFrete { get; set; }
             public int? IdConhecimentoDeTransporte { get; set; }
             public string ChaveDeAcesso { get; set; }
             public int? IdCliente { get; set; }

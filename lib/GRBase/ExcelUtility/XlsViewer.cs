@@ -12,6 +12,13 @@ namespace ExcelUtility
     /// </summary>
     public static class XlsViewer
     {
+        /// <summary>
+        /// The grid's screen (its form's title) as the workbook's title; the flag is kept for the
+        /// callers that pass it (the columns shown are always the visible ones).
+        /// </summary>
+        public static string View(DataGridView grid, bool apenasColunasVisiveis)
+            => View(grid, Presentation.Infra.Context.Context.NomeDoAplicativo, grid.FindForm()?.Text);
+
         public static string View(DataGridView grid, string aplicativo, string titulo)
         {
             var colunas = grid.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).OrderBy(c => c.DisplayIndex).ToList();

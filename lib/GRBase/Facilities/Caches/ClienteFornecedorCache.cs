@@ -22,6 +22,8 @@ namespace Facilities.Caches
 
         public ClienteFornecedorDTO Consulta(int? id) => ClientesFornecedores.FirstOrDefault(c => c.Id == id);
 
+        public ClienteFornecedorDTO ConsultaPeloCnpjCpf(string cnpjCpf) => ClientesFornecedores.FirstOrDefault(c => c.CnpjCpf == cnpjCpf);
+
         public void Adiciona(ClienteFornecedorDTO cliente) => ClientesFornecedores.Add(cliente);
 
         public override void Carrega() => clientesFornecedores = Administracao.ListaClientesFornecedores(Login.SessionId);

@@ -15,6 +15,8 @@ namespace Facilities.Caches
 
         public EmpresaDTO Consulta(int id) => Empresas.FirstOrDefault(e => e.Id == id);
 
+        public EmpresaDTO ConsultaEmpresaPeloCnpjCpf(string cnpjCpf) => Empresas.FirstOrDefault(e => e.CnpjCpf == cnpjCpf);
+
         public override void Carrega() => empresas = Administracao.ListaEmpresas(Login.SessionId);
     }
 }

@@ -5,9 +5,14 @@ namespace Facilities.Caches
 {
     public static partial class Cache
     {
-        public static ParametroDeSistemaCache ParametroDeSistemaCache { get; } = new ParametroDeSistemaCache();
+        public static Parametros.ParametroDeSistemaCache ParametroDeSistemaCache { get; } = new Parametros.ParametroDeSistemaCache();
     }
+}
 
+// A namespace of its own, so that a file importing both Facilities.Caches and Cache's members
+// (using static) names the property, not the type.
+namespace Facilities.Caches.Parametros
+{
     /// <summary>
     /// The system's parameters (name and value) as the server keeps them.
     /// </summary>
@@ -28,6 +33,11 @@ namespace Facilities.Caches
         /// <summary>
         /// The agricultural vertical of the ERP (grain contracts, crops) is in use.
         /// </summary>
+        public decimal ValorDeParametroAsDecimal(string nome)
+            => decimal.TryParse(ValorDeParametro(nome), System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out var valor) ? valor : 0;
+
+        public bool IsVerticalServicos => ValorDeParametro("VERTICAL") == "Serviços";
+
         public bool IsVerticalAgricola => ValorDeParametroAsBool("VERTICAL_AGRICOLA");
 
         public bool IsAvisarSobreVencimentoDeContasAReceberEmFinalDeSemana => ValorDeParametroAsBool("AVISAR_SOBRE_VENCIMENTO_DE_CONTAS_A_RECEBER_EM_FINAL_DE_SEMANA");

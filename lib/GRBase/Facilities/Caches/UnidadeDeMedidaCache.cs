@@ -15,6 +15,10 @@ namespace Facilities.Caches
 
         public List<UnidadeDeMedidaDTO> Unidades { get { if (unidades == null) Carrega(); return unidades; } }
 
+        public List<UnidadeDeMedidaDTO> UnidadesAtivas => Unidades.FindAll(u => u.Ativa);
+
+        public void Adiciona(UnidadeDeMedidaDTO unidade) => Unidades.Add(unidade);
+
         public override void Carrega() => unidades = RestClient.Get<List<UnidadeDeMedidaDTO>>("ComprasAPI/UnidadesDeMedida");
     }
 }

@@ -13,6 +13,8 @@ namespace Facilities.classes
     {
         public static string Pasta => string.IsNullOrEmpty(ConfigurationManager.AppSettings["PastaDeArquivos"]) ? Path.Combine(Path.GetTempPath(), "GarraNo") : ConfigurationManager.AppSettings["PastaDeArquivos"];
 
+        public static string Write(byte[] conteudo, string pasta = null, string nome = null) => Write(new MemoryStream(conteudo), pasta, nome);
+
         public static string Write(MemoryStream conteudo, string pasta = null, string nome = null)
         {
             pasta = pasta ?? Pasta;

@@ -6,6 +6,11 @@ namespace Presentation.Infra.Context
     public static class Context
     {
         public static string NomeDoAplicativo { get; set; } = "GarraNo";
+
+        /// <summary>
+        /// The folder of the NF-e files that the NF-e library writes (sent and received XML).
+        /// </summary>
+        public static string CaminhoArquivosNFe => System.IO.Path.Combine(Facilities.classes.FileWriter.Pasta, "NFe");
         public static string CurrentVersion => typeof(Context).Assembly.GetName().Version.ToString();
     }
 }

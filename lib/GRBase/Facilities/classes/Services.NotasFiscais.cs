@@ -1,0 +1,8 @@
+namespace Facilities.classes
+{
+    public static partial class Services
+    {
+        public class Compras : WebserviceClients.Services.Compras { }
+        public class ContabilidadeGerencial : WebserviceClients.Services.ContabilidadeGerencial { }
+    }
+}
