@@ -5,6 +5,16 @@ namespace DataTransfer.DTO
 {
     public class ClassificacaoDeProdutoDTO
     {
+        /// <summary>
+        /// A deep copy (through JSON), so editing it leaves this one as it is.
+        /// </summary>
+        public ClassificacaoDeProdutoDTO Clona() => Newtonsoft.Json.JsonConvert.DeserializeObject<ClassificacaoDeProdutoDTO>(Newtonsoft.Json.JsonConvert.SerializeObject(this));
+
+        /// <summary>
+        /// Copies every value of the origin into the destination, which keeps its identity.
+        /// </summary>
+        public static void Copia(ClassificacaoDeProdutoDTO origem, ClassificacaoDeProdutoDTO destino) => Newtonsoft.Json.JsonConvert.PopulateObject(Newtonsoft.Json.JsonConvert.SerializeObject(origem), destino, new Newtonsoft.Json.JsonSerializerSettings { ObjectCreationHandling = Newtonsoft.Json.ObjectCreationHandling.Replace });
+
         public decimal? QuantidadeBase { get; set; }
         public decimal? QuantidadeLiquida { get; set; }
         public int Id { get; set; }

@@ -5,6 +5,7 @@ namespace DataTransfer.DTO
 {
     public class CulturaDTO
     {
+        public int Id { get; set; }
         public string Nome { get; set; }
     }
 }

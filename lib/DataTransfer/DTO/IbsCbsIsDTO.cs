@@ -5,10 +5,29 @@ namespace DataTransfer.DTO
 {
     public class IbsCbsIsDTO
     {
+        /// <summary>
+        /// A deep copy (through JSON), so editing it leaves this one as it is.
+        /// </summary>
+        public IbsCbsIsDTO Clona() => Newtonsoft.Json.JsonConvert.DeserializeObject<IbsCbsIsDTO>(Newtonsoft.Json.JsonConvert.SerializeObject(this));
+
+        /// <summary>
+        /// Copies every value of the origin into the destination, which keeps its identity.
+        /// </summary>
+        public static void Copia(IbsCbsIsDTO origem, IbsCbsIsDTO destino) => Newtonsoft.Json.JsonConvert.PopulateObject(Newtonsoft.Json.JsonConvert.SerializeObject(origem), destino, new Newtonsoft.Json.JsonSerializerSettings { ObjectCreationHandling = Newtonsoft.Json.ObjectCreationHandling.Replace });
+
         public IsDTO Is { get; set; }
         public IbsCbsDTO IbsCbs { get; set; }
         public class IsDTO
         {
+            public IsDTO Clona() => (IsDTO)MemberwiseClone();
+
+            public static void Copia(IsDTO origem, IsDTO destino)
+            {
+                foreach (var propriedade in typeof(IsDTO).GetProperties())
+                    if (propriedade.CanWrite)
+                        propriedade.SetValue(destino, propriedade.GetValue(origem));
+            }
+
             public decimal ValorIs { get; set; }
             public SituacaoTributariaDTO SituacaoTributaria { get; set; }
         }

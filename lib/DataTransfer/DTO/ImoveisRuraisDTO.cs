@@ -5,6 +5,7 @@ namespace DataTransfer.DTO
 {
     public class ImoveisRuraisDTO
     {
+        public string Itens { get; set; }
         public class Item
         {
             public int Id { get; set; }

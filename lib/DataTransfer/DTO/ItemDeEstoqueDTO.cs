@@ -5,6 +5,7 @@ namespace DataTransfer.DTO
     /// </summary>
     public class ItemDeEstoqueDTO
     {
+        public int? IdUnidadeDeMedida { get; set; }
         public bool IsIncideIS { get; set; }
         public InfoCombustivelDTO InfoCombustivel { get; set; }
         public bool ControlarEstoquePorLote { get; set; }

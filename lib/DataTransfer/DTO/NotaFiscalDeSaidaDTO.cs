@@ -188,7 +188,7 @@ namespace DataTransfer.DTO
             public decimal PercDiferimentoIcms { get; set; }
             public int? IdRomaneio { get; set; }
             public string NomeDoProjeto { get; set; }
-            public int NumeroDoContratoDeServicos { get; set; }
+            public string NumeroDoContratoDeServicos { get; set; }
             public int? IdContratoDeServicos { get; set; }
             public string DescricaoDoContratoDeServicos { get; set; }
             public CodificacaoContabilDTO CodificacaoDoDebito { get; set; }

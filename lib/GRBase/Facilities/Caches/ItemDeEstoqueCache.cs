@@ -19,6 +19,8 @@ namespace Facilities.Caches
 
         public ItemDeEstoqueDTO Consulta(int id) => Itens.FirstOrDefault(i => i.Id == id);
 
+        public void Adiciona(ItemDeEstoqueDTO item) => Itens.Add(item);
+
         public override void Carrega() => itens = RestClient.Get<List<ItemDeEstoqueDTO>>("ComprasAPI/ItensDeEstoque");
     }
 }

@@ -17,6 +17,21 @@ namespace Facilities.Caches
 
         public List<UnidadeDeMedidaDTO> UnidadesAtivas => Unidades.FindAll(u => u.Ativa);
 
+        public UnidadeDeMedidaDTO Consulta(int? id) => Unidades.Find(u => u.Id == id);
+
+        /// <summary>
+        /// The active units into which the item's unit converts: its own, those based on it and
+        /// the one it is based on (all of them when the item has no unit).
+        /// </summary>
+        public List<UnidadeDeMedidaDTO> UnidadesAtivasCompativeis(ItemDeEstoqueDTO item)
+        {
+            var unidade = Consulta(item?.IdUnidadeDeMedida);
+            if (unidade == null)
+                return UnidadesAtivas;
+            var basica = unidade.IdUnidadeBasica ?? unidade.Id;
+            return UnidadesAtivas.FindAll(u => u.Id == basica || (u.IdUnidadeBasica ?? u.Id) == basica);
+        }
+
         public void Adiciona(UnidadeDeMedidaDTO unidade) => Unidades.Add(unidade);
 
         public override void Carrega() => unidades = RestClient.Get<List<UnidadeDeMedidaDTO>>("ComprasAPI/UnidadesDeMedida");

@@ -4,5 +4,7 @@ namespace Facilities.classes
     {
         public class Compras : WebserviceClients.Services.Compras { }
         public class ContabilidadeGerencial : WebserviceClients.Services.ContabilidadeGerencial { }
+        public class Graos : WebserviceClients.Services.Graos { }
+        public class Imobilizado : WebserviceClients.Services.Imobilizado { }
     }
 }

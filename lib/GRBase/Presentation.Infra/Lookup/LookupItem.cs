@@ -17,6 +17,11 @@ namespace Presentation.Infra.Lookup
         public int Id { get; }
         public string Descricao { get; }
 
+        /// <summary>
+        /// The record the option stands for, when it was built from one.
+        /// </summary>
+        public object Data { get; set; }
+
         public override string ToString() => Descricao;
     }
 
@@ -30,7 +35,7 @@ namespace Presentation.Infra.Lookup
             var tipo = typeof(T);
             var id = tipo.GetProperty("Id");
             var texto = tipo.GetProperty("Nome") ?? tipo.GetProperty("Descricao") ?? tipo.GetProperty("Numero");
-            return registros.Select(r => new LookupItem((int)id.GetValue(r), texto.GetValue(r)?.ToString())).ToList();
+            return registros.Select(r => new LookupItem((int)id.GetValue(r), texto.GetValue(r)?.ToString()) { Data = r }).ToList();
         }
     }
 }

@@ -11,5 +11,14 @@ namespace WebserviceClients.Services
     {
         public static List<TabelaDeClassificacaoDeGraosDTO> ListaTabelasDeClassificacaoDeGraos(string sessionId)
             => RestClient.Get<List<TabelaDeClassificacaoDeGraosDTO>>("GraosAPI/TabelasDeClassificacaoDeGraos");
+
+        public static ClassificacaoDeProdutoDTO ConsultaClassificacaoDeProduto(string sessionId, int id)
+            => RestClient.Get<ClassificacaoDeProdutoDTO>("GraosAPI/ClassificacoesDeProdutos", id);
+
+        /// <summary>
+        /// The shipping classifications (romaneios) of the crop not yet tied to a note.
+        /// </summary>
+        public static ClassificacoesDeProdutosDTO ListaClassificacoesDeExpedicaoDeProdutosSemVinculo(string sessionId, int idCultura)
+            => RestClient.Get<ClassificacoesDeProdutosDTO>("GraosAPI/ClassificacoesDeExpedicaoSemVinculo", idCultura);
     }
 }
