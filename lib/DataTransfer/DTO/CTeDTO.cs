@@ -8,7 +8,7 @@ namespace DataTransfer.DTO
     /// values, taxes, cargo, the documents carried and the instalments, with its situation at
     /// SEFAZ.
     /// </summary>
-    public class CTeDTO
+    public partial class CTeDTO
     {
         public int Id { get; set; }
         public string TimeStamp { get; set; }
@@ -124,6 +124,10 @@ namespace DataTransfer.DTO
         public class NFeDTO
         {
             public string ChaveDeAcesso { get; set; }
+            /// <summary>
+            /// The note's total, read from its XML; the cargo's value is summed from it.
+            /// </summary>
+            public decimal ValorTotal { get; set; }
             public List<UnidadeDeTransporteDTO> UnidadesDeTransporte { get; set; } = new List<UnidadeDeTransporteDTO>();
         }
 

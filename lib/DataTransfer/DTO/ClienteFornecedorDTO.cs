@@ -12,6 +12,7 @@ namespace DataTransfer.DTO
         public string Nome { get; set; }
         public string NomeFantasia { get; set; }
         public string CnpjCpf { get; set; }
+        public string InscricaoEstadual { get; set; }
         public string EmailNFe { get; set; }
         public bool IsCliente { get; set; }
         public bool IsFornecedor { get; set; }
