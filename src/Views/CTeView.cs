@@ -5,14 +5,14 @@ using System.Windows.Input;
 using System.Windows.Threading;
 using DataTransfer.DTO;
 using DataTransfer.DTO.IbsCbsIsDTO;
-using IxsaVan.cadastro.Views;
-using CaldaVo.CalculadoraIbsCbs;
+using GRBase.cadastro.Views;
+using GRIbsCbs.CalculadoraIbsCbs;
 using GarraNo.Interfaces;
 using GarraNo.ViewModels;
 using Microsoft.Win32;
 using System.Collections.Generic;
-using IxsaVan;
-using IxsaVan.Views;
+using GRBase;
+using GRBase.Views;
 using MaterialDesignThemes.Wpf;
 using System.Windows.Markup;
 
