@@ -34,11 +34,12 @@ namespace WebApi
                                                    ("rem", valor("rem", "xNome")), ("dest", valor("dest", "xNome")), ("vTPrest", valor("vPrest", "vTPrest")), ("CST", valor("imp", "ICMS", "CST")) })
                 if (string.IsNullOrWhiteSpace(texto) || texto == "0.00")
                     return rejeita("225", $"Rejeição: Falha no Schema XML do CT-e (campo obrigatório {campo})", chave);
-            foreach (var parte in new[] { "rem", "exped", "receb", "dest", "toma4" }.Select(p => inf.Element(ns + p)).Where(p => p != null))
+            foreach (var (elemento, nome) in new[] { ("rem", "remetente"), ("exped", "expedidor"), ("receb", "recebedor"), ("dest", "destinatário"), ("toma4", "tomador") })
             {
-                var cnpjDaParte = parte.Element(ns + "CNPJ")?.Value;
-                if (cnpjDaParte != null ? !ValidadorDeCnpj.Valida(cnpjDaParte) : !ValidadorDeCpf.Valida(parte.Element(ns + "CPF")?.Value))
-                    return rejeita("207", $"Rejeição: CNPJ/CPF do {parte.Name.LocalName} inválido", chave);
+                var parte = inf.Element(ns + elemento);
+                var cnpjDaParte = parte?.Element(ns + "CNPJ")?.Value;
+                if (parte != null && (cnpjDaParte != null ? !ValidadorDeCnpj.Valida(cnpjDaParte) : !ValidadorDeCpf.Valida(parte.Element(ns + "CPF")?.Value)))
+                    return rejeita("207", $"Rejeição: CNPJ/CPF do {nome} inválido", chave);
             }
             var documentos = inf.Descendants(ns + "infDoc").Elements().ToList();
             if (!documentos.Any())
