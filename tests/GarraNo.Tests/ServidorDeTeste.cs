@@ -29,7 +29,7 @@ namespace GarraNo.Tests
             var porta = ((IPEndPoint)socket.LocalEndpoint).Port;
             socket.Stop();
             var endereco = "http://127.0.0.1:" + porta + "/";
-            servidor = new Servidor(endereco, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "dados.json"));
+            servidor = new Servidor(endereco, Path.Combine(Path.GetDirectoryName(typeof(ServidorDeTeste).Assembly.Location), "dados.json"));
             servidor.Inicia();
             new Thread(servidor.Atende) { IsBackground = true }.Start();
             RestClient.EnderecoDoServidor = endereco;
