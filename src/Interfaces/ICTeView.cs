@@ -1,5 +1,5 @@
 using DataTransfer.DTO;
-using DataTransfer.DTO.IbsCbsIsDTO;
+using static DataTransfer.DTO.IbsCbsIsDTO;
 using GRIbsCbs.CalculadoraIbsCbs;
 
 namespace GarraNo.Interfaces

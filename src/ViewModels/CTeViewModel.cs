@@ -5,7 +5,7 @@ using System.Text;
 using System.Xml.Linq;
 using Constants.VO;
 using DataTransfer.DTO;
-using DataTransfer.DTO.IbsCbsIsDTO;
+using static DataTransfer.DTO.IbsCbsIsDTO;
 using Facilities.Caches;
 using Facilities.classes;
 using GRBase;

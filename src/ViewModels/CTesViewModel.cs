@@ -8,7 +8,6 @@ using Facilities.Caches;
 using Facilities.classes;
 using GRBase;
 using GRBase.Interfaces;
-using GRBase.Utils;
 using GRBase.viewModel;
 using GRCTe.CTe;
 using GarraNo.Builders;

@@ -4,7 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Threading;
 using DataTransfer.DTO;
-using DataTransfer.DTO.IbsCbsIsDTO;
+using static DataTransfer.DTO.IbsCbsIsDTO;
 using GRBase.cadastro.Views;
 using GRIbsCbs.CalculadoraIbsCbs;
 using GarraNo.Interfaces;

@@ -1,15 +1,17 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using DataTransfer.DTO;
 using GarraNo.Builders;
 using GarraNo.Interfaces;
 using GarraNo.ViewModels;
-using DataTransfer.DTO.IbsCbsIsDTO;
+using static DataTransfer.DTO.IbsCbsIsDTO;
 using GRIbsCbs.CalculadoraIbsCbs;
 using GRCTe.CTe;
 using WebserviceClients.Rest;
 using WebserviceClients.Services;
+using Domain.selectable;
 using Xunit;
 
 namespace GarraNo.Tests
@@ -153,6 +155,183 @@ namespace GarraNo.Tests
             Assert.Equal("Corretora Safra Boa Ltda", cte.Tomador.Nome);
             vm.TipoDeTomador = 0;
             Assert.Null(cte.Tomador);
+        }
+
+        /// <summary>
+        /// The list's dialogs: the editor runs CTeViewModel as CTeView does, with a sender, a
+        /// recipient, a value and the NF-e given; the justification, the folder and the PDF shown
+        /// are the test's.
+        /// </summary>
+        class ListaDeTeste : ICTesView
+        {
+            public Action<CTeViewModel> Edicao = vm => { };
+            public string Justificativa = "Prestação de serviço não realizada";
+            public string Pdf;
+            public readonly string Pasta = Path.Combine(Path.GetTempPath(), "ctes-" + Guid.NewGuid().ToString("N"));
+
+            public bool EditaCTe(CTeDTO cte)
+            {
+                var (vm, servicos) = editor(new EditorDeTeste { Xml = arquivoDeNFe(21, 5000m) }, cte);
+                if (cte.Id == 0)
+                {
+                    vm.IdNaturezaDeOperacao = 1;
+                    vm.ProdutoPredominante = "Soja em grão";
+                    vm.IdRemetente = 1;
+                    vm.IdDestinatario = 2;
+                    vm.SelecionaMunicipioFim();
+                    vm.AdicionaComponenteDoValor();
+                    vm.ComponentesDoValor[0].Valor = 800;
+                    vm.AdicionaNFe();
+                }
+                Edicao(vm);
+                var salvo = vm.Salva();
+                Assert.True(salvo, servicos.Mensagem);
+                return salvo;
+            }
+
+            public EmpresaDTO SelecionaEmpresa(List<EmpresaDTO> empresas, int idEmpresaInicial) => empresas.First();
+            public InscricaoEstadualDTO SelecionaInscricaoEstadual(List<InscricaoEstadualDTO> inscricoes, int idInscricaoInicial) => inscricoes.First();
+            public object ApresentaPdf(string fileName) { Pdf = fileName; return null; }
+            public bool EditaJustificativa(JustificativaDTO justificativa) { justificativa.Texto = Justificativa; return true; }
+            public string SelecionaArquivosXml() => null;
+            public SelectableItem SelecionaItem(string titulo, ExtendedSelectableList opcoes) => opcoes.First();
+            public bool EditaModeloDeEmail(List<ContaDeEmailDTO> contasDeEmail, ModeloDeEmailDTO modelo, List<Constants.Constants.Variavel> variaveis) => true;
+            public string SelecionaPasta() { Directory.CreateDirectory(Pasta); return Pasta; }
+        }
+
+        static (CTesViewModel, ListaDeTeste, ServicosDeTeste) lista()
+        {
+            var view = new ListaDeTeste();
+            var vm = new CTesViewModel(view);
+            var servicos = new ServicosDeTeste();
+            typeof(CTesViewModel).GetField("viewServices", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(vm, servicos);
+            vm.Atualiza();
+            return (vm, view, servicos);
+        }
+
+        /// <summary>
+        /// A mail server on a loopback port that keeps the one message it receives; the e-mail
+        /// account is pointed at it.
+        /// </summary>
+        static System.Threading.Tasks.Task<string> servidorDeEmail()
+        {
+            var ouvinte = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            ouvinte.Start();
+            var conta = Facilities.Caches.CacheLocal.ContasDeEmail.Single();
+            (conta.ServidorSMTP, conta.Porta, conta.IsSslHabilitado) = ("127.0.0.1", ((System.Net.IPEndPoint)ouvinte.LocalEndpoint).Port, false);
+            return System.Threading.Tasks.Task.Run(() =>
+            {
+                using (var cliente = ouvinte.AcceptTcpClient())
+                using (var fluxo = cliente.GetStream())
+                using (var leitor = new StreamReader(fluxo))
+                using (var escritor = new StreamWriter(fluxo) { AutoFlush = true, NewLine = "\r\n" })
+                {
+                    var mensagem = new System.Text.StringBuilder();
+                    escritor.WriteLine("220 teste");
+                    for (string linha; (linha = leitor.ReadLine()) != null;)
+                    {
+                        if (linha.StartsWith("DATA"))
+                        {
+                            escritor.WriteLine("354 envie");
+                            while ((linha = leitor.ReadLine()) != ".")
+                                mensagem.AppendLine(linha);
+                        }
+                        if (linha.StartsWith("QUIT")) { escritor.WriteLine("221 fim"); break; }
+                        escritor.WriteLine("250 ok");
+                    }
+                    ouvinte.Stop();
+                    return mensagem.ToString();
+                }
+            });
+        }
+
+        [Fact]
+        public void IncluiTransmiteGeraDacteExportaEnviaPorEmailECancelaCTe()
+        {
+            var (vm, view, servicos) = lista();
+            vm.IncluiCTe();
+            Assert.Null(servicos.Mensagem);
+            vm.CTesSelecionados = vm.CTes.ToList();
+            view.Edicao = e => e.ProdutoPredominante = "Soja em grão a granel";
+            vm.AlteraCTe();
+            Assert.Equal("Soja em grão a granel", RestClient.Get<CTeDTO>("VendasAPI/CTes", vm.CTes.Single().IdCTe.Value).InformacoesDaCarga.ProdutoPredominante);
+
+            vm.TransmiteCTe();
+            Assert.Equal("Autorizado o uso do CTe!", servicos.Mensagem);
+            var cte = RestClient.Get<CTeDTO>("VendasAPI/CTes", vm.CTes[0].IdCTe.Value);
+            Assert.Equal(("Autorizado", 44), (cte.SituacaoCTe, cte.ChaveDeAcesso.Length));
+            Assert.Contains("<nProt>" + cte.NumeroProtocoloAutorizacao + "</nProt>", cte.ArquivoXml);
+
+            vm.GeraDacte();
+            Assert.StartsWith("%PDF", File.ReadAllText(view.Pdf));
+            vm.ExportaXmls();
+            Assert.Equal(cte.ArquivoXml, File.ReadAllText(Path.Combine(view.Pasta, cte.ChaveDeAcesso + "-procCTe.xml")));
+
+            var email = servidorDeEmail();
+            vm.EnviaCTePorEmail();
+            Assert.Equal("Concluído!", servicos.Mensagem);
+            Assert.True(email.Wait(10000));
+            Assert.Contains("To: nfe@graocerrado.example", email.Result);
+            Assert.Contains(cte.ChaveDeAcesso + "-dacte.pdf", email.Result);
+
+            vm.CancelaCTe();
+            Assert.Equal("Cancelamento homologado!", servicos.Mensagem);
+            Assert.Equal("Cancelado", RestClient.Get<CTeDTO>("VendasAPI/CTes", cte.Id).SituacaoCTe);
+        }
+
+        [Fact]
+        public void CTeRecusadoPelaSefazMostraOMotivoENaoFicaAutorizado()
+        {
+            var (vm, view, servicos) = lista();
+            view.Edicao = e => e.NFs.Count.ToString();
+            vm.IncluiCTe();
+            var id = vm.CTes.Single().IdCTe.Value;
+            var cte = RestClient.Get<CTeDTO>("VendasAPI/CTes", id);
+            cte.Destinatario.Cnpj = "45997418000154";
+            RestClient.Post<IdentificadorDTO>("VendasAPI/CTes", cte);
+            vm.CTesSelecionados = vm.CTes.ToList();
+            vm.TransmiteCTe();
+            Assert.Equal("207 - Rejeição: CNPJ/CPF do destinatário inválido", servicos.Mensagem);
+            Assert.Equal(("Rejeitado", "Rejeitado"), (vm.CTes[0].SituacaoCTe, RestClient.Get<CTeDTO>("VendasAPI/CTes", id).SituacaoCTe));
+
+            vm.CancelaCTe();
+            Assert.Equal("Para esta operação, selecione apenas CTes autorizados ou encerrados!", servicos.Mensagem);
+            vm.ConsultaSituacaoDeCTe();
+            Assert.Equal("O CTe foi rejeitado!", servicos.Mensagem);
+        }
+
+        [Fact]
+        public void CTeAutorizadoNaoSeExcluiNemSeTransmiteDeNovoEJustificativaCurtaECancelamentoRecusado()
+        {
+            var (vm, view, servicos) = lista();
+            vm.IncluiCTe();
+            vm.IncluiCTe();
+            vm.CTesSelecionados = vm.CTes.Take(1).ToList();
+            vm.TransmiteCTe();
+            vm.TransmiteCTe();
+            Assert.Equal("O CTe já foi autorizado!", servicos.Mensagem);
+            vm.ExcluiCTe();
+            Assert.Equal("CT-e autorizado não pode ser excluído!", servicos.Mensagem);
+
+            view.Justificativa = "Erro";
+            vm.CancelaCTe();
+            Assert.StartsWith("225 - Rejeição", servicos.Mensagem);
+            Assert.Equal("Autorizado", RestClient.Get<CTeDTO>("VendasAPI/CTes", vm.CTes[0].IdCTe.Value).SituacaoCTe);
+
+            vm.CTesSelecionados = vm.CTes.Skip(1).ToList();
+            vm.ExcluiCTe();
+            Assert.Single(vm.CTes);
+        }
+
+        [Fact]
+        public void FiltroRecusaPeriodoInvertido()
+        {
+            var (vm, _, _) = lista();
+            vm.DataInicial = "10/01/2026";
+            vm.DataFinal = "01/01/2026";
+            vm.AplicaFiltro();
+            Assert.Equal(new[] { "Data anterior à inicial" }, vm.GetErrors(nameof(vm.DataFinal)));
+            Assert.Equal("Visible", vm.VisibilidadeBotoesDoFiltro);
         }
 
         [Fact]

@@ -11,7 +11,7 @@ namespace DataTransfer.DTO
         public string Token { get; set; }
         public string Senha { get; set; }
         public string Usuario { get; set; }
-        public string Porta { get; set; }
+        public int Porta { get; set; }
         public string ServidorSMTP { get; set; }
         public int Id { get; set; }
     }
