@@ -1,5 +1,4 @@
 using DataTransfer.DTO;
-using DataTransfer.DTO.Lookups;
 using ExcelUtility;
 using Facilities.classes;
 using GRBase;

@@ -3,7 +3,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using IxsaVan;
+using GRBase;
 using GarraNo.ViewModels;
 
 namespace GarraNo.UserControls

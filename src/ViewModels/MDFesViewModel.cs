@@ -1,5 +1,4 @@
 using DataTransfer.DTO;
-using Facilities.bridges;
 using Facilities.Caches;
 using Facilities.classes;
 using Presentation.Infra.Collections;

@@ -1,8 +1,8 @@
 using DataTransfer.DTO;
 using Facilities.Caches;
 using Infra.TypeExtension;
-using IxsaVan.Interfaces;
-using IxsaVan.viewModel;
+using GRBase.Interfaces;
+using GRBase.viewModel;
 using System;
 using System.Collections.Generic;
 using System.Linq;
