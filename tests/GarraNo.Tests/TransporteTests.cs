@@ -64,7 +64,7 @@ namespace GarraNo.Tests
 
             edicao = e =>
             {
-                e.IdUnidadeDaFederacao = 26;
+                e.IdUnidadeDaFederacao = 35;
                 e.Placa = "abc-1d23";
                 e.Renavam = "11122233344";
                 e.Tara = 8000;
@@ -74,7 +74,7 @@ namespace GarraNo.Tests
                 e.IncluiProprietario(p =>
                 {
                     var ep = new ProprietarioDeVeiculoViewModel(servicos, p, false)
-                    { Nome = "CARLOS DIAS", Natureza = "Física", Cpf = "987.654.321-00", TipoDeProprietario = "0", InscricaoEstadual = "123", IdUnidadeDaFederacao = 26 };
+                    { Nome = "CARLOS DIAS", Natureza = "Física", Cpf = "987.654.321-00", TipoDeProprietario = "0", InscricaoEstadual = "123", IdUnidadeDaFederacao = 35 };
                     return ep.Salva();
                 });
             };
@@ -103,7 +103,7 @@ namespace GarraNo.Tests
             vm.Atualiza();
             Assert.Equal(2, vm.ProprietariosVM.Count);
 
-            edicao = e => { e.Nome = "GRANEL SUL SA"; e.Natureza = "Jurídica"; e.Cnpj = "45.678.901/0001-75"; e.TipoDeProprietario = "2"; e.InscricaoEstadual = "9"; e.IdUnidadeDaFederacao = 17; };
+            edicao = e => { e.Nome = "GRANEL SUL SA"; e.Natureza = "Jurídica"; e.Cnpj = "45.678.901/0001-75"; e.TipoDeProprietario = "2"; e.InscricaoEstadual = "9"; e.IdUnidadeDaFederacao = 41; };
             vm.IncluiProprietario();
             var novo = vm.ProprietariosVM.Single(p => p.Nome == "GRANEL SUL SA");
             Assert.Equal("9/PR", novo.InscricaoEstadual);
@@ -147,7 +147,7 @@ namespace GarraNo.Tests
         public void VeiculoRecusaPlacaRenavamUFInvalidosOuRepetidosECavaloComCarroceria()
         {
             var veiculo = new VeiculoDTO { IsAtivo = true };
-            var e = new VeiculoViewModel(servicos, veiculo, false) { IdUnidadeDaFederacao = 12, Placa = "AB12345" };
+            var e = new VeiculoViewModel(servicos, veiculo, false) { IdUnidadeDaFederacao = 51, Placa = "AB12345" };
             Assert.Equal("Placa inválida", Erros(e, "Placa"));
             e.Placa = "qbx-1a23";
             Assert.Equal("Placa já utilizada", Erros(e, "Placa"));
@@ -167,7 +167,7 @@ namespace GarraNo.Tests
             Assert.Equal("Incompatível com cavalo mecânico", Erros(e, "TipoDeCarroceria"));
 
             // The same plate in another state is another vehicle; a trailer drops its wheel type.
-            e.IdUnidadeDaFederacao = 26;
+            e.IdUnidadeDaFederacao = 35;
             e.Tara = 9000;
             e.IsVeiculoDeTracao = false;
             Assert.Null(veiculo.TipoDeRodado);

@@ -1,7 +1,7 @@
 namespace DataTransfer.DTO
 {
     /// <summary>
-    /// A state of Brazil (Id 1 stands for abroad, "EX").
+    /// A state of Brazil; its Id is the state's IBGE code (1 stands for abroad, "EX").
     /// </summary>
     public class UnidadeDaFederacaoDTO
     {
