@@ -14,5 +14,13 @@ namespace DataTransfer.DTO
         /// The digital certificate with which the company signs its CT-es (null: none).
         /// </summary>
         public string NumeroCertificadoCTe { get; set; }
+        public string NomeCertificadoNFe { get; set; }
+        public byte[] Logotipo { get; set; }
+
+        /// <summary>
+        /// A company (CNPJ, 14 digits) or a person (CPF, 11 digits).
+        /// </summary>
+        public bool IsJuridica => (CnpjCpf ?? string.Empty).Length == 14;
+        public bool IsFisica => (CnpjCpf ?? string.Empty).Length == 11;
     }
 }

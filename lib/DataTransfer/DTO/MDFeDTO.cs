@@ -116,6 +116,8 @@ namespace DataTransfer.DTO
             public string Numero { get; set; }
             public DateTime DataDeEmissao { get; set; }
             public MunicipioDTO MunicipioDeDescarga { get; set; }
+            public decimal QuantidadeDeCarga { get; set; }
+            public decimal ValorDaCarga { get; set; }
         }
 
         public class Condutor
