@@ -518,7 +518,7 @@ namespace GarraNo.Builders
 				{
 					ChaveDeAcesso = f.ChaveDeAcesso,
 					IdCTe = f.Id,
-					DataDeEmissao = f.Identificacao.DataDeEmissao,
+					DataDeEmissao = f.Identificacao.DataDeEmissao.GetValueOrDefault(),
 					Numero = f.Identificacao.NumeroDoCTe,
 					MunicipioDeDescarga = new MDFeDTO.MunicipioDTO
 					{

@@ -361,7 +361,7 @@ namespace GarraNo.UserControls
       {
         viewServices.ShowWaitCursor();
 
-        WpfXlsViewer.View(gridMDFes, Context.NomeDoAplicativo, "246 - Pagamentos de Títulos");
+        WpfXlsViewer.View(gridMDFes, Context.NomeDoAplicativo, "MDF-es");
 
         viewServices.ShowDefaultCursor();
       }
@@ -389,7 +389,7 @@ namespace GarraNo.UserControls
         // portrait.
         bool landscape = formConfigImpress.cbOrientacao.Text == "Paisagem";
 
-        string fileName = FileWriter.Write(WpfPdfBuilder.Build(indicePapel, gridMDFes, "Pagamentos de Títulos",
+        string fileName = FileWriter.Write(WpfPdfBuilder.Build(indicePapel, gridMDFes, "MDF-es",
           null, Context.NomeDoAplicativo, landscape));
 
         PdfViewer.View(fileName);

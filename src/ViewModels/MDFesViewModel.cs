@@ -323,7 +323,7 @@ namespace GarraNo.ViewModels
 
                 var empresas = Cache.EmpresaCache.EmpresasAtivas.OrderBy(e => e.Nome).ToList();
 
-                var empresa = view.SelecionaEmpresa(empresas);
+                var empresa = view.SelecionaEmpresa(empresas, 0);
                 if (empresa == null) return;
 
                 viewServices.ShowWaitCursor();
@@ -332,7 +332,7 @@ namespace GarraNo.ViewModels
                 var inscricoes = Vendas.ListaInscricoesEstaduais(Login.SessionId).Where(i => i.Ativa && i.IdEmpresa == empresa.Id && i.IsEmissaoDeNFeHabilitada).OrderBy(i => i.Numero);
 
                 viewServices.ShowDefaultCursor();
-                var inscricao = view.SelecionaInscricaoEstadual(inscricoes.ToList());
+                var inscricao = view.SelecionaInscricaoEstadual(inscricoes.ToList(), 0);
                 if (inscricao == null) return;
 
                 viewServices.ShowWaitCursor();
@@ -382,14 +382,14 @@ namespace GarraNo.ViewModels
 
                 var empresas = Cache.EmpresaCache.EmpresasAtivas.OrderBy(e => e.Nome).ToList();
 
-                var empresa = view.SelecionaEmpresa(empresas);
+                var empresa = view.SelecionaEmpresa(empresas, 0);
                 if (empresa == null) return;
 
                 viewServices.ShowWaitCursor();
                 var inscricoes = Vendas.ListaInscricoesEstaduais(Login.SessionId).Where(i => i.Ativa && i.IdEmpresa == empresa.Id && i.IsEmissaoDeNFeHabilitada).OrderBy(i => i.Numero);
 
                 viewServices.ShowDefaultCursor();
-                var inscricao = view.SelecionaInscricaoEstadual(inscricoes.ToList());
+                var inscricao = view.SelecionaInscricaoEstadual(inscricoes.ToList(), 0);
                 if (inscricao == null) return;
 
                 viewServices.ShowWaitCursor();
@@ -436,7 +436,7 @@ namespace GarraNo.ViewModels
 
                 var empresas = Cache.EmpresaCache.EmpresasAtivas.OrderBy(e => e.Nome).ToList();
 
-                var empresa = view.SelecionaEmpresa(empresas);
+                var empresa = view.SelecionaEmpresa(empresas, 0);
                 if (empresa == null) return;
 
                 viewServices.ShowWaitCursor();
@@ -445,7 +445,7 @@ namespace GarraNo.ViewModels
                 var inscricoes = Vendas.ListaInscricoesEstaduais(Login.SessionId).Where(i => i.Ativa && i.IdEmpresa == empresa.Id && !string.IsNullOrWhiteSpace(i.SerieMDFe)).OrderBy(i => i.Numero);
 
                 viewServices.ShowDefaultCursor();
-                var inscricao = view.SelecionaInscricaoEstadual(inscricoes.ToList());
+                var inscricao = view.SelecionaInscricaoEstadual(inscricoes.ToList(), 0);
                 if (inscricao == null) return;
 
 

@@ -40,6 +40,12 @@ namespace DataTransfer.DTO
         public List<NFDTO> NFs { get; set; } = new List<NFDTO>();
         public List<DuplicataDTO> Duplicatas { get; set; } = new List<DuplicataDTO>();
 
+        /// <summary>
+        /// The documents carried and the cargo, as the manifests (MDF-e) read them.
+        /// </summary>
+        public DocumentosDTO Documentos => new DocumentosDTO { NFes = NFes, NFs = NFs };
+        public InformacoesDaCargaDTO Carga => InformacoesDaCarga;
+
         public bool IsTransmitido => SituacaoCTe == "Transmitido";
         public bool IsAutorizado => SituacaoCTe == "Autorizado";
         public bool IsRejeitado => SituacaoCTe == "Rejeitado";
@@ -66,6 +72,7 @@ namespace DataTransfer.DTO
             public string Cnpj { get; set; }
             public string Cpf { get; set; }
             public string InscricaoEstadual { get; set; }
+            public EnderecoDTO Endereco { get; set; }
         }
 
         public class MunicipioDTO
@@ -78,6 +85,7 @@ namespace DataTransfer.DTO
 
         public class UnidadeDaFederacaoDTO
         {
+            public int Id { get; set; }
             public string Sigla { get; set; }
             public string CodigoIbge { get; set; }
         }
@@ -106,6 +114,7 @@ namespace DataTransfer.DTO
         public class InformacoesDaCargaDTO
         {
             public decimal ValorTotalDaCarga { get; set; }
+            public decimal ValorTotal => ValorTotalDaCarga;
             public string ProdutoPredominante { get; set; }
             public string OutrasCaracteristicas { get; set; }
             public List<QuantidadeDTO> Quantidades { get; set; } = new List<QuantidadeDTO>();
@@ -119,6 +128,17 @@ namespace DataTransfer.DTO
             public string CodigoDaUnidade { get; set; }
             public string TipoDeMedida { get; set; }
             public decimal Quantidade { get; set; }
+        }
+
+        public class DocumentosDTO
+        {
+            public List<NFeDTO> NFes { get; set; }
+            public List<NFDTO> NFs { get; set; }
+        }
+
+        public class EnderecoDTO
+        {
+            public string Cep { get; set; }
         }
 
         public class NFeDTO

@@ -26,6 +26,7 @@ namespace DataTransfer.DTO
         public List<ContaCorrenteDTO> ContasCorrentes { get; set; }
         public DadosPixDTO DadosPix { get; set; }
         public MunicipioDTO Municipio { get; set; }
+        public string Cep { get; set; }
         public PaisDTO Pais { get; set; }
 
         public string NomeECnpj => Nome + " - " + CnpjCpf;

@@ -7,5 +7,10 @@ namespace DataTransfer.DTO
     {
         public int Id { get; set; }
         public string TimeStamp { get; set; }
+
+        /// <summary>
+        /// What else the save decided (the number given to a manifest, for instance).
+        /// </summary>
+        public string Dados { get; set; }
     }
 }

@@ -8,6 +8,7 @@ namespace DataTransfer.DTO
         public int Id { get; set; }
         public string Nome { get; set; }
         public string CodigoNcm { get; set; }
+        public string Gtin { get; set; }
         public int IdGrupo { get; set; }
         public int? IdCultura { get; set; }
         public string NomeDaCultura { get; set; }

@@ -9,5 +9,6 @@ namespace DataTransfer.DTO
         public string Nome { get; set; }
         public string CodigoIBGE { get; set; }
         public int IdEstado { get; set; }
+        public string SiglaDoEstado { get; set; }
     }
 }

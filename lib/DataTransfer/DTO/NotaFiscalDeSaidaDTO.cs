@@ -27,6 +27,33 @@ namespace DataTransfer.DTO
         public decimal ValorTotalLiquidoDoFrete { get; set; }
         public List<ItemDTO> Itens { get; set; } = new List<ItemDTO>();
 
+        // What the manifests (MDF-e) read of a note: its key and registration, its direction,
+        // the places of loading and unloading, the vehicles and the weight.
+        public string ChaveDeAcesso { get; set; }
+        public int IdInscricaoEstadual { get; set; }
+        public bool IsEntrada { get; set; }
+        public bool IsSaida => !IsEntrada;
+        public decimal ValorLiquido { get; set; }
+        public string CepCarregamento { get; set; }
+        public string CepDescarregamento { get; set; }
+        public MunicipioDTO MunicipioDoCliente { get; set; }
+        public LocalDeEntregaDTO LocalDeEntrega { get; set; }
+        public string PlacaDoReboque { get; set; }
+        public VeiculoDTO VeiculoTracao { get; set; }
+        public VeiculoDTO VeiculoReboque { get; set; }
+        public List<VolumeDTO> Volumes { get; set; } = new List<VolumeDTO>();
+
+        public class LocalDeEntregaDTO
+        {
+            public string Cep { get; set; }
+            public MunicipioDTO Municipio { get; set; }
+        }
+
+        public class VolumeDTO
+        {
+            public decimal? PesoLiquido { get; set; }
+        }
+
         public class ItemDTO
         {
             public int Id { get; set; }
@@ -44,6 +71,8 @@ namespace DataTransfer.DTO
             public decimal ValorOutrasDespesas { get; set; }
             public decimal ValorLiquido { get; set; }
             public string NumeroDoContrato { get; set; }
+            public string Especificacoes { get; set; }
+            public int IdUnidadeDeMedida { get; set; }
         }
     }
 }

@@ -8,5 +8,6 @@ namespace DataTransfer.DTO
         public int Id { get; set; }
         public string Abreviatura { get; set; }
         public string Nome { get; set; }
+        public decimal FatorDeConversaoParaKg { get; set; }
     }
 }

@@ -25,6 +25,11 @@ namespace DataTransfer.DTO
         /// <summary>
         /// Wheel type "03": a tractor unit, which carries no body of its own.
         /// </summary>
+        /// <summary>
+        /// The plate as the documents write it, without the dash.
+        /// </summary>
+        public string PlacaSemFormatacao => Placa?.Replace("-", string.Empty);
+
         public bool IsCavaloMecanico => TipoDeRodado == "03";
 
         /// <summary>

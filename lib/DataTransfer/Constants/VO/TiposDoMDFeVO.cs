@@ -55,9 +55,9 @@ namespace Constants.VO
         public static TipoDeUnidadeDeTransporteVO RodoviarioTracao { get; } = new TipoDeUnidadeDeTransporteVO { Codigo = 1, Descricao = "Rodoviário tração" };
         public static TipoDeUnidadeDeTransporteVO RodoviarioReboque { get; } = new TipoDeUnidadeDeTransporteVO { Codigo = 2, Descricao = "Rodoviário reboque" };
 
-        public static List<TipoDeUnidadeDeTransporteVO> Tipos() => new List<TipoDeUnidadeDeTransporteVO> { RodoviarioTracao, RodoviarioReboque };
+        public static List<TipoDeUnidadeDeTransporteVO> Tipos => new List<TipoDeUnidadeDeTransporteVO> { RodoviarioTracao, RodoviarioReboque };
 
-        public static TipoDeUnidadeDeTransporteVO Tipo(int codigo) => Tipos().FirstOrDefault(t => t.Codigo == codigo);
+        public static TipoDeUnidadeDeTransporteVO Tipo(int codigo) => Tipos.FirstOrDefault(t => t.Codigo == codigo);
     }
 
     /// <summary>

@@ -16,6 +16,12 @@ namespace Infra.TypeExtension
 
         public static DateTime ToDateTime(this string texto) => texto.FormatAndParse();
 
+        /// <summary>
+        /// A date written in the format given; null when the text is not one.
+        /// </summary>
+        public static DateTime? ToDateTime(this string texto, string formato)
+            => DateTime.TryParseExact(texto, formato, CultureInfo.InvariantCulture, DateTimeStyles.None, out var data) ? data : (DateTime?)null;
+
         public static bool IsSabadoOuDomingo(this DateTime data) => data.DayOfWeek == DayOfWeek.Saturday || data.DayOfWeek == DayOfWeek.Sunday;
     }
 }

@@ -17,6 +17,14 @@ namespace Presentation.Infra.Collections
 
         public ListSortDirection SortDirection { get; private set; } = ListSortDirection.Ascending;
 
+        public ExtendedObservableCollection() { }
+
+        public ExtendedObservableCollection(IEnumerable<T> itens)
+        {
+            foreach (var item in itens)
+                AddItem(item);
+        }
+
         public int LastIndex => Count - 1;
 
         public void AddItem(T item) { todos.Add(item); Add(item); }

@@ -1,0 +1,29 @@
+using System;
+using System.Collections.Generic;
+
+namespace DataTransfer.DTO
+{
+    /// <summary>
+    /// A list of purchase (entry) notes, as the pickers show them.
+    /// </summary>
+    public class NotasFiscaisDeEntradaDTO
+    {
+        public List<Nota> Notas { get; set; } = new List<Nota>();
+
+        /// <summary>
+        /// The rows come complete: nothing to link.
+        /// </summary>
+        public void Denormaliza() { }
+
+        public class Nota
+        {
+            public int Id { get; set; }
+            public int? IdMDFe { get; set; }
+            public string NumeroNotaFiscal { get; set; }
+            public string SerieNotaFiscal { get; set; }
+            public DateTime? DataDeEmissao { get; set; }
+            public string NomeDoFornecedor { get; set; }
+            public decimal ValorLiquido { get; set; }
+        }
+    }
+}

@@ -1,0 +1,30 @@
+using System;
+using System.Collections.Generic;
+
+namespace DataTransfer.DTO
+{
+    /// <summary>
+    /// A list of sale notes, as the pickers show them.
+    /// </summary>
+    public class NotasFiscaisDeSaidaDTO
+    {
+        public List<Nota> Notas { get; set; } = new List<Nota>();
+
+        /// <summary>
+        /// The rows come complete: nothing to link.
+        /// </summary>
+        public void Denormaliza() { }
+
+        public class Nota
+        {
+            public int Id { get; set; }
+            public int? IdMDFe { get; set; }
+            public string NumeroNotaFiscal { get; set; }
+            public string SerieNotaFiscal { get; set; }
+            public DateTime? DataDeEmissao { get; set; }
+            public string NomeDoCliente { get; set; }
+            public string ChaveDeAcesso { get; set; }
+            public decimal ValorLiquido { get; set; }
+        }
+    }
+}
