@@ -26,11 +26,16 @@ namespace DataTransfer.DTO
         public decimal ValorTotalDasRetencoes { get; set; }
         public decimal ValorTotalLiquidoDoFrete { get; set; }
         public List<ItemDTO> Itens { get; set; } = new List<ItemDTO>();
+        public DateTime DataDeSaida { get; set; }
+        public int? IdInscricaoEstadual { get; set; }
+        public string NumeroDaInscricaoEstadual { get; set; }
+        public int? IdNaturezaDeOperacao { get; set; }
+        public int? IdAnoAgricola { get; set; }
+        public bool DispensaConfirmacao { get; set; }
 
         // What the manifests (MDF-e) read of a note: its key and registration, its direction,
         // the places of loading and unloading, the vehicles and the weight.
         public string ChaveDeAcesso { get; set; }
-        public int IdInscricaoEstadual { get; set; }
         public bool IsEntrada { get; set; }
         public bool IsSaida => !IsEntrada;
         public decimal ValorLiquido { get; set; }
@@ -73,6 +78,8 @@ namespace DataTransfer.DTO
             public string NumeroDoContrato { get; set; }
             public string Especificacoes { get; set; }
             public int IdUnidadeDeMedida { get; set; }
+            public int? IdContratoDeVendaDeGraos { get; set; }
+            public int? IdLocalDeArmazenagem { get; set; }
         }
     }
 }

@@ -5,11 +5,6 @@ namespace Infra.TypeExtension
     public static partial class StringExtension
     {
         /// <summary>
-        /// The whole number written, or null.
-        /// </summary>
-        public static int? ToInt(this string texto) => int.TryParse(texto?.Trim(), out var numero) ? numero : (int?)null;
-
-        /// <summary>
         /// At most the length given.
         /// </summary>
         public static string Truncate(this string texto, int comprimento) => texto == null || texto.Length <= comprimento ? texto : texto.Substring(0, comprimento);
