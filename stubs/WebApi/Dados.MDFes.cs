@@ -6,6 +6,7 @@ namespace WebApi
     public partial class Dados
     {
         public List<MDFeDTO> MDFes { get; set; } = new List<MDFeDTO>();
+        public List<NotaFiscalDeCompraDTO> NotasFiscaisDeCompra { get; set; } = new List<NotaFiscalDeCompraDTO>();
         public List<MDFeNaSefaz> MDFesNaSefaz { get; set; } = new List<MDFeNaSefaz>();
         public List<AvisoDeRejeicaoDeEventoDeMDFeDTO> RejeicoesDeEventosDeMDFes { get; set; } = new List<AvisoDeRejeicaoDeEventoDeMDFeDTO>();
     }

@@ -57,7 +57,9 @@ namespace WebApi
                 throw new RecusaException("Número do MDFe não informado!");
             if (daSerie.Any(m => m.NumeroDoManifesto == mdfe.NumeroDoManifesto))
                 throw new RecusaException("Número do MDFe já utilizado na série!");
-            return Dados.Salva(Dados.MDFes, mdfe, m => m.Id, (m, id, ts) => { m.Id = id; m.TimeStamp = ts; }, m => m.TimeStamp);
+            var identificador = Dados.Salva(Dados.MDFes, mdfe, m => m.Id, (m, id, ts) => { m.Id = id; m.TimeStamp = ts; }, m => m.TimeStamp);
+            identificador.Dados = mdfe.NumeroDoManifesto;
+            return identificador;
         }
 
         [Rota("POST", "VendasAPI/MDFes/Exclui")]

@@ -9,6 +9,7 @@ namespace DataTransfer.DTO
     public class NotaFiscalDeCompraDTO
     {
         public int Id { get; set; }
+        public int IdEmpresa { get; set; }
         public int IdFornecedor { get; set; }
         public string ChaveDeAcesso { get; set; }
         public string NumeroNotaFiscal { get; set; }
