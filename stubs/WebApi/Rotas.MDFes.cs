@@ -130,6 +130,20 @@ namespace WebApi
             return null;
         }
 
+        /// <summary>
+        /// The authorised CT-es of the filter (and of its series, when given) that no manifest,
+        /// but a cancelled one, carries.
+        /// </summary>
+        [Rota("POST", "VendasAPI/CTes/ListaCTesSemMDFe")]
+        public CTesDTO ListaCTesSemMDFe(Pedido pedido)
+        {
+            var series = pedido.Le<FiltroDeCTesDTO>().Series;
+            var ctes = ListaCTes(pedido);
+            ctes.CTes = ctes.CTes.Where(c => c.SituacaoCTe == "Autorizado" && (string.IsNullOrEmpty(series) || c.SerieDoCTe == series))
+                                 .Where(c => !Dados.MDFes.Any(m => !m.IsCancelado && m.CTes.Any(t => t.IdCTe == c.IdCTe))).ToList();
+            return ctes;
+        }
+
         MDFeDTO autorizado(int id)
         {
             var mdfe = Dados.Consulta(Dados.MDFes, m => m.Id == id);

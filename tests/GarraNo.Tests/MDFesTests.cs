@@ -129,6 +129,8 @@ namespace GarraNo.Tests
             vm.IncluiMDFeDeSaida();
             vm.MDFesSelecionados = vm.MDFes.ToList();
             vm.TransmiteMDFe();
+            vm.ConsultaSituacaoDeMDFe();
+            Assert.Equal("O MDFe já foi autorizado!", servicos.Mensagem);
             vm.CancelaMDFe();
             Assert.Equal("Cancelamento registrado!", servicos.Mensagem);
             Assert.Equal("Cancelado", noServidor(vm.MDFes.Single()).SituacaoMDFe);
@@ -161,6 +163,27 @@ namespace GarraNo.Tests
             };
             vm.IncluiMDFeDeSaida();
             Assert.Single(noServidor(vm.MDFes.Single()).Condutores);
+        }
+    
+        [Fact]
+        public void AlteraFiltraPorEmpresaEExclui()
+        {
+            var (vm, view) = lista(9504);
+            vm.IncluiMDFeDeSaida();
+            vm.MDFesSelecionados = vm.MDFes.ToList();
+            view.Edicao = e => e.InfoComplementaresContribuinte = "Entrega no terminal";
+            vm.AlteraMDFe();
+            Assert.Equal("Entrega no terminal", noServidor(vm.MDFes.Single()).InfoComplementaresContribuinte);
+
+            vm.IdsEmpresasSelecionadas = new List<int> { 2 };
+            vm.AplicaFiltro();
+            Assert.Empty(vm.MDFes);
+            vm.IdsEmpresasSelecionadas = new List<int> { 1 };
+            vm.AplicaFiltro();
+            vm.MDFesSelecionados = vm.MDFes.ToList();
+            vm.ExcluiMDFe();
+            Assert.Empty(vm.MDFes);
+            Assert.Null(servicos.Mensagem);
         }
     }
 }
