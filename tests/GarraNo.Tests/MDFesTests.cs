@@ -52,6 +52,7 @@ namespace GarraNo.Tests
         {
             public MDFesTests Testes;
             public int[] Notas;
+            public int[] NotasDeEntrada;
             public readonly EditorDeTeste Editor = new EditorDeTeste();
             public Action<MDFeViewModel> Edicao = e => { };
             public string Pdf;
@@ -60,7 +61,7 @@ namespace GarraNo.Tests
             public EmpresaDTO SelecionaEmpresa(List<EmpresaDTO> empresas, int idEmpresaInicial) => empresas.First(e => e.Id == 1);
             public InscricaoEstadualDTO SelecionaInscricaoEstadual(List<InscricaoEstadualDTO> inscricoes, int idInscricaoInicial) => inscricoes.First(i => i.Id == 1);
             public List<NotasFiscaisDeSaidaDTO.Nota> SelecionaNotasFiscaisDeSaida(NotasFiscaisDeSaidaDTO notas) => Notas.Select(id => new NotasFiscaisDeSaidaDTO.Nota { Id = id }).ToList();
-            public List<NotasFiscaisDeEntradaDTO.Nota> SelecionaNotasFiscaisDeEntrada(NotasFiscaisDeEntradaDTO notas) => null;
+            public List<NotasFiscaisDeEntradaDTO.Nota> SelecionaNotasFiscaisDeEntrada(NotasFiscaisDeEntradaDTO notas) => NotasDeEntrada.Select(id => new NotasFiscaisDeEntradaDTO.Nota { Id = id }).ToList();
             public List<CTesDTO.CTeDTO> SelecionaCTes(CTesDTO ctes) => null;
             public object ApresentaPdf(string fileName) => Pdf = fileName;
             public bool EditaJustificativa(JustificativaDTO justificativa) { justificativa.Texto = "Carga devolvida antes do embarque"; return true; }
@@ -184,6 +185,26 @@ namespace GarraNo.Tests
             vm.ExcluiMDFe();
             Assert.Empty(vm.MDFes);
             Assert.Null(servicos.Mensagem);
+        }
+    
+        [Fact]
+        public void IncluiDeNotaDeCompraComOVeiculoDaUnidadeDeTransporte()
+        {
+            var (vm, view) = lista();
+            view.NotasDeEntrada = new[] { 9601 };
+            view.Edicao = e =>
+            {
+                e.AdicionaCondutor();
+                e.TipoDeCarga = 1;
+                e.AdicionaUnidadeDeTransporte(e.NotasFiscais[0]);
+                e.NotasFiscais[0].UnidadesDeTransporte[0].IdentificacaoDaUnidade = "qbx-1a23";
+            };
+            vm.IncluiMDFeDeEntrada();
+            Assert.Null(servicos.Mensagem);
+            var mdfe = noServidor(vm.MDFes.Single());
+            Assert.Equal("Lucas do Rio Verde", mdfe.MunicipioDeOrigem.Nome);
+            Assert.Equal("QBX1A23", mdfe.Veiculos.Single().Placa);
+            Assert.Equal(20000m, mdfe.NotasFiscais.Single().Quantidade);
         }
     }
 }
