@@ -62,7 +62,7 @@ namespace GarraNo.Tests
             public InscricaoEstadualDTO SelecionaInscricaoEstadual(List<InscricaoEstadualDTO> inscricoes, int idInscricaoInicial) => inscricoes.First(i => i.Id == 1);
             public List<NotasFiscaisDeSaidaDTO.Nota> SelecionaNotasFiscaisDeSaida(NotasFiscaisDeSaidaDTO notas) => Notas.Select(id => new NotasFiscaisDeSaidaDTO.Nota { Id = id }).ToList();
             public List<NotasFiscaisDeEntradaDTO.Nota> SelecionaNotasFiscaisDeEntrada(NotasFiscaisDeEntradaDTO notas) => NotasDeEntrada.Select(id => new NotasFiscaisDeEntradaDTO.Nota { Id = id }).ToList();
-            public List<CTesDTO.CTeDTO> SelecionaCTes(CTesDTO ctes) => null;
+            public List<CTesDTO.CTeDTO> SelecionaCTes(CTesDTO ctes) => new List<CTesDTO.CTeDTO> { new CTesDTO.CTeDTO { IdCTe = 9701 } };
             public object ApresentaPdf(string fileName) => Pdf = fileName;
             public bool EditaJustificativa(JustificativaDTO justificativa) { justificativa.Texto = "Carga devolvida antes do embarque"; return true; }
             public DateTime? EditaData(DateTime data) => data;
@@ -205,6 +205,25 @@ namespace GarraNo.Tests
             Assert.Equal("Lucas do Rio Verde", mdfe.MunicipioDeOrigem.Nome);
             Assert.Equal("QBX1A23", mdfe.Veiculos.Single().Placa);
             Assert.Equal(20000m, mdfe.NotasFiscais.Single().Quantidade);
+        }
+    
+        [Fact]
+        public void IncluiDeCTeETransmiteComOsTotaisDaCarga()
+        {
+            var (vm, view) = lista();
+            view.Edicao = e => { e.AdicionaCondutor(); e.TipoDeCarga = 1; };
+            vm.IncluiMDFeDeCTe();
+            Assert.Null(servicos.Mensagem);
+            var linha = vm.MDFes.Single();
+            var mdfe = noServidor(linha);
+            Assert.Equal(new[] { "45" }, mdfe.CTes.Select(c => c.Numero));
+            Assert.Equal("QBX1A23", mdfe.Veiculos.Single().Placa);
+            Assert.Equal("SOJA EM GRAOS", mdfe.InfoProdutoPredominante.Descricao);
+
+            vm.MDFesSelecionados = new List<MDFesViewModel.MDFeVM> { linha };
+            vm.TransmiteMDFe();
+            var tot = XDocument.Parse(noServidor(linha).ArquivoXml).Descendants(GRMDFe.MDFeConector.Ns + "tot").Single();
+            Assert.Equal(new[] { "1", "45000.00", "27000.0000" }, new[] { "qCTe", "vCarga", "qCarga" }.Select(t => tot.Element(GRMDFe.MDFeConector.Ns + t).Value));
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Runtime.Serialization;
 
 namespace DataTransfer.DTO
 {
@@ -43,7 +44,9 @@ namespace DataTransfer.DTO
         /// <summary>
         /// The documents carried and the cargo, as the manifests (MDF-e) read them.
         /// </summary>
+        [IgnoreDataMember]
         public DocumentosDTO Documentos => new DocumentosDTO { NFes = NFes, NFs = NFs };
+        [IgnoreDataMember]
         public InformacoesDaCargaDTO Carga => InformacoesDaCarga;
 
         public bool IsTransmitido => SituacaoCTe == "Transmitido";
