@@ -5,9 +5,7 @@ namespace DataTransfer.DTO
     /// </summary>
     public class EmpresaDTO
     {
-        public byte[] Logotipo { get; set; }
         public string EnderecoDaSede { get; set; }
-        public string NomeCertificadoNFe { get; set; }
         public string CodigoRegimeTributario { get; set; }
         public int Id { get; set; }
         public string Nome { get; set; }
@@ -18,5 +16,13 @@ namespace DataTransfer.DTO
         /// The digital certificate with which the company signs its CT-es (null: none).
         /// </summary>
         public string NumeroCertificadoCTe { get; set; }
+        public string NomeCertificadoNFe { get; set; }
+        public byte[] Logotipo { get; set; }
+
+        /// <summary>
+        /// A company (CNPJ, 14 digits) or a person (CPF, 11 digits).
+        /// </summary>
+        public bool IsJuridica => (CnpjCpf ?? string.Empty).Length == 14;
+        public bool IsFisica => (CnpjCpf ?? string.Empty).Length == 11;
     }
 }

@@ -3,27 +3,32 @@ using System.Collections.Generic;
 
 namespace DataTransfer.DTO
 {
+    /// <summary>
+    /// A purchase note, with what a manifest carrying it reads.
+    /// </summary>
     public class NotaFiscalDeCompraDTO
     {
-        public string Itens { get; set; }
         public string ModalidadeFrete { get; set; }
         public int? IdPesagem { get; set; }
         public string NomeDoAnoAgricola { get; set; }
         public int? IdAnoAgricola { get; set; }
-        public int NumeroNotaFiscal { get; set; }
-        public string ChaveDeAcesso { get; set; }
-        public int Id { get; set; }
-        public decimal ValorLiquido { get; set; }
         public decimal ValorTotalDosProdutos { get; set; }
         public string CnpjCpfDoFornecedor { get; set; }
         public string NomeDoFornecedor { get; set; }
-        public int? IdFornecedor { get; set; }
+        public int Id { get; set; }
+        public int IdEmpresa { get; set; }
+        public int IdFornecedor { get; set; }
+        public string ChaveDeAcesso { get; set; }
+        public string NumeroNotaFiscal { get; set; }
+        public string SerieNotaFiscal { get; set; }
+        public DateTime DataDeEmissao { get; set; }
+        public decimal ValorLiquido { get; set; }
+        public List<ItemDTO> Itens { get; set; } = new List<ItemDTO>();
+
         public class ItemDTO
         {
             public string Cest { get; set; }
             public string OrigemMercadoria { get; set; }
-            public string CodigoNcmDoProduto { get; set; }
-            public string GTINDoProduto { get; set; }
             public string NomeDoItemDeEstoque { get; set; }
             public int? IdItem { get; set; }
             public decimal AliquotaCofinsSt { get; set; }
@@ -57,14 +62,17 @@ namespace DataTransfer.DTO
             public decimal ValorDesconto { get; set; }
             public decimal Valor { get; set; }
             public decimal ValorUnitario { get; set; }
-            public decimal Quantidade { get; set; }
             public string AbreviaturaDaUnidade { get; set; }
-            public int? IdUnidade { get; set; }
             public string NomeDoLocalDeArmazenagem { get; set; }
             public int? IdLocalDeArmazenagem { get; set; }
             public LoteDTO Lote { get; set; }
+            public int IdUnidade { get; set; }
+            public decimal Quantidade { get; set; }
             public string Especificacoes { get; set; }
+            public string GTINDoProduto { get; set; }
+            public string CodigoNcmDoProduto { get; set; }
         }
+
         public class LoteDTO
         {
             public DateTime? DataDeValidade { get; set; }
@@ -72,7 +80,5 @@ namespace DataTransfer.DTO
             public string TimeStamp { get; set; }
             public int Id { get; set; }
         }
-        public int? IdInscricaoEstadual { get; set; }
-        public EmpresaDTO Empresa { get; set; }
     }
 }

@@ -16,7 +16,6 @@ namespace DataTransfer.DTO
         public string Observacoes { get; set; }
         public decimal ValorAcrescimosEDescontos { get; set; }
         public decimal ValorTotalDosProdutos { get; set; }
-        public decimal ValorLiquido { get; set; }
         public class NotaReferenciadaDTO
         {
             public string ChaveDeAcesso { get; set; }
@@ -25,7 +24,6 @@ namespace DataTransfer.DTO
         }
         public bool IsConsumidorFinal { get; set; }
         public string Finalidade { get; set; }
-        public string PlacaDoReboque { get; set; }
         public string NomeDaTransportadora { get; set; }
         public int? IdTransportadora { get; set; }
         public List<RetencaoDTO> Retencoes { get; set; }
@@ -62,16 +60,6 @@ namespace DataTransfer.DTO
             public string CodigoNcm { get; set; }
             public string Referencia { get; set; }
         }
-        public List<VolumeDTO> Volumes { get; set; }
-        public class VolumeDTO
-        {
-            public int? IdNota { get; set; }
-            public int Id { get; set; }
-            public decimal PesoLiquido { get; set; }
-            public decimal PesoBruto { get; set; }
-            public string Especie { get; set; }
-            public decimal Quantidade { get; set; }
-        }
         public List<DuplicataDTO> Duplicatas { get; set; }
         public class DuplicataDTO
         {
@@ -83,7 +71,6 @@ namespace DataTransfer.DTO
             public DateTime? DataVencimento { get; set; }
         }
         public string DescricaoDaInscricaoEstadual { get; set; }
-        public string ChaveDeAcesso { get; set; }
         public string NumeroDaInscricaoEstadualDoCliente { get; set; }
         public string CnpjCpfDaEmpresa { get; set; }
         public string TipoDeNotaFiscal { get; set; }
@@ -152,6 +139,37 @@ namespace DataTransfer.DTO
         public int? IdAnoAgricola { get; set; }
         public bool DispensaConfirmacao { get; set; }
 
+        // What the manifests (MDF-e) read of a note: its key and registration, its direction,
+        // the places of loading and unloading, the vehicles and the weight.
+        public string ChaveDeAcesso { get; set; }
+        public bool IsEntrada { get; set; }
+        public bool IsSaida => !IsEntrada;
+        public decimal ValorLiquido { get; set; }
+        public string CepCarregamento { get; set; }
+        public string CepDescarregamento { get; set; }
+        public MunicipioDTO MunicipioDoCliente { get; set; }
+        public LocalDeEntregaDTO LocalDeEntrega { get; set; }
+        public string PlacaDoReboque { get; set; }
+        public VeiculoDTO VeiculoTracao { get; set; }
+        public VeiculoDTO VeiculoReboque { get; set; }
+        public List<VolumeDTO> Volumes { get; set; } = new List<VolumeDTO>();
+
+        public class LocalDeEntregaDTO
+        {
+            public string Cep { get; set; }
+            public MunicipioDTO Municipio { get; set; }
+        }
+
+        public class VolumeDTO
+        {
+            public int? IdNota { get; set; }
+            public int Id { get; set; }
+            public decimal PesoBruto { get; set; }
+            public string Especie { get; set; }
+            public decimal Quantidade { get; set; }
+            public decimal? PesoLiquido { get; set; }
+        }
+
         public class ItemDTO
         {
             public decimal ValorUnitarioConfirmado { get; set; }
@@ -196,7 +214,6 @@ namespace DataTransfer.DTO
             public string NomeDoLocalDeArmazenagem { get; set; }
             public string CodigoBeneficioFiscalUF { get; set; }
             public string InformacoesAdicionais { get; set; }
-            public int? IdUnidadeDeMedida { get; set; }
             public string DescricaoDoContratoDeVendaDeGraos { get; set; }
             public decimal QuantidadeOriginal { get; set; }
             public string CstIcms { get; set; }
@@ -214,7 +231,6 @@ namespace DataTransfer.DTO
             public decimal ValorSeguro { get; set; }
             public decimal ValorFrete { get; set; }
             public decimal ValorUnitario { get; set; }
-            public string Especificacoes { get; set; }
             public int? IdImovelRural { get; set; }
             public decimal ValorCofinsSt { get; set; }
             public decimal ValorCofins { get; set; }
@@ -232,6 +248,8 @@ namespace DataTransfer.DTO
             public decimal ValorOutrasDespesas { get; set; }
             public decimal ValorLiquido { get; set; }
             public string NumeroDoContrato { get; set; }
+            public string Especificacoes { get; set; }
+            public int IdUnidadeDeMedida { get; set; }
             public int? IdContratoDeVendaDeGraos { get; set; }
             public int? IdLocalDeArmazenagem { get; set; }
         }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using DataTransfer.DTO;
 using WebserviceClients.Rest;
 
@@ -9,11 +10,16 @@ namespace Facilities.Caches
         public static UnidadeDeMedidaCache UnidadeDeMedidaCache { get; } = new UnidadeDeMedidaCache();
     }
 
+    /// <summary>
+    /// The units of measure, with their factor to kilograms.
+    /// </summary>
     public class UnidadeDeMedidaCache : CacheBase
     {
         List<UnidadeDeMedidaDTO> unidades;
 
         public List<UnidadeDeMedidaDTO> Unidades { get { if (unidades == null) Carrega(); return unidades; } }
+
+        public UnidadeDeMedidaDTO Consulta(int? id) => Unidades.FirstOrDefault(u => u.Id == id);
 
         public override void Carrega() => unidades = RestClient.Get<List<UnidadeDeMedidaDTO>>("ComprasAPI/UnidadesDeMedida");
     }

@@ -7,50 +7,36 @@ using Facilities.Caches;
 namespace GRBase.Views
 {
     /// <summary>
-    /// Picks a town of the register; the text box narrows the list by name or IBGE code.
-    /// Double-click or OK chooses it.
+    /// Picks a municipality of the register (typing filters by name); OK or a double-click
+    /// chooses it.
     /// </summary>
     public class SelecaoDeMunicipioView : Window
     {
-        readonly ListBox lista = new ListBox { Height = 360 };
-        readonly TextBox localizar = new TextBox { Margin = new Thickness(0, 0, 0, 4) };
+        readonly ListBox lista = new ListBox { Height = 320, DisplayMemberPath = nameof(MunicipioDTO.Nome) };
 
-        public MunicipioDTO MunicipioSelecionado => (lista.SelectedItem as ListBoxItem)?.Tag as MunicipioDTO;
+        public MunicipioDTO MunicipioSelecionado => lista.SelectedItem as MunicipioDTO;
 
         public SelecaoDeMunicipioView()
         {
-            Title = "Seleção de município";
-            Width = 420;
+            Title = "Selecionar município";
+            Width = 380;
             SizeToContent = SizeToContent.Height;
             WindowStartupLocation = WindowStartupLocation.CenterOwner;
-            localizar.TextChanged += (s, e) => mostra();
-            lista.MouseDoubleClick += (s, e) => confirma();
-            var ok = new Button { Content = "OK", IsDefault = true, Width = 80, Margin = new Thickness(0, 4, 0, 0), HorizontalAlignment = HorizontalAlignment.Right };
-            ok.Click += (s, e) => confirma();
+            var municipios = Cache.MunicipioCache.Municipios.OrderBy(m => m.Nome).ToList();
+            var filtro = new TextBox { Margin = new Thickness(0, 0, 0, 4) };
+            filtro.TextChanged += (s, e) => lista.ItemsSource = municipios.Where(m => m.Nome.IndexOf(filtro.Text, System.StringComparison.CurrentCultureIgnoreCase) >= 0).ToList();
+            lista.ItemsSource = municipios;
+            lista.MouseDoubleClick += (s, e) => { if (MunicipioSelecionado != null) DialogResult = true; };
+            var ok = new Button { Content = "OK", IsDefault = true, Width = 80, Margin = new Thickness(4) };
+            ok.Click += (s, e) => { if (MunicipioSelecionado != null) DialogResult = true; };
+            var botoes = new StackPanel { Orientation = Orientation.Horizontal, HorizontalAlignment = HorizontalAlignment.Right };
+            botoes.Children.Add(ok);
+            botoes.Children.Add(new Button { Content = "Cancelar", IsCancel = true, Width = 80, Margin = new Thickness(4) });
             var painel = new StackPanel { Margin = new Thickness(8) };
-            painel.Children.Add(localizar);
+            painel.Children.Add(filtro);
             painel.Children.Add(lista);
-            painel.Children.Add(ok);
+            painel.Children.Add(botoes);
             Content = painel;
-            mostra();
-            localizar.Focus();
-        }
-
-        void mostra()
-        {
-            var texto = localizar.Text;
-            lista.Items.Clear();
-            foreach (var municipio in Cache.MunicipioCache.Municipios.Where(m => texto.Length == 0 || $"{m.Nome} {m.CodigoIBGE}".IndexOf(texto, System.StringComparison.CurrentCultureIgnoreCase) >= 0))
-            {
-                var uf = CacheLocal.UnidadesDaFederacao.FirstOrDefault(u => u.Id == municipio.IdEstado)?.Sigla;
-                lista.Items.Add(new ListBoxItem { Content = $"{municipio.Nome} - {uf} ({municipio.CodigoIBGE})", Tag = municipio });
-            }
-        }
-
-        void confirma()
-        {
-            if (MunicipioSelecionado != null)
-                DialogResult = true;
         }
     }
 }
