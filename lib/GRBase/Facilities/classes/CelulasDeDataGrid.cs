@@ -26,8 +26,16 @@ namespace Facilities.classes
             if (string.IsNullOrEmpty(caminho))
                 return null;
             object valor = linha;
-            foreach (var parte in caminho.Split('.'))
-                valor = valor?.GetType().GetProperty(parte)?.GetValue(valor);
+            try
+            {
+                foreach (var parte in caminho.Split('.'))
+                    valor = valor?.GetType().GetProperty(parte)?.GetValue(valor);
+            }
+            catch (System.Reflection.TargetInvocationException)
+            {
+                // A property that fails to read shows an empty cell in the grid; so in the export.
+                return null;
+            }
             return valor;
         }
 
