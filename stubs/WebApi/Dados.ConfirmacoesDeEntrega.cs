@@ -4,8 +4,8 @@ using DataTransfer.DTO;
 namespace WebApi
 {
     /// <summary>
-    /// The grain classification tables, units of measure and storage places
-    /// (dados.confirmacoes.json); the confirmations and invoices are kept with the sale notes.
+    /// The grain classification tables and units of measure (dados.confirmacoes.json); the
+    /// confirmations and invoices are kept with the sale notes.
     /// </summary>
     public partial class Dados
     {

@@ -5,6 +5,10 @@ namespace DataTransfer.DTO
     /// </summary>
     public class EmpresaDTO
     {
+        public byte[] Logotipo { get; set; }
+        public string EnderecoDaSede { get; set; }
+        public string NomeCertificadoNFe { get; set; }
+        public string CodigoRegimeTributario { get; set; }
         public int Id { get; set; }
         public string Nome { get; set; }
         public string RazaoSocial { get; set; }
@@ -14,8 +18,6 @@ namespace DataTransfer.DTO
         /// The digital certificate with which the company signs its CT-es (null: none).
         /// </summary>
         public string NumeroCertificadoCTe { get; set; }
-        public string NomeCertificadoNFe { get; set; }
-        public byte[] Logotipo { get; set; }
 
         /// <summary>
         /// A company (CNPJ, 14 digits) or a person (CPF, 11 digits).
