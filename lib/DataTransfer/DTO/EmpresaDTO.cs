@@ -12,12 +12,12 @@ namespace DataTransfer.DTO
         public string RazaoSocial { get; set; }
         public string CnpjCpf { get; set; }
         public bool Ativa { get; set; }
+        public byte[] Logotipo { get; set; }
+        public string NomeCertificadoNFe { get; set; }
         /// <summary>
         /// The digital certificate with which the company signs its CT-es (null: none).
         /// </summary>
         public string NumeroCertificadoCTe { get; set; }
-        public string NomeCertificadoNFe { get; set; }
-        public byte[] Logotipo { get; set; }
 
         /// <summary>
         /// A company (CNPJ, 14 digits) or a person (CPF, 11 digits).

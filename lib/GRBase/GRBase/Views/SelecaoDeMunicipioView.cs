@@ -7,36 +7,50 @@ using Facilities.Caches;
 namespace GRBase.Views
 {
     /// <summary>
-    /// Picks a municipality of the register (typing filters by name); OK or a double-click
-    /// chooses it.
+    /// Picks a town of the register; the text box narrows the list by name or IBGE code.
+    /// Double-click or OK chooses it.
     /// </summary>
     public class SelecaoDeMunicipioView : Window
     {
-        readonly ListBox lista = new ListBox { Height = 320, DisplayMemberPath = nameof(MunicipioDTO.Nome) };
+        readonly ListBox lista = new ListBox { Height = 360 };
+        readonly TextBox localizar = new TextBox { Margin = new Thickness(0, 0, 0, 4) };
 
-        public MunicipioDTO MunicipioSelecionado => lista.SelectedItem as MunicipioDTO;
+        public MunicipioDTO MunicipioSelecionado => (lista.SelectedItem as ListBoxItem)?.Tag as MunicipioDTO;
 
         public SelecaoDeMunicipioView()
         {
-            Title = "Selecionar município";
-            Width = 380;
+            Title = "Seleção de município";
+            Width = 420;
             SizeToContent = SizeToContent.Height;
             WindowStartupLocation = WindowStartupLocation.CenterOwner;
-            var municipios = Cache.MunicipioCache.Municipios.OrderBy(m => m.Nome).ToList();
-            var filtro = new TextBox { Margin = new Thickness(0, 0, 0, 4) };
-            filtro.TextChanged += (s, e) => lista.ItemsSource = municipios.Where(m => m.Nome.IndexOf(filtro.Text, System.StringComparison.CurrentCultureIgnoreCase) >= 0).ToList();
-            lista.ItemsSource = municipios;
-            lista.MouseDoubleClick += (s, e) => { if (MunicipioSelecionado != null) DialogResult = true; };
-            var ok = new Button { Content = "OK", IsDefault = true, Width = 80, Margin = new Thickness(4) };
-            ok.Click += (s, e) => { if (MunicipioSelecionado != null) DialogResult = true; };
-            var botoes = new StackPanel { Orientation = Orientation.Horizontal, HorizontalAlignment = HorizontalAlignment.Right };
-            botoes.Children.Add(ok);
-            botoes.Children.Add(new Button { Content = "Cancelar", IsCancel = true, Width = 80, Margin = new Thickness(4) });
+            localizar.TextChanged += (s, e) => mostra();
+            lista.MouseDoubleClick += (s, e) => confirma();
+            var ok = new Button { Content = "OK", IsDefault = true, Width = 80, Margin = new Thickness(0, 4, 0, 0), HorizontalAlignment = HorizontalAlignment.Right };
+            ok.Click += (s, e) => confirma();
             var painel = new StackPanel { Margin = new Thickness(8) };
-            painel.Children.Add(filtro);
+            painel.Children.Add(localizar);
             painel.Children.Add(lista);
-            painel.Children.Add(botoes);
+            painel.Children.Add(ok);
             Content = painel;
+            mostra();
+            localizar.Focus();
+        }
+
+        void mostra()
+        {
+            var texto = localizar.Text;
+            lista.Items.Clear();
+            foreach (var municipio in Cache.MunicipioCache.Municipios.Where(m => texto.Length == 0 || $"{m.Nome} {m.CodigoIBGE}".IndexOf(texto, System.StringComparison.CurrentCultureIgnoreCase) >= 0))
+            {
+                var uf = CacheLocal.UnidadesDaFederacao.FirstOrDefault(u => u.Id == municipio.IdEstado)?.Sigla;
+                lista.Items.Add(new ListBoxItem { Content = $"{municipio.Nome} - {uf} ({municipio.CodigoIBGE})", Tag = municipio });
+            }
+        }
+
+        void confirma()
+        {
+            if (MunicipioSelecionado != null)
+                DialogResult = true;
         }
     }
 }

@@ -35,11 +35,11 @@ namespace Infra.Email
             using (var mensagem = new MailMessage { Subject = parametros.Assunto, Body = parametros.Texto })
             using (var cliente = new SmtpClient(parametros.Host, parametros.Porta) { EnableSsl = parametros.IsSslHabilitado })
             {
+                anexos.ForEach(mensagem.Attachments.Add);
                 mensagem.From = new MailAddress(parametros.NomeDoUsuario, parametros.Remetente);
                 parametros.Destinatarios.ForEach(d => mensagem.To.Add(d.Trim()));
                 if (!string.IsNullOrWhiteSpace(parametros.EmailsParaResposta))
                     mensagem.ReplyToList.Add(parametros.EmailsParaResposta);
-                anexos.ForEach(mensagem.Attachments.Add);
                 var pasta = ConfigurationManager.AppSettings["PastaDeEmails"];
                 if (!string.IsNullOrEmpty(pasta))
                 {
@@ -49,7 +49,9 @@ namespace Infra.Email
                 }
                 else
                     cliente.Credentials = new NetworkCredential(parametros.NomeDoUsuario, parametros.Senha);
-                cliente.Send(mensagem);
+                try { cliente.Send(mensagem); }
+                // The attachments' files are closed on every path (the message does not close them under Mono).
+                finally { anexos.ForEach(a => a.Dispose()); }
             }
         }
     }
