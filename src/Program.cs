@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Threading;
 using System.Windows.Forms;
 using Facilities.classes;
@@ -15,6 +16,8 @@ namespace GarraNo
         [STAThread]
         static void Main()
         {
+            // The ERP's numbers and dates are Brazilian (its XML import reads "12,5" as 12.5).
+            CultureInfo.DefaultThreadCurrentCulture = Thread.CurrentThread.CurrentCulture = new CultureInfo("pt-BR");
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             Application.ThreadException += (s, e) => MostraErro(e.Exception);

@@ -426,8 +426,7 @@ namespace GarraNo.Builders
                 GRBase.BusinessRules.ItemDeNotaFiscalDeSaidaBR.CalculaValorAcrescimosEDescontos(item);
                 GRBase.BusinessRules.ItemDeNotaFiscalDeSaidaBR.CalculaValorLiquido(item);
 
-                var ultimoItem = nfeSaida.Itens.Count == 0 ? 0 : nfeSaida.Itens.Count - 1;
-                nfeSaida.Itens.Insert(ultimoItem, item);
+                nfeSaida.Itens.Add(item);
             }
 
             // When the system parameter IRPF_ATIVADO is true, every item is linked to the main
@@ -746,8 +745,7 @@ namespace GarraNo.Builders
 
                 
 
-                var ultimoItem = nfeSaida.Itens.Count == 0 ? 0 : nfeSaida.Itens.Count - 1;
-                nfeSaida.Itens.Insert(ultimoItem, item);
+                nfeSaida.Itens.Add(item);
             }
 
             // Applies the main rural property to all items only when the IRPF_ATIVADO parameter is
@@ -1059,8 +1057,7 @@ namespace GarraNo.Builders
                     item.ValorCofinsSt = tnfeDetImpostoCofinsST.vCOFINS.ConvertToDecimal();
                 }
 
-                var ultimoItem = nfeSaida.Itens.Count == 0 ? 0 : nfeSaida.Itens.Count - 1;
-                nfeSaida.Itens.Insert(ultimoItem, item);
+                nfeSaida.Itens.Add(item);
 
                 // These calculations run on the item object after it has been inserted into Itens.
                 // The order of the two calls matters in the same way as in the other layouts.

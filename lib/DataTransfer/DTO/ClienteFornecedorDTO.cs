@@ -8,6 +8,14 @@ namespace DataTransfer.DTO
     /// </summary>
     public class ClienteFornecedorDTO
     {
+        public int? IdMunicipio { get; set; }
+        public string Telefone { get; set; }
+        public string Bairro { get; set; }
+        public string Complemento { get; set; }
+        public string Numero { get; set; }
+        public string Logradouro { get; set; }
+        public string Cpf { get; set; }
+        public string Cnpj { get; set; }
         public int Id { get; set; }
         public string Nome { get; set; }
         public string NomeFantasia { get; set; }

@@ -62,24 +62,24 @@ namespace DataTransfer.DTO
             public string CodigoNcm { get; set; }
             public string Referencia { get; set; }
         }
-        public List<VolumeDTO> Volumes { get; set; }
+        public List<VolumeDTO> Volumes { get; set; } = new List<VolumeDTO>();
         public class VolumeDTO
         {
             public int? IdNota { get; set; }
             public int Id { get; set; }
             public decimal? PesoLiquido { get; set; }
-            public decimal PesoBruto { get; set; }
+            public decimal? PesoBruto { get; set; }
             public string Especie { get; set; }
-            public decimal Quantidade { get; set; }
+            public int? Quantidade { get; set; }
         }
-        public List<DuplicataDTO> Duplicatas { get; set; }
+        public List<DuplicataDTO> Duplicatas { get; set; } = new List<DuplicataDTO>();
         public class DuplicataDTO
         {
             public decimal ValorRecebido { get; set; }
             public int? IdNota { get; set; }
             public int? IdContaAReceber { get; set; }
             public decimal Valor { get; set; }
-            public int NumeroParcela { get; set; }
+            public string NumeroParcela { get; set; }
             public DateTime? DataVencimento { get; set; }
         }
         public string DescricaoDaInscricaoEstadual { get; set; }
