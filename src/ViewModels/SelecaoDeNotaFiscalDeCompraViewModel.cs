@@ -1,7 +1,6 @@
 using DataTransfer.DTO;
 using Facilities.Caches;
 using Facilities.classes;
-using Infra.Service;
 using Infra.TypeExtension;
 using Presentation.Infra.Collections;
 using System;

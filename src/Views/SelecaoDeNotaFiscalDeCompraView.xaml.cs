@@ -2,7 +2,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using IxsaVan;
+using GRBase;
 using DataTransfer.DTO;
 using GarraNo.ViewModels;
 using MaterialDesignThemes.Wpf;

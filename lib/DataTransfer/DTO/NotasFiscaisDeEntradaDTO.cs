@@ -17,7 +17,7 @@ namespace DataTransfer.DTO
             public decimal ValorLiquido { get; set; }
             public int? IdFornecedor { get; set; }
             public string NomeDoFornecedor { get; set; }
-            public DateTime? DataDeEmissao { get; set; }
+            public DateTime DataDeEmissao { get; set; }
             public int NumeroNotaFiscal { get; set; }
             public string SerieNotaFiscal { get; set; }
             public int Id { get; set; }

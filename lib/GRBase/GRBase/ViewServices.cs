@@ -10,25 +10,25 @@ namespace GRBase
     /// </summary>
     public class ViewServices : IViewServices
     {
-        public void ShowError(Exception ex) => ShowError(ex.Message);
+        public virtual void ShowError(Exception ex) => ShowError(ex.Message);
 
-        public void ShowError(string mensagem)
+        public virtual void ShowError(string mensagem)
         {
             ShowDefaultCursor();
             MessageBox.Show(mensagem, Context.NomeDoAplicativo, MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
 
-        public void ShowInfo(string mensagem)
+        public virtual void ShowInfo(string mensagem)
         {
             ShowDefaultCursor();
             MessageBox.Show(mensagem, Context.NomeDoAplicativo, MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
 
-        public void ShowWaitCursor() => Cursor.Current = Cursors.WaitCursor;
+        public virtual void ShowWaitCursor() => Cursor.Current = Cursors.WaitCursor;
 
-        public void ShowDefaultCursor() => Cursor.Current = Cursors.Default;
+        public virtual void ShowDefaultCursor() => Cursor.Current = Cursors.Default;
 
-        public bool Confirm(string pergunta)
+        public virtual bool Confirm(string pergunta)
             => MessageBox.Show(pergunta, Context.NomeDoAplicativo, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes;
     }
 }

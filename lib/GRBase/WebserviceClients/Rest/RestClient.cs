@@ -12,8 +12,10 @@ namespace WebserviceClients.Rest
     /// The client of the ERP's web API: GET with the arguments as path segments, POST with the body
     /// as JSON, answers read as JSON. The server's address is the setting EnderecoDoServidor.
     /// </summary>
-    public static class RestClient
+    public class RestClient
     {
+        protected RestClient() { }
+
         public static string EnderecoDoServidor { get; set; } = ConfigurationManager.AppSettings["EnderecoDoServidor"];
 
         /// <summary>
