@@ -2,10 +2,12 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using Constants.VO;
 using Facilities.Caches;
 using GarraNo.Builders;
+using GRBase.cadastro.Views;
 using WebserviceClients.Services;
 using Xunit;
 
@@ -97,17 +99,26 @@ namespace GarraNo.Tests
             Assert.Equal(30050m, nota.Volumes.Single().PesoBruto);
         }
 
+        /// <summary>
+        /// The recipient read from the file, registered through the client editor as the import
+        /// offers it.
+        /// </summary>
         [Fact]
-        public void DestinatarioDoArquivo()
+        public void CadastraDestinatarioDoArquivo()
         {
             var cliente = new ClienteBuilder().DesserializaDestinatario(Arquivo("4.00", documentoDoDestinatario: "<CPF>52998224725</CPF>"), true, false, Cache.MunicipioCache.Municipios);
-
             Assert.False(cliente.Juridica);
-            Assert.Equal("52998224725", cliente.Cpf);
             Assert.Null(cliente.Cnpj);
-            Assert.Equal("Lucas do Rio Verde", cliente.Municipio.Nome);
             Assert.Equal("(65) 3549-1234", cliente.Telefone);
-            Assert.True(cliente.IsCliente);
+
+            using (var editor = new ClienteFornecedorView(cliente, false))
+                typeof(ClienteFornecedorView).GetMethod("btSalvar_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor, new object[] { null, EventArgs.Empty });
+
+            Assert.NotEqual(0, cliente.Id);
+            var salvo = WebserviceClients.Services.Administracao.ListaClientesFornecedores(null).Single(c => c.Id == cliente.Id);
+            Assert.Equal("52998224725", salvo.CnpjCpf);
+            Assert.Equal("Lucas do Rio Verde", salvo.Municipio.Nome);
+            Assert.True(salvo.IsCliente);
         }
 
         [Fact]

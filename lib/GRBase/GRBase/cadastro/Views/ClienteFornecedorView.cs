@@ -42,7 +42,8 @@ namespace GRBase.cadastro.Views
             CancelButton = btCancelar;
             tbNome.Text = cliente.Nome;
             tbNomeFantasia.Text = cliente.NomeFantasia;
-            tbCnpjCpf.Text = cliente.CnpjCpf.FormataCnpjCpf();
+            // A client read from an NF-e file brings its document as Cnpj or Cpf.
+            tbCnpjCpf.Text = (cliente.CnpjCpf ?? (cliente.Juridica ? cliente.Cnpj : cliente.Cpf)).FormataCnpjCpf();
             if (isModoConsulta)
                 AplicaModoConsulta();
         }
