@@ -359,7 +359,7 @@ namespace GarraNo.Tests
             Assert.Equal("207", transmite(cte));
             cte.Destinatario.Cnpj = "45997418000153";
 
-            var xml = new CTeBuilder().BuildCTe(empresa, Vendas.ConsultaInscricaoEstadual(null, 1), cte, null).GeraXml(empresa, null, null, null);
+            var xml = new CTeBuilder().BuildCTe(empresa, Vendas.ConsultaInscricaoEstadual(null, 1), cte, null).GeraXml(empresa, null, "adulterado-" + Guid.NewGuid().ToString("N"), null);
             var adulterado = File.ReadAllText(xml).Replace("<nCT>" + cte.Identificacao.NumeroDoCTe + "<", "<nCT>99<");
             Assert.Equal("236", RestClient.Post<SefazCTeDTO.RespostaDTO>("SefazCTe/Autorizacao", new SefazCTeDTO.PedidoDTO { Xml = adulterado }).CStat);
 
