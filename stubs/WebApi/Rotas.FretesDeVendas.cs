@@ -180,7 +180,7 @@ namespace WebApi
                     NomeDaContaContabil = c.NomeDaContaContabil,
                     NomeDoCentroDeCustos = c.NomeDoCentroDeCustos,
                     PesoLiquido = c.PesoLiquido,
-                    PesoLiquidoConfirmado = confirmacao?.Itens.Sum(i => i.PesoLiquidoEntrada),
+                    PesoLiquidoConfirmado = confirmacao?.Itens.Sum(i => i.PesagemDeEntrada?.PesoLiquido),
                     ValorPorTonelada = c.ValorPorTonelada,
                     ValorTotalBruto = c.ValorTotalBruto,
                     PesoBaseDesconto = c.PesoBaseDesconto,

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Runtime.Serialization;
 
 namespace DataTransfer.DTO
 {
@@ -8,7 +9,7 @@ namespace DataTransfer.DTO
     /// values, taxes, cargo, the documents carried and the instalments, with its situation at
     /// SEFAZ.
     /// </summary>
-    public class CTeDTO
+    public partial class CTeDTO
     {
         public int Id { get; set; }
         public string TimeStamp { get; set; }
@@ -40,6 +41,14 @@ namespace DataTransfer.DTO
         public List<NFDTO> NFs { get; set; } = new List<NFDTO>();
         public List<DuplicataDTO> Duplicatas { get; set; } = new List<DuplicataDTO>();
 
+        /// <summary>
+        /// The documents carried and the cargo, as the manifests (MDF-e) read them.
+        /// </summary>
+        [IgnoreDataMember]
+        public DocumentosDTO Documentos => new DocumentosDTO { NFes = NFes, NFs = NFs };
+        [IgnoreDataMember]
+        public InformacoesDaCargaDTO Carga => InformacoesDaCarga;
+
         public bool IsTransmitido => SituacaoCTe == "Transmitido";
         public bool IsAutorizado => SituacaoCTe == "Autorizado";
         public bool IsRejeitado => SituacaoCTe == "Rejeitado";
@@ -66,6 +75,7 @@ namespace DataTransfer.DTO
             public string Cnpj { get; set; }
             public string Cpf { get; set; }
             public string InscricaoEstadual { get; set; }
+            public EnderecoDTO Endereco { get; set; }
         }
 
         public class MunicipioDTO
@@ -78,6 +88,7 @@ namespace DataTransfer.DTO
 
         public class UnidadeDaFederacaoDTO
         {
+            public int Id { get; set; }
             public string Sigla { get; set; }
             public string CodigoIbge { get; set; }
         }
@@ -106,6 +117,7 @@ namespace DataTransfer.DTO
         public class InformacoesDaCargaDTO
         {
             public decimal ValorTotalDaCarga { get; set; }
+            public decimal ValorTotal => ValorTotalDaCarga;
             public string ProdutoPredominante { get; set; }
             public string OutrasCaracteristicas { get; set; }
             public List<QuantidadeDTO> Quantidades { get; set; } = new List<QuantidadeDTO>();
@@ -121,9 +133,24 @@ namespace DataTransfer.DTO
             public decimal Quantidade { get; set; }
         }
 
+        public class DocumentosDTO
+        {
+            public List<NFeDTO> NFes { get; set; }
+            public List<NFDTO> NFs { get; set; }
+        }
+
+        public class EnderecoDTO
+        {
+            public string Cep { get; set; }
+        }
+
         public class NFeDTO
         {
             public string ChaveDeAcesso { get; set; }
+            /// <summary>
+            /// The note's total, read from its XML; the cargo's value is summed from it.
+            /// </summary>
+            public decimal ValorTotal { get; set; }
             public List<UnidadeDeTransporteDTO> UnidadesDeTransporte { get; set; } = new List<UnidadeDeTransporteDTO>();
         }
 

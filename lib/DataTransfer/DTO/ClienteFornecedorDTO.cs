@@ -12,6 +12,7 @@ namespace DataTransfer.DTO
         public string Nome { get; set; }
         public string NomeFantasia { get; set; }
         public string CnpjCpf { get; set; }
+        public string InscricaoEstadual { get; set; }
         public string EmailNFe { get; set; }
         public bool IsCliente { get; set; }
         public bool IsFornecedor { get; set; }
@@ -26,6 +27,7 @@ namespace DataTransfer.DTO
         public List<ContaCorrenteDTO> ContasCorrentes { get; set; }
         public DadosPixDTO DadosPix { get; set; }
         public MunicipioDTO Municipio { get; set; }
+        public string Cep { get; set; }
         public PaisDTO Pais { get; set; }
 
         public string NomeECnpj => Nome + " - " + CnpjCpf;
