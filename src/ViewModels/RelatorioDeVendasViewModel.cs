@@ -102,6 +102,7 @@ namespace GarraNo.ViewModels
         public void Ordena(string nomeDaPropriedade)
         {
             var sumario = Detalhes.LastOrDefault();
+            if (sumario == null) return;
             Detalhes.RaiseListChangedEvents = false;
             Detalhes.Remove(sumario);
             Detalhes.Sort(nomeDaPropriedade);
