@@ -33,6 +33,7 @@ namespace GarraNo
             vendas.DropDownItems.Add(Entrada("Opções de venda", () => new OpcoesDeVendasView()));
             vendas.DropDownItems.Add(Entrada("044 - Contratos de venda de grãos", () => new FContratosDeVendaDeGraos()));
             vendas.DropDownItems.Add(Entrada("242 - Confirmações de entrega", () => new ConfirmacoesDeEntregaView()));
+            vendas.DropDownItems.Add(Entrada("124 - Inutilizações de NF-e", () => new InutilizacoesDeNFesView()));
             menu.Items.Add(vendas);
             MainMenuStrip = menu;
             Controls.Add(menu);

@@ -51,6 +51,16 @@ namespace Infra.Type
         public void Search(string texto) => Search(typeof(T).GetProperties().Where(p => p.GetIndexParameters().Length == 0).Select(p => p.Name).ToList(), texto);
 
         /// <summary>
+        /// The same, the rows found kept in the order given of the column sorted last.
+        /// </summary>
+        public void Search(string texto, ColumnSortOrder ordem)
+        {
+            Search(texto);
+            if (ultimaPropriedade != null)
+                Sort(ultimaPropriedade, ordem);
+        }
+
+        /// <summary>
         /// The same, looking only at the properties named.
         /// </summary>
         public void Search(List<string> propriedades, string texto)

@@ -7,5 +7,11 @@ namespace Presentation.Infra.Context
     {
         public static string NomeDoAplicativo { get; set; } = "GarraNo";
         public static string CurrentVersion => typeof(Context).Assembly.GetName().Version.ToString();
+
+        /// <summary>
+        /// Where the NF-e library keeps the files it receives (the correction letters under
+        /// XmlDestinatario): NFe in the folder of the files made for the user.
+        /// </summary>
+        public static string CaminhoArquivosNFe => System.IO.Path.Combine(Facilities.classes.FileWriter.Pasta, "NFe");
     }
 }
