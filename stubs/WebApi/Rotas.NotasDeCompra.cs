@@ -15,13 +15,12 @@ namespace WebApi
         [Rota("GET", "ComprasAPI/NotasFiscaisDeEntrada")]
         public NotasFiscaisDeEntradaDTO NotasFiscaisDeEntrada(Pedido pedido)
         {
-            // The client writes each date as MM/dd/yyyy HH:mm:ss, whose slashes split it into
-            // three segments: the dates, then the two conditions.
-            DateTime data(int i) => DateTime.Parse(string.Join("/", pedido.Argumentos.Skip(i).Take(3)), CultureInfo.InvariantCulture).Date;
+            // The dates come as the client writes them (MM/dd/yyyy HH:mm:ss), then the two conditions.
+            DateTime data(int i) => DateTime.Parse(pedido.Argumentos[i], CultureInfo.InvariantCulture).Date;
             var inicio = data(0);
-            var fim = data(3);
-            var somenteNaoDevolvidas = bool.Parse(pedido.Argumentos[6]);
-            var somenteComChave = bool.Parse(pedido.Argumentos[7]);
+            var fim = data(1);
+            var somenteNaoDevolvidas = bool.Parse(pedido.Argumentos[2]);
+            var somenteComChave = bool.Parse(pedido.Argumentos[3]);
             return new NotasFiscaisDeEntradaDTO
             {
                 Notas = Dados.NotasFiscaisDeCompra

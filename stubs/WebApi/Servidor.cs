@@ -104,7 +104,8 @@ namespace WebApi
 
         object Executa(HttpListenerRequest request)
         {
-            var caminho = Uri.UnescapeDataString(request.Url.AbsolutePath.Trim('/'));
+            // Split before unescaping, so that an argument holding a slash (a date) stays one segment.
+            var caminho = request.RawUrl.Split('?')[0].Trim('/');
             string corpo;
             using (var reader = new StreamReader(request.InputStream, Encoding.UTF8))
                 corpo = reader.ReadToEnd();
