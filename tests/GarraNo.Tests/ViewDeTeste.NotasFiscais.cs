@@ -18,6 +18,5 @@ namespace GarraNo.Tests
         public UnidadeDeMedidaDTO SelecionaUnidadeDeMedida(List<UnidadeDeMedidaDTO> unidades) => Unidade;
         public bool EditaUnidadeDeMedida(UnidadeDeMedidaDTO unidade) => false;
         public void ApresentaDocumentoPdf(string caminho) => Pdf = caminho;
-        public void ApresentaLancamentoContabil(LancamentoContabilDTO lancamento) { }
     }
 }

@@ -9,15 +9,13 @@ namespace DataTransfer.DTO
     /// </summary>
     public class ClienteFornecedorDTO
     {
-        public string CpfCnpj { get; set; }
-        public List<ContaAReceberDTO> ContasAReceberEmAtraso { get; set; }
         public int? IdMunicipio { get; set; }
-        public string InscricaoEstadual { get; set; }
         public string Telefone { get; set; }
-        public string Cep { get; set; }
         public string Bairro { get; set; }
         public string Complemento { get; set; }
-        public int Numero { get; set; }
+        public string Numero { get; set; }
+        public string CpfCnpj { get; set; }
+        public List<ContaAReceberDTO> ContasAReceberEmAtraso { get; set; }
         public string Logradouro { get; set; }
         public string Cpf { get; set; }
         public string Cnpj { get; set; }
@@ -25,6 +23,7 @@ namespace DataTransfer.DTO
         public string Nome { get; set; }
         public string NomeFantasia { get; set; }
         public string CnpjCpf { get; set; }
+        public string InscricaoEstadual { get; set; }
         public string EmailNFe { get; set; }
         public bool IsCliente { get; set; }
         public bool IsFornecedor { get; set; }
@@ -39,6 +38,7 @@ namespace DataTransfer.DTO
         public List<ContaCorrenteDTO> ContasCorrentes { get; set; }
         public DadosPixDTO DadosPix { get; set; }
         public MunicipioDTO Municipio { get; set; }
+        public string Cep { get; set; }
         public PaisDTO Pais { get; set; }
 
         public string NomeECnpj => Nome + " - " + CnpjCpf;

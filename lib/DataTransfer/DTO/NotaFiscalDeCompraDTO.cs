@@ -5,14 +5,17 @@ namespace DataTransfer.DTO
 {
     public class NotaFiscalDeCompraDTO
     {
-        public IList<ItemDTO> Itens { get; set; }
+        public IList<ItemDTO> Itens { get; set; } = new List<ItemDTO>();
         public string ModalidadeFrete { get; set; }
         public int? IdPesagem { get; set; }
         public string NomeDoAnoAgricola { get; set; }
         public int? IdAnoAgricola { get; set; }
         public int NumeroNotaFiscal { get; set; }
+        public string SerieNotaFiscal { get; set; }
+        public DateTime DataDeEmissao { get; set; }
         public string ChaveDeAcesso { get; set; }
         public int Id { get; set; }
+        public int IdEmpresa { get; set; }
         public decimal ValorLiquido { get; set; }
         public decimal ValorTotalDosProdutos { get; set; }
         public string CnpjCpfDoFornecedor { get; set; }

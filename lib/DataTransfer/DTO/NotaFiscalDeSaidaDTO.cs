@@ -62,31 +62,31 @@ namespace DataTransfer.DTO
             public string CodigoNcm { get; set; }
             public string Referencia { get; set; }
         }
-        public List<VolumeDTO> Volumes { get; set; }
+        public List<VolumeDTO> Volumes { get; set; } = new List<VolumeDTO>();
         public class VolumeDTO
         {
             public int? IdNota { get; set; }
             public int Id { get; set; }
-            public decimal PesoLiquido { get; set; }
-            public decimal PesoBruto { get; set; }
+            public decimal? PesoLiquido { get; set; }
+            public decimal? PesoBruto { get; set; }
             public string Especie { get; set; }
-            public decimal Quantidade { get; set; }
+            public int? Quantidade { get; set; }
         }
-        public List<DuplicataDTO> Duplicatas { get; set; }
+        public List<DuplicataDTO> Duplicatas { get; set; } = new List<DuplicataDTO>();
         public class DuplicataDTO
         {
             public decimal ValorRecebido { get; set; }
             public int? IdNota { get; set; }
             public int? IdContaAReceber { get; set; }
             public decimal Valor { get; set; }
-            public int NumeroParcela { get; set; }
+            public string NumeroParcela { get; set; }
             public DateTime? DataVencimento { get; set; }
         }
         public string DescricaoDaInscricaoEstadual { get; set; }
         public string ChaveDeAcesso { get; set; }
         public string NumeroDaInscricaoEstadualDoCliente { get; set; }
         public string CnpjCpfDaEmpresa { get; set; }
-        public int TipoDeNotaFiscal { get; set; }
+        public string TipoDeNotaFiscal { get; set; }
         public Constants.VO.TipoDeNotaFiscalDeSaidaVO Tipo { get; set; }
         public class LavouraDeOrigemDTO
         {
@@ -151,6 +151,24 @@ namespace DataTransfer.DTO
         public int? IdNaturezaDeOperacao { get; set; }
         public int? IdAnoAgricola { get; set; }
         public bool DispensaConfirmacao { get; set; }
+
+        // What the manifests (MDF-e) read of a note: its key and registration, its direction,
+        // the places of loading and unloading, the vehicles and the weight.
+        public bool IsEntrada { get; set; }
+        public bool IsSaida => !IsEntrada;
+        public string CepCarregamento { get; set; }
+        public string CepDescarregamento { get; set; }
+        public MunicipioDTO MunicipioDoCliente { get; set; }
+        public LocalDeEntregaDTO LocalDeEntrega { get; set; }
+        public VeiculoDTO VeiculoTracao { get; set; }
+        public VeiculoDTO VeiculoReboque { get; set; }
+
+        public class LocalDeEntregaDTO
+        {
+            public string Cep { get; set; }
+            public MunicipioDTO Municipio { get; set; }
+        }
+
 
         public class ItemDTO
         {

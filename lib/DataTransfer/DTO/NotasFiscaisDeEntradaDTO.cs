@@ -1,4 +1,3 @@
-using System.Linq;
 using System;
 using System.Collections.Generic;
 
@@ -7,22 +6,12 @@ namespace DataTransfer.DTO
     public class NotasFiscaisDeEntradaDTO
     {
         public List<Nota> Notas { get; set; } = new List<Nota>();
-        public List<Pessoa> Fornecedores { get; set; } = new List<Pessoa>();
 
         /// <summary>
-        /// Suppliers come once each; this gives their names to the notes.
+        /// The rows come complete: nothing to link.
         /// </summary>
-        public void Denormaliza()
-        {
-            foreach (var nota in Notas)
-                nota.NomeDoFornecedor = Fornecedores.FirstOrDefault(f => f.Id == nota.IdFornecedor)?.Nome ?? nota.NomeDoFornecedor;
-        }
+        public void Denormaliza() { }
 
-        public class Pessoa
-        {
-            public int Id { get; set; }
-            public string Nome { get; set; }
-        }
         public class Nota
         {
             public decimal ValorLiquido { get; set; }
@@ -30,7 +19,9 @@ namespace DataTransfer.DTO
             public string NomeDoFornecedor { get; set; }
             public DateTime DataDeEmissao { get; set; }
             public int NumeroNotaFiscal { get; set; }
+            public string SerieNotaFiscal { get; set; }
             public int Id { get; set; }
+            public int? IdMDFe { get; set; }
         }
     }
 }

@@ -1,4 +1,3 @@
-using System.Linq;
 using System;
 using System.Collections.Generic;
 
@@ -7,26 +6,12 @@ namespace DataTransfer.DTO
     public class NotasFiscaisDeSaidaDTO
     {
         public List<Nota> Notas { get; set; } = new List<Nota>();
-        public List<Pessoa> Empresas { get; set; } = new List<Pessoa>();
-        public List<Pessoa> Clientes { get; set; } = new List<Pessoa>();
 
         /// <summary>
-        /// Companies and clients come once each; this gives their names to the notes.
+        /// The rows come complete: nothing to link.
         /// </summary>
-        public void Denormaliza()
-        {
-            foreach (var nota in Notas)
-            {
-                nota.NomeDaEmpresa = Empresas.FirstOrDefault(e => e.Id == nota.IdEmpresa)?.Nome ?? nota.NomeDaEmpresa;
-                nota.NomeDoCliente = Clientes.FirstOrDefault(c => c.Id == nota.IdCliente)?.Nome ?? nota.NomeDoCliente;
-            }
-        }
+        public void Denormaliza() { }
 
-        public class Pessoa
-        {
-            public int Id { get; set; }
-            public string Nome { get; set; }
-        }
         public class Nota
         {
             public int? IdPedido { get; set; }
@@ -58,7 +43,7 @@ namespace DataTransfer.DTO
             public string NomeFantasiaDaEmpresa { get; set; }
             public string NomeDaEmpresa { get; set; }
             public int IdEmpresa { get; set; }
-            public decimal? ValorTotalLiquidoDoFrete { get; set; }
+            public decimal ValorTotalLiquidoDoFrete { get; set; }
             public int? IdConhecimentoDeTransporte { get; set; }
             public string ChaveDeAcesso { get; set; }
             public int? IdCliente { get; set; }
@@ -68,6 +53,7 @@ namespace DataTransfer.DTO
             public int? IdFatura { get; set; }
             public List<int> IdsContratos { get; set; }
             public int Id { get; set; }
+            public int? IdMDFe { get; set; }
             public DateTime DataDeSaida { get; set; }
             public string NumeroNotaFiscal { get; set; }
             public bool DispensaConfirmacao { get; set; }

@@ -9,10 +9,10 @@ namespace DataTransfer.DTO
         public decimal Multiplo { get; set; }
         public int? IdUnidadeBasica { get; set; }
         public string AbreviaturaNF { get; set; }
-        public decimal? FatorDeConversaoParaKg { get; set; }
         public int Id { get; set; }
         public bool Ativa { get; set; } = true;
         public string Abreviatura { get; set; }
         public string Nome { get; set; }
+        public decimal FatorDeConversaoParaKg { get; set; }
     }
 }

@@ -1,14 +1,14 @@
 namespace Constants.VO
 {
     /// <summary>
-    /// The direction of a note (tpNF of the NF-e): 0 entry, 1 exit.
+    /// The direction of a note (the NF-e's tpNF): entrada (E) or saída (S).
     /// </summary>
     public class TipoDeNotaFiscalVO
     {
-        public int Id { get; set; }
+        public string Id { get; set; }
         public string Nome { get; set; }
 
-        public static TipoDeNotaFiscalVO Entrada => new TipoDeNotaFiscalVO { Id = 0, Nome = "Entrada" };
-        public static TipoDeNotaFiscalVO Saida => new TipoDeNotaFiscalVO { Id = 1, Nome = "Saída" };
+        public static TipoDeNotaFiscalVO Entrada { get; } = new TipoDeNotaFiscalVO { Id = "E", Nome = "Entrada" };
+        public static TipoDeNotaFiscalVO Saida { get; } = new TipoDeNotaFiscalVO { Id = "S", Nome = "Saída" };
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using DataTransfer.DTO;
 using WebserviceClients.Rest;
 
@@ -9,15 +10,18 @@ namespace Facilities.Caches
         public static UnidadeDeMedidaCache UnidadeDeMedidaCache { get; } = new UnidadeDeMedidaCache();
     }
 
+    /// <summary>
+    /// The units of measure, with their factor to kilograms.
+    /// </summary>
     public class UnidadeDeMedidaCache : CacheBase
     {
         List<UnidadeDeMedidaDTO> unidades;
 
         public List<UnidadeDeMedidaDTO> Unidades { get { if (unidades == null) Carrega(); return unidades; } }
 
-        public List<UnidadeDeMedidaDTO> UnidadesAtivas => Unidades.FindAll(u => u.Ativa);
+        public UnidadeDeMedidaDTO Consulta(int? id) => Unidades.FirstOrDefault(u => u.Id == id);
 
-        public UnidadeDeMedidaDTO Consulta(int? id) => Unidades.Find(u => u.Id == id);
+        public List<UnidadeDeMedidaDTO> UnidadesAtivas => Unidades.FindAll(u => u.Ativa);
 
         /// <summary>
         /// The active units into which the item's unit converts: its own, those based on it and

@@ -1,14 +1,11 @@
 namespace Facilities.classes
 {
     /// <summary>
-    /// Lets a file that imports only Facilities.classes call Rest.RestClient.Get(...): the calls go
-    /// to WebserviceClients.Rest.RestClient.
+    /// Lets a file that imports only WebserviceClients and Facilities.classes call
+    /// Rest.RestClient.Get(...), as Services does for the services.
     /// </summary>
     public static class Rest
     {
-        public static class RestClient
-        {
-            public static T Get<T>(string path, params object[] args) => WebserviceClients.Rest.RestClient.Get<T>(path, args);
-        }
+        public class RestClient : WebserviceClients.Rest.RestClient { }
     }
 }

@@ -2,7 +2,6 @@ namespace Facilities.classes
 {
     public static partial class Services
     {
-        public class Compras : WebserviceClients.Services.Compras { }
         public class ContabilidadeGerencial : WebserviceClients.Services.ContabilidadeGerencial { }
         public class Graos : WebserviceClients.Services.Graos { }
         public class Imobilizado : WebserviceClients.Services.Imobilizado { }

@@ -39,12 +39,6 @@ namespace GRBase.generico
 
         public void ApresentaDocumentoPdf(string caminho) => PdfViewer.View(caminho);
 
-        public void ApresentaLancamentoContabil(LancamentoContabilDTO lancamento)
-        {
-            using (var dialogo = new FEditaRegistro("Lançamento contábil", lancamento, true))
-                dialogo.ShowDialog(this);
-        }
-
         protected T Seleciona<T>(string titulo, IEnumerable<T> registros, Func<T, int> id, Func<T, string> texto) where T : class
         {
             var itens = new ExtendedSelectableList();

@@ -20,6 +20,5 @@ namespace GRBase.generico
 
         void ApresentaDocumentoPdf(string caminho);
 
-        void ApresentaLancamentoContabil(LancamentoContabilDTO lancamento);
     }
 }

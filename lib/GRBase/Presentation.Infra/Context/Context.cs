@@ -6,11 +6,12 @@ namespace Presentation.Infra.Context
     public static class Context
     {
         public static string NomeDoAplicativo { get; set; } = "GarraNo";
+        public static string CurrentVersion => typeof(Context).Assembly.GetName().Version.ToString();
 
         /// <summary>
-        /// The folder of the NF-e files that the NF-e library writes (sent and received XML).
+        /// Where the NF-e library keeps the files it receives (the correction letters under
+        /// XmlDestinatario): NFe in the folder of the files made for the user.
         /// </summary>
         public static string CaminhoArquivosNFe => System.IO.Path.Combine(Facilities.classes.FileWriter.Pasta, "NFe");
-        public static string CurrentVersion => typeof(Context).Assembly.GetName().Version.ToString();
     }
 }

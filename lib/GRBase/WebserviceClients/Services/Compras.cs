@@ -1,20 +1,18 @@
+using System.Collections.Generic;
 using DataTransfer.DTO;
 using WebserviceClients.Rest;
 
 namespace WebserviceClients.Services
 {
     /// <summary>
-    /// The purchases calls of the ERP's web API (ComprasAPI) that the sale notes use.
+    /// The purchases calls of the ERP's web API (ComprasAPI).
     /// </summary>
     public partial class Compras
     {
-        public static ConhecimentoDeTransporteDTO ConsultaConhecimentoDeTransporte(string sessionId, int id)
-            => RestClient.Get<ConhecimentoDeTransporteDTO>("ComprasAPI/ConhecimentosDeTransporte", id);
+        public static NotasFiscaisDeEntradaDTO ListaNotasFiscaisDeEntradaDaEmpresaEPeriodo(string sessionId, int idEmpresa, PeriodoDTO periodo)
+            => RestClient.Post<NotasFiscaisDeEntradaDTO>("ComprasAPI/NotasFiscaisDeEntradaDaEmpresaEPeriodo/" + idEmpresa, periodo);
 
-        public static void ExcluiConhecimentoDeTransporte(string sessionId, int id)
-            => RestClient.Post("ComprasAPI/ExcluiConhecimentoDeTransporte", id);
-
-        public static NotaFiscalDeCompraDTO ConsultaNotaFiscalDeCompra(string sessionId, int id)
-            => RestClient.Get<NotaFiscalDeCompraDTO>("ComprasAPI/NotasFiscaisDeCompra", id);
+        public static List<NotaFiscalDeCompraDTO> ListaNotasFiscaisDeCompraIdentificadas(string sessionId, int[] ids)
+            => RestClient.Post<List<NotaFiscalDeCompraDTO>>("ComprasAPI/NotasFiscaisDeCompraIdentificadas", ids);
     }
 }
