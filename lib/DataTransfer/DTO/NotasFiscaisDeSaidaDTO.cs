@@ -43,7 +43,7 @@ namespace DataTransfer.DTO
             public string NomeFantasiaDaEmpresa { get; set; }
             public string NomeDaEmpresa { get; set; }
             public int IdEmpresa { get; set; }
-            public decimal ValorTotalLiquidoDoFrete { get; set; }
+            public decimal? ValorTotalLiquidoDoFrete { get; set; }
             public int? IdConhecimentoDeTransporte { get; set; }
             public string ChaveDeAcesso { get; set; }
             public int? IdCliente { get; set; }

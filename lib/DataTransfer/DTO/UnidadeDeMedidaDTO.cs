@@ -13,6 +13,6 @@ namespace DataTransfer.DTO
         public bool Ativa { get; set; } = true;
         public string Abreviatura { get; set; }
         public string Nome { get; set; }
-        public decimal FatorDeConversaoParaKg { get; set; }
+        public decimal? FatorDeConversaoParaKg { get; set; }
     }
 }
