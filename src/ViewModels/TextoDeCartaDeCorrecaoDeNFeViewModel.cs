@@ -1,4 +1,5 @@
 using Facilities;
+using GarraNo.Presenters;
 using GRBase.viewModel;
 using System;
 using System.Text;

@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using IxsaVan.generico;
+using GRBase.generico;
 using GarraNo.ViewModels;
 using GarraNo.Properties;
 using CheckBox = System.Windows.Forms.CheckBox;

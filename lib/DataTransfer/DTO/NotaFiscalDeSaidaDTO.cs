@@ -111,7 +111,7 @@ namespace DataTransfer.DTO
             public string NomeEvento { get; set; }
             public string CodigoSituacao { get; set; }
             public string NumeroProtocolo { get; set; }
-            public DateTime? DataEHora { get; set; }
+            public DateTime DataEHora { get; set; }
             public int Id { get; set; }
             public string ArquivoXml { get; set; }
         }
