@@ -21,7 +21,7 @@ namespace WebApi
                     .Where(n => n.IdInscricaoEstadual == pedido.Inteiro(0) && !string.IsNullOrEmpty(n.ChaveDeAcesso))
                     .Where(n => n.DataDeEmissao.Date >= periodo.DataInicial.Date && n.DataDeEmissao.Date <= periodo.DataFinal.Date)
                     .OrderBy(n => n.DataDeEmissao).ThenBy(n => n.Id)
-                    .Select(n => new NotasFiscaisDeSaidaDTO.Nota { Id = n.Id, IdMDFe = mdfeQueLeva(m => m.IdNotaFiscalDeSaida == n.Id), NumeroNotaFiscal = int.TryParse(n.NumeroNotaFiscal, out var numero) ? numero : 0,
+                    .Select(n => new NotasFiscaisDeSaidaDTO.Nota { Id = n.Id, IdMDFe = mdfeQueLeva(m => m.IdNotaFiscalDeSaida == n.Id), NumeroNotaFiscal = n.NumeroNotaFiscal,
                         SerieNotaFiscal = n.SerieNotaFiscal, DataDeEmissao = n.DataDeEmissao, NomeDoCliente = n.NomeDoCliente, ChaveDeAcesso = n.ChaveDeAcesso, ValorLiquido = n.ValorLiquido })
                     .ToList()
             };

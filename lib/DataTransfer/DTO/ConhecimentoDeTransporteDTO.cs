@@ -25,5 +25,17 @@ namespace DataTransfer.DTO
         public string NomeDoAnoAgricola { get; set; }
         public string NomeDaTransportadora { get; set; }
         public int? IdTransportadora { get; set; }
+        public string NumeroDoConhecimento { get; set; }
+        public string CpfCnpjDaTransportadora { get; set; }
+        public string NomeDoMotorista { get; set; }
+        public decimal ValorPorTonelada { get; set; }
+        public decimal ValorTotalBruto { get; set; }
+        public decimal PrecoDesconto { get; set; }
+        public decimal ValorDesconto { get; set; }
+        public int? IdContaContabil { get; set; }
+        public string NomeDaContaContabil { get; set; }
+        public string NomeDoCentroDeCustos { get; set; }
+        public DateTime? DataDeFechamento { get; set; }
+        public string TimeStamp { get; set; }
     }
 }

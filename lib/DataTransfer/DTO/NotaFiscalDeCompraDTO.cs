@@ -20,7 +20,7 @@ namespace DataTransfer.DTO
         public decimal ValorTotalDosProdutos { get; set; }
         public string CnpjCpfDoFornecedor { get; set; }
         public string NomeDoFornecedor { get; set; }
-        public int? IdFornecedor { get; set; }
+        public int IdFornecedor { get; set; }
         public class ItemDTO
         {
             public string Cest { get; set; }
@@ -54,7 +54,7 @@ namespace DataTransfer.DTO
             public decimal ValorIpi { get; set; }
             public decimal ValorIcmsSt { get; set; }
             public decimal ValorIcms { get; set; }
-            public string CfopEntrada { get; set; }
+            public int? CfopEntrada { get; set; }
             public int? CfopSaida { get; set; }
             public decimal ValorLiquido { get; set; }
             public decimal ValorDesconto { get; set; }
@@ -71,7 +71,7 @@ namespace DataTransfer.DTO
         public class LoteDTO
         {
             public DateTime? DataDeValidade { get; set; }
-            public int Numero { get; set; }
+            public string Numero { get; set; }
             public string TimeStamp { get; set; }
             public int Id { get; set; }
         }

@@ -23,7 +23,7 @@ namespace DataTransfer.DTO
             public int? IdNota { get; set; }
             public int Id { get; set; }
         }
-        public bool IsConsumidorFinal { get; set; }
+        public int IsConsumidorFinal { get; set; }
         public string Finalidade { get; set; }
         public string PlacaDoReboque { get; set; }
         public string NomeDaTransportadora { get; set; }
@@ -62,24 +62,24 @@ namespace DataTransfer.DTO
             public string CodigoNcm { get; set; }
             public string Referencia { get; set; }
         }
-        public List<VolumeDTO> Volumes { get; set; }
+        public List<VolumeDTO> Volumes { get; set; } = new List<VolumeDTO>();
         public class VolumeDTO
         {
             public int? IdNota { get; set; }
             public int Id { get; set; }
             public decimal? PesoLiquido { get; set; }
-            public decimal PesoBruto { get; set; }
+            public decimal? PesoBruto { get; set; }
             public string Especie { get; set; }
-            public decimal Quantidade { get; set; }
+            public int? Quantidade { get; set; }
         }
-        public List<DuplicataDTO> Duplicatas { get; set; }
+        public List<DuplicataDTO> Duplicatas { get; set; } = new List<DuplicataDTO>();
         public class DuplicataDTO
         {
             public decimal ValorRecebido { get; set; }
             public int? IdNota { get; set; }
             public int? IdContaAReceber { get; set; }
             public decimal Valor { get; set; }
-            public int NumeroParcela { get; set; }
+            public string NumeroParcela { get; set; }
             public DateTime? DataVencimento { get; set; }
         }
         public string DescricaoDaInscricaoEstadual { get; set; }
@@ -100,7 +100,7 @@ namespace DataTransfer.DTO
         public class LoteDTO
         {
             public string TimeStamp { get; set; }
-            public int Numero { get; set; }
+            public string Numero { get; set; }
             public int Id { get; set; }
             public DateTime? DataDeValidade { get; set; }
         }
@@ -139,11 +139,11 @@ namespace DataTransfer.DTO
         public NaturezaDeOperacaoDTO NaturezaDeOperacao { get; set; }
         public string NomeDoAnoAgricola { get; set; }
         public string NomeDaUnidadeDeNegocio { get; set; }
-        public int? NumeroDoPedido { get; set; }
-        public string NumeroDoTicketDePesagem { get; set; }
+        public string NumeroDoPedido { get; set; }
+        public int? NumeroDoTicketDePesagem { get; set; }
         public int? IdFatura { get; set; }
         public decimal ValorTotalDasRetencoes { get; set; }
-        public decimal ValorTotalLiquidoDoFrete { get; set; }
+        public decimal? ValorTotalLiquidoDoFrete { get; set; }
         public List<ItemDTO> Itens { get; set; } = new List<ItemDTO>();
         public DateTime DataDeSaida { get; set; }
         public int? IdInscricaoEstadual { get; set; }
@@ -172,7 +172,7 @@ namespace DataTransfer.DTO
 
         public class ItemDTO
         {
-            public decimal ValorUnitarioConfirmado { get; set; }
+            public decimal? ValorUnitarioConfirmado { get; set; }
             public string TimeStamp { get; set; }
             public int? IdNota { get; set; }
             public ClassificacaoDeProdutoDTO ClassificacaoDoProduto { get; set; }
