@@ -91,6 +91,25 @@ namespace WebApi
         }
 
         /// <summary>
+        /// The authorised XML (nfeProc) of each note asked for; a note not authorised is refused.
+        /// </summary>
+        [Rota("POST", "VendasAPI/NotasFiscaisDeSaida/ArquivosXml")]
+        public ArquivosXmlDeNotasFiscaisDeSaidaDTO ArquivosXmlDeNotasFiscaisDeSaida(Pedido pedido)
+            => new ArquivosXmlDeNotasFiscaisDeSaidaDTO
+            {
+                Notas = pedido.Le<int[]>().Select(notaAutorizada).Select(n => new ArquivosXmlDeNotasFiscaisDeSaidaDTO.Nota
+                    { Id = n.Id, IdNota = n.Id, ChaveDeAcesso = n.ChaveDeAcesso, ArquivoXml = n.Eventos.Last(e => e.CodigoSituacao == "100").ArquivoXml }).ToList()
+            };
+
+        [Rota("POST", "VendasAPI/NotasFiscaisDeSaida/RegistraEnvioPorEmail")]
+        public object RegistraEnvioDeNFesPorEmail(Pedido pedido)
+        {
+            foreach (var nota in pedido.Le<int[]>().Select(notaAutorizada).ToList())
+                Dados.Registra("NOTAS_FISCAIS_DE_SAIDA", nota.Id, pedido.Usuario, "Envio da NF-e por e-mail");
+            return null;
+        }
+
+        /// <summary>
         /// The authorisation is recorded when SEFAZ holds the note under the key and protocol of
         /// the event; the note takes the key and the event (with the authorised XML).
         /// </summary>
@@ -171,9 +190,9 @@ namespace WebApi
                 new XElement(nsNFe + "total", new XElement(nsNFe + "ICMSTot", e("vProd", valor(itens.Sum(i => i.ValorTotal))), e("vNF", valor(nota.ValorLiquido)))),
                 new XElement(nsNFe + "transp", e("modFrete", nota.ModalidadeFrete ?? "9"),
                     (nota.Volumes ?? new System.Collections.Generic.List<NotaFiscalDeSaidaDTO.VolumeDTO>()).Select(v => new XElement(nsNFe + "vol",
-                        e("qVol", v.Quantidade.ToString("0", invariante)), e("esp", v.Especie), e("pesoL", v.PesoLiquido?.ToString("0.000", invariante)), e("pesoB", v.PesoBruto.ToString("0.000", invariante))))),
+                        e("qVol", v.Quantidade), e("esp", v.Especie), e("pesoL", v.PesoLiquido?.ToString("0.000", invariante)), e("pesoB", v.PesoBruto?.ToString("0.000", invariante))))),
                 (nota.Duplicatas ?? new System.Collections.Generic.List<NotaFiscalDeSaidaDTO.DuplicataDTO>()).Any() ? new XElement(nsNFe + "cobr", nota.Duplicatas.Select(d => new XElement(nsNFe + "dup",
-                    e("nDup", d.NumeroParcela.ToString("000")), e("dVenc", d.DataVencimento?.ToString("yyyy-MM-dd")), e("vDup", valor(d.Valor))))) : null,
+                    e("nDup", d.NumeroParcela), e("dVenc", d.DataVencimento?.ToString("yyyy-MM-dd")), e("vDup", valor(d.Valor))))) : null,
                 new XElement(nsNFe + "infAdic", e("infCpl", nota.InformacoesComplementares)))));
         }
     }
