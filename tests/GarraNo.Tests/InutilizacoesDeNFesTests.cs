@@ -89,6 +89,27 @@ namespace GarraNo.Tests
         }
 
         [Fact]
+        public void TelasMostramAListaEOEditorComAInscricaoESuaSerie()
+        {
+            inclui(4001, 4003);
+            using (var tela = new Views.InutilizacoesDeNFesView())
+            {
+                tela.Show();
+                var grid = (System.Windows.Forms.DataGridView)tela.Controls[0];
+                Assert.Equal("4001", grid.Rows[0].Cells["NumeroInicialNFe"].FormattedValue);
+            }
+            using (var editor = new Views.InutilizacaoDeNFesView(Vendas.ListaInutilizacoesDeNFes(null).Single(), true))
+            {
+                editor.Show();
+                var combo = editor.Controls[0].Controls.OfType<System.Windows.Forms.ComboBox>().Single();
+                Assert.Equal(1, combo.SelectedValue);
+                Assert.Contains(editor.Controls[0].Controls.OfType<System.Windows.Forms.Label>(), l => l.Text == "1");
+                // Opened to consult, its inputs are read-only.
+                Assert.All(editor.Controls[0].Controls.OfType<System.Windows.Forms.TextBox>(), t => Assert.True(t.ReadOnly));
+            }
+        }
+
+        [Fact]
         public void EditorRecusaFaixaInvertidaEJustificativaCurta()
         {
             var editor = new ViewDeTeste();
