@@ -2,12 +2,9 @@ using System;
 using System.Collections.Generic;
 using Constants.VO;
 using DataTransfer.DTO;
-using Domain.Interfaces.Entities;
-using IxsaVan;
-using IxsaVan.Interfaces;
-using IxsaVan.viewModel;
-using Infra.TypeExtension;
-using WebserviceClients.Rest;
+using GRBase;
+using GRBase.Interfaces;
+using GRBase.viewModel;
 using static DataTransfer.DTO.IpiDTO;
 
 namespace GarraNo.ViewModels

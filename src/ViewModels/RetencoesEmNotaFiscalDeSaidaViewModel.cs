@@ -1,14 +1,11 @@
 using DataTransfer.DTO;
-using Facilities.classes;
 using GRBase.generico;
 using GRBase.viewModel;
 using Infra.Type;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Services = WebserviceClients.Services;
 using DTO = DataTransfer.DTO;
-using Infra.TypeExtension;
 
 namespace GarraNo.ViewModels
 {
