@@ -1,5 +1,5 @@
 using DataTransfer.DTO;
-using DataTransfer.DTO.IbsCbsIsDTO;
+using static DataTransfer.DTO.IbsCbsIsDTO;
 using Facilities.Caches;
 using GRBase.viewModel;
 using GRIbsCbs.CalculadoraIbsCbs;
@@ -909,12 +909,9 @@ namespace GarraNo.ViewModels
         }
         #endregion
 
-        /// <summary>
-        /// Both totals read TotalIbsMonofasico.
-        /// </summary>
         public decimal? TotalIbsMonofasico => imposto.IbsCbsMonofasico?.TotalIbsMonofasico;
 
-        public decimal? TotalCbsMonofasico => imposto.IbsCbsMonofasico?.TotalIbsMonofasico;
+        public decimal? TotalCbsMonofasico => imposto.IbsCbsMonofasico?.TotalCbsMonofasico;
         #endregion
         #endregion
 

@@ -1,8 +1,8 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using DataTransfer.DTO.IbsCbsIsDTO;
-using CaldaVo.CalculadoraIbsCbs;
+using static DataTransfer.DTO.IbsCbsIsDTO;
+using GRIbsCbs.CalculadoraIbsCbs;
 using GarraNo.ViewModels;
 
 namespace GarraNo.Views

@@ -1,5 +1,4 @@
-using DataTransfer.DTO.IbsCbsIsDTO;
-using Facilities.classes;
+using static DataTransfer.DTO.IbsCbsIsDTO;
 using GarraNo.ViewModels;
 using MaterialDesignThemes.Wpf;
 using System;

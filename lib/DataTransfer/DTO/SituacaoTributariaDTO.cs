@@ -8,5 +8,11 @@ namespace DataTransfer.DTO
         public int Id { get; set; }
         public string Cst { get; set; }
         public string Descricao { get; set; }
+        public bool IsIbsCbs { get; set; }
+        public bool IsIbsCbsMono { get; set; }
+        public bool IsRed { get; set; }
+        public bool IsDif { get; set; }
+        public bool IsTransfCred { get; set; }
+        public bool IsCredPresIBSZFM { get; set; }
     }
 }

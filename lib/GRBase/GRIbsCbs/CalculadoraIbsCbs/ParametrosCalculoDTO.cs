@@ -21,6 +21,15 @@ namespace GRIbsCbs.CalculadoraIbsCbs
             public decimal quantidade { get; set; }
             public string unidade { get; set; }
             public decimal baseCalculo { get; set; }
+            public string cst { get; set; }
+            public string cClassTrib { get; set; }
+            public TributacaoRegularDTO tributacaoRegular { get; set; }
+        }
+
+        public class TributacaoRegularDTO
+        {
+            public string cst { get; set; }
+            public string cClassTrib { get; set; }
         }
     }
 }
