@@ -1,5 +1,4 @@
 using DataTransfer.DTO;
-using DataTransfer.DTO.AO;
 using Facilities.Caches;
 using Infra.Service;
 using Infra.TypeExtension;
@@ -7,7 +6,6 @@ using Presentation.Infra.Collections;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using WebserviceClients;
 using GRBase.viewModel;
 using GRBase.Interfaces;
 using GRBase;

@@ -186,5 +186,45 @@ namespace GarraNo.Tests
             Assert.Equal(10M, imposto.ValorIs);
             Assert.Equal(new[] { 2 }, vm.ClassesTributarias.Select(c => c.Id));
         }
+    
+        [Fact]
+        public void Dados_agropecuarios_editados_e_validados()
+        {
+            var dados = new NotaFiscalDeSaidaDTO.DadosAgropecuariosNFeDTO { Tipo = "Defensivos" };
+            var vm = new DadosAgropecuariosNFeViewModel(dados, false);
+            var servicos = new ServicosDeTeste();
+            typeof(DadosAgropecuariosNFeViewModel).GetField("viewServices", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(vm, servicos);
+
+            Assert.False(vm.Salva());
+            Assert.Equal(new[] { "Informação obrigatória", "Informação obrigatória" }, vm.GetErrors().Cast<string>());
+
+            vm.Defensivos[0].NumeroDoReceituario = "12A";
+            vm.Defensivos[0].CpfDoResponsavel = "52998224724";
+            Assert.False(vm.Salva());
+            Assert.Equal(new[] { "Não numérico", "Inválido" }, vm.GetErrors().Cast<string>());
+
+            vm.Defensivos[0].NumeroDoReceituario = "123";
+            vm.Defensivos[0].CpfDoResponsavel = "52998224725";
+            Assert.True(vm.Salva());
+            Assert.Equal("123", dados.Defensivos.Single().NumeroDoReceituario);
+
+            for (var i = 0; i < 20; i++)
+                vm.AdicionaDefensivo();
+            Assert.False(vm.Salva());
+            Assert.Equal("Informe no máximo 20 receituários!", servicos.Mensagem);
+
+            vm.Tipo = "Guia de Trânsito";
+            Assert.Null(dados.Defensivos);
+            Assert.Equal(1, dados.GuiaDeTransito.Tipo);
+            vm.GuiaDeTransito.UFDeEmissao = "GO";
+            vm.GuiaDeTransito.Serie = "1234567890";
+            vm.GuiaDeTransito.Numero = "45";
+            Assert.False(vm.Salva());
+            Assert.Equal("Excedeu 9 caracteres", vm.GetErrors().Cast<string>().Single());
+
+            vm.GuiaDeTransito.Serie = null;
+            Assert.True(vm.Salva());
+            Assert.Equal("45", dados.GuiaDeTransito.Numero);
+        }
     }
 }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace DataTransfer.DTO
 {
-    public class NotaFiscalDeSaidaDTO
+    public partial class NotaFiscalDeSaidaDTO
     {
         public int Id { get; set; }
         public int? IdPedido { get; set; }
@@ -114,9 +114,6 @@ namespace DataTransfer.DTO
             public DateTime DataEHora { get; set; }
             public int Id { get; set; }
             public string ArquivoXml { get; set; }
-        }
-        public class DadosAgropecuariosNFeDTO
-        {
         }
         public class RetencaoDTO
         {
