@@ -60,15 +60,22 @@ namespace GarraNo.Tests
                 new NotaFiscalDeSaidaDTO.RetencaoDTO { NomeDaRetencao = "Funrural" },
                 new NotaFiscalDeSaidaDTO.RetencaoDTO { NomeDaRetencao = "Senar" }
             };
-            var vm = new RetencoesEmNotaFiscalDeSaidaViewModel(new ViewDeTeste(), retencoes, 1000, false);
+            using (var tela = new GarraNo.Views.RetencoesEmNotaFiscalDeSaidaView(retencoes, 1000, false))
+            {
+                tela.Show();
+                var campo = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+                var grid = (System.Windows.Forms.DataGridView)tela.GetType().GetField("grid", campo).GetValue(tela);
+                var vm = (RetencoesEmNotaFiscalDeSaidaViewModel)tela.GetType().GetField("viewModel", campo).GetValue(tela);
+                Assert.Equal(2, grid.Rows.Count);
 
-            vm.Retencoes[0].Percentagem = 1.5M;
-            vm.Retencoes[1].Percentagem = 0.2M;
-            vm.Retencoes[1].Valor = 2.5M;
+                vm.Retencoes[0].Percentagem = 1.5M;
+                vm.Retencoes[1].Percentagem = 0.2M;
+                vm.Retencoes[1].Valor = 2.5M;
 
-            Assert.Equal(15M, retencoes[0].Valor);
-            Assert.Equal(2.5M, retencoes[1].Valor);
-            Assert.Equal(17.5M, vm.ValorRetencaoCalculada);
+                Assert.Equal(15M, retencoes[0].Valor);
+                Assert.Equal(2.5M, retencoes[1].Valor);
+                Assert.Equal(17.5M, vm.ValorRetencaoCalculada);
+            }
         }
     
         /// <summary>
