@@ -35,6 +35,7 @@ namespace GarraNo
             vendas.DropDownItems.Add(Entrada("044 - Contratos de venda de grãos", () => new FContratosDeVendaDeGraos()));
             vendas.DropDownItems.Add(Entrada("242 - Confirmações de entrega", () => new ConfirmacoesDeEntregaView()));
             vendas.DropDownItems.Add(Entrada("124 - Inutilizações de NF-e", () => new InutilizacoesDeNFesView()));
+            vendas.DropDownItems.Add(Entrada("124 - Notas fiscais de saída", () => new NotasFiscaisDeSaidaView()));
             menu.Items.Add(vendas);
             MainMenuStrip = menu;
             Controls.Add(menu);

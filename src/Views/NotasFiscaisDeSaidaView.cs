@@ -116,8 +116,9 @@ namespace GarraNo.Views
         /// </summary>
         public bool ApresentaNota(NotaFiscalDeSaidaDTO nota, bool isModoConsulta)
         {
-            NotaFiscalDeSaidaView notaFiscalDeSaidaView = new NotaFiscalDeSaidaView(nota, isModoConsulta);
-            return notaFiscalDeSaidaView.ShowDialog() == DialogResult.OK;
+            // The note editor (NotaFiscalDeSaidaView) is not written yet.
+            showMessage("O editor de notas fiscais de saída ainda não está disponível.");
+            return false;
         }
 
         /// <summary>

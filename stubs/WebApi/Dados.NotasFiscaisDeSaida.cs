@@ -8,5 +8,6 @@ namespace WebApi
         public List<NotaFiscalDeSaidaDTO> NotasFiscaisDeSaida { get; set; } = new List<NotaFiscalDeSaidaDTO>();
         public List<ConfirmacaoDeEntregaDTO> ConfirmacoesDeEntrega { get; set; } = new List<ConfirmacaoDeEntregaDTO>();
         public List<FaturaDTO> Faturas { get; set; } = new List<FaturaDTO>();
+        public List<ElementoDeInterfaceDTO> ElementosDeInterface { get; set; } = new List<ElementoDeInterfaceDTO>();
     }
 }

@@ -16,7 +16,7 @@ namespace DataTransfer.DTO
         public class DuplicataDTO
         {
             public decimal Valor { get; set; }
-            public int NumeroParcela { get; set; }
+            public string NumeroParcela { get; set; }
             public int? Id { get; set; }
             public DateTime? DataVencimento { get; set; }
         }

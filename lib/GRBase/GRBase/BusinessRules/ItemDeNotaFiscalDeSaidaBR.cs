@@ -4,7 +4,11 @@ namespace GRBase.BusinessRules
 {
     public static class ItemDeNotaFiscalDeSaidaBR
     {
-        public static void Calcula(NotaFiscalDeSaidaDTO.ItemDTO item) { }
+        public static void Calcula(NotaFiscalDeSaidaDTO.ItemDTO item)
+        {
+            CalculaValorTotal(item);
+            CalculaValorLiquido(item);
+        }
 
         public static void CalculaBasesDosImpostos(NotaFiscalDeSaidaDTO.ItemDTO item) { }
 
@@ -14,9 +18,17 @@ namespace GRBase.BusinessRules
 
         public static void CalculaValorUnitario(NotaFiscalDeSaidaDTO.ItemDTO item) { }
 
-        public static void CalculaValorTotal(NotaFiscalDeSaidaDTO.ItemDTO item) { }
+        /// <summary>
+        /// Quantity times unit price.
+        /// </summary>
+        public static void CalculaValorTotal(NotaFiscalDeSaidaDTO.ItemDTO item)
+            => item.ValorTotal = System.Math.Round(item.Quantidade * item.ValorUnitario, 2);
 
-        public static void CalculaValorLiquido(NotaFiscalDeSaidaDTO.ItemDTO item) { }
+        /// <summary>
+        /// The total with freight, insurance and other expenses, less the discount.
+        /// </summary>
+        public static void CalculaValorLiquido(NotaFiscalDeSaidaDTO.ItemDTO item)
+            => item.ValorLiquido = item.ValorTotal + item.ValorFrete + item.ValorSeguro + item.ValorOutrasDespesas - item.ValorDesconto;
 
         public static void CalculaValorBcIcms(NotaFiscalDeSaidaDTO.ItemDTO item) { }
 

@@ -13,5 +13,8 @@ namespace WebserviceClients.Services
 
         public static IdentificadorDTO SalvaConhecimentoDeTransporte(string sessionId, ConhecimentoDeTransporteDTO conhecimento)
             => RestClient.Post<IdentificadorDTO>("ComprasAPI/SalvaConhecimentoDeTransporte", conhecimento);
+
+        public static void ExcluiConhecimentoDeTransporte(string sessionId, int id)
+            => RestClient.Post("ComprasAPI/ExcluiConhecimentoDeTransporte", id);
     }
 }

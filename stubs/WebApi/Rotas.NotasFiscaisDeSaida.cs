@@ -1,0 +1,79 @@
+using System;
+using System.Linq;
+using DataTransfer.DTO;
+
+namespace WebApi
+{
+    /// <summary>
+    /// The sale notes' list and their deletion, and the screen parts the installation offers.
+    /// </summary>
+    public partial class Rotas
+    {
+        [Rota("GET", "AdministracaoAPI/ElementosDeInterface")]
+        public object ElementosDeInterface(Pedido pedido) => Dados.ElementosDeInterface;
+
+        /// <summary>
+        /// A row per note issued in the period, of the companies, registrations and clients
+        /// chosen, with its items' products, quantities, CFOPs and contracts summed up.
+        /// </summary>
+        [Rota("POST", "VendasAPI/ListaNotasFiscaisDeSaida")]
+        public NotasFiscaisDeSaidaDTO ListaNotasFiscaisDeSaida(Pedido pedido)
+        {
+            var filtro = pedido.Le<FiltroDeNotasFiscaisDeSaidaDTO>();
+            var notas = Dados.NotasFiscaisDeSaida.Where(n => n.DataDeEmissao.Date >= filtro.Periodo.DataInicial.Date && n.DataDeEmissao.Date <= filtro.Periodo.DataFinal.Date
+                && (!filtro.IsFiltrarEmpresas || filtro.IdsEmpresas.Contains(n.IdEmpresa))
+                && (!filtro.IsFiltrarInscricoesEstaduais || filtro.IdsInscricoesEstaduais.Contains(n.IdInscricaoEstadual ?? 0))
+                && (!filtro.IsFiltrarClientes || filtro.IdsClientes.Contains(n.IdCliente))).OrderBy(n => n.DataDeEmissao).ThenBy(n => n.Id);
+
+            var lista = new NotasFiscaisDeSaidaDTO();
+            foreach (var n in notas)
+            {
+                var empresa = Dados.Empresas.FirstOrDefault(e => e.Id == n.IdEmpresa);
+                var cliente = Dados.ClientesFornecedores.FirstOrDefault(c => c.Id == n.IdCliente);
+                var inscricao = Dados.InscricoesEstaduais.FirstOrDefault(i => i.Id == n.IdInscricaoEstadual);
+                var confirmacao = Dados.ConfirmacoesDeEntrega.FirstOrDefault(c => c.IdNota == n.Id);
+                var juntos = new Func<Func<NotaFiscalDeSaidaDTO.ItemDTO, string>, string>(f => string.Join(", ", n.Itens.Select(f).Where(s => !string.IsNullOrEmpty(s)).Distinct()));
+
+                lista.Notas.Add(new NotasFiscaisDeSaidaDTO.Nota
+                {
+                    Id = n.Id, IdPedido = n.IdPedido, NumeroDoPedido = n.NumeroDoPedido, IdFatura = n.IdFatura,
+                    IdEmpresa = n.IdEmpresa, NomeDaEmpresa = empresa?.RazaoSocial ?? n.NomeDaEmpresa, NomeFantasiaDaEmpresa = empresa?.Nome,
+                    IdInscricaoEstadual = n.IdInscricaoEstadual ?? 0, NomeDaInscricaoEstadual = n.DescricaoDaInscricaoEstadual ?? inscricao?.Numero,
+                    IdCliente = n.IdCliente, NomeDoCliente = cliente?.Nome ?? n.NomeDoCliente, CnpjCpfDoCliente = cliente?.CnpjCpf ?? n.CnpjCpfDoCliente,
+                    NumeroNotaFiscal = n.NumeroNotaFiscal, SerieNotaFiscal = n.SerieNotaFiscal, ChaveDeAcesso = n.ChaveDeAcesso, SituacaoNFe = n.SituacaoNFe,
+                    DataDeEmissao = n.DataDeEmissao, DataDeSaida = n.DataDeSaida, DataDeCarregamento = n.DataDeCarregamento,
+                    NomeDaNaturezaDaOperacao = n.NaturezaDeOperacao?.Descricao, NomeDoTipo = n.Tipo?.Nome ?? n.TipoDeNotaFiscal, AnoAgricola = n.NomeDoAnoAgricola,
+                    PlacaDoVeiculo = n.PlacaDoVeiculo, Transportadora = n.NomeDaTransportadora == null ? null : new NotasFiscaisDeSaidaDTO.TransportadoraDTO { Nome = n.NomeDaTransportadora },
+                    NomesDosProdutos = juntos(i => i.ItemDeEstoque?.Nome), AbreviaturaDaUnidadeDeMedida = juntos(i => i.AbreviaturaDaUnidadeDeMedida),
+                    NomesDosLocaisDeArmazenagem = juntos(i => i.NomeDoLocalDeArmazenagem), NumerosDosContratos = juntos(i => i.NumeroDoContrato),
+                    IdsContratos = n.Itens.Where(i => i.IdContratoDeVendaDeGraos != null).Select(i => i.IdContratoDeVendaDeGraos.Value).Distinct().ToList(),
+                    Cfops = n.Itens.Where(i => i.CfopSaida != null).Select(i => i.CfopSaida.Value).Distinct().ToList(),
+                    Quantidade = n.Itens.Sum(i => i.Quantidade),
+                    ValorTotalDosProdutos = n.Itens.Sum(i => i.ValorTotal), ValorLiquido = n.Itens.Sum(i => i.ValorLiquido),
+                    ValorAcrescimosEDescontos = n.Itens.Sum(i => i.ValorLiquido - i.ValorTotal),
+                    ValorTotalDasDuplicatas = n.Duplicatas.Sum(d => d.Valor), ValorRecebido = n.Duplicatas.Sum(d => d.ValorRecebido),
+                    ValorTotalLiquidoDoFrete = n.ValorTotalLiquidoDoFrete,
+                    DispensaConfirmacao = n.DispensaConfirmacao, DataDaConfirmacaoDeEntrega = confirmacao?.DataDaEntrega, ValorLiquidoConfirmado = n.ValorLiquidoConfirmado
+                });
+            }
+            return lista;
+        }
+
+        /// <summary>
+        /// Removes the note; one in an invoice (fatura) or authorised at SEFAZ is refused.
+        /// </summary>
+        [Rota("POST", "VendasAPI/NotasFiscaisDeSaida/Exclui")]
+        public object ExcluiNotaFiscalDeSaida(Pedido pedido)
+        {
+            var nota = Dados.Consulta(Dados.NotasFiscaisDeSaida, n => n.Id == pedido.Le<int>());
+
+            if (nota.IdFatura != null)
+                throw new RecusaException("A nota pertence a uma fatura; exclua a fatura antes.");
+            if (nota.SituacaoNFe == "Autorizada")
+                throw new RecusaException("A NF-e da nota está autorizada; cancele-a antes.");
+
+            Dados.NotasFiscaisDeSaida.Remove(nota);
+            return null;
+        }
+    }
+}

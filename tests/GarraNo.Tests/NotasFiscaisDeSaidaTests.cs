@@ -1,0 +1,81 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using DataTransfer.DTO;
+using Facilities.classes;
+using GarraNo.Interfaces;
+using GarraNo.ViewModels;
+using GarraNo.Views;
+using Newtonsoft.Json;
+using Xunit;
+
+namespace GarraNo.Tests
+{
+    [Collection("Servidor")]
+    public class NotasFiscaisDeSaidaTests : IDisposable
+    {
+        readonly ServidorDeTeste servidor = new ServidorDeTeste();
+
+        public void Dispose() => servidor.Dispose();
+
+        /// <summary>
+        /// The list's dialogs: every editor and picker cancels.
+        /// </summary>
+        class NotasDeTeste : ViewDeTeste, INotasFiscaisDeSaidaView
+        {
+            public bool ApresentaNota(NotaFiscalDeSaidaDTO nota, bool isModoConsulta) => false;
+            public bool SelecionaNotaDeCompra(out NotaFiscalDeCompraDTO nota) { nota = null; return false; }
+            public bool ApresentaFatura(FaturaDTO faturaDTO, bool isModoConsulta) => false;
+            public bool EditaConfirmacaoEntrega(ConfirmacaoDeEntregaDTO confirmacao, bool isModoConsulta) => false;
+            public UnidadeDeMedidaDTO SelecionaUnidade(List<UnidadeDeMedidaDTO> unidades) => null;
+            public bool EditaCliente(ClienteFornecedorDTO cliente) => false;
+            public string ExibeMensagemDeUnidadeNaoCadastrada(string mensagem) => null;
+            public MovimentosDeRebanhoDTO.Movimento SelecionaMovimentoDeRebanho(List<MovimentosDeRebanhoDTO.Movimento> movimentos) => null;
+            public bool EditaMovimentoDeRebanho(MovimentoDeRebanhoDTO movimento, bool isModoConsulta) => false;
+            public string SelecionaPastaParaExportacao() => null;
+            public string EditaJustificativaDeCancelamentoDeNFe() => null;
+            public string EditaTextoDeCartaDeCorrecaoDeNFe() => null;
+            public void ConsultaEventos(NotaFiscalDeSaidaDTO nota) { }
+            public bool EditaModeloDeEmail(List<ContaDeEmailDTO> contasDeEmail, ModeloDeEmailDTO modelo, List<Constants.Constants.Variavel> variaveis) => false;
+            public bool EditaConhecimentoDeTransporte(ConhecimentoDeTransporteDTO conhecimento, bool isEmbutido, bool isModoConsulta) => false;
+            public bool EditaJustificativa(JustificativaDTO justificativa) => false;
+        }
+
+        /// <summary>
+        /// The notes of the first ten days of December 2026: 2101 (60,000), 2102 (56,000), 2103
+        /// (35,000, the other client) and 1 (30,000), then the totals row.
+        /// </summary>
+        [Fact]
+        public void ListaPeloFiltroComTotaisEExclui()
+        {
+            Login.SetPreferencia("FiltroDeNotasFiscaisDeSaida", JsonConvert.SerializeObject(new FiltroDeNotasFiscaisDeSaidaDTO
+            {
+                Periodo = new BasicPeriodoDTO(new DateTime(2026, 12, 1), new DateTime(2026, 12, 10))
+            }));
+            var view = new NotasDeTeste();
+            var vm = new NotasFiscaisDeSaidaViewModel(view);
+            Assert.Equal(new int?[] { 2101, 2102, 2103, 1, null }, vm.Notas.Select(n => n.NumeroNotaFiscal));
+            Assert.Equal(181000m, vm.Notas.Last().ValorLiquido);
+            using (var tela = new NotasFiscaisDeSaidaView())
+            {
+                tela.Show();
+                Assert.Equal(5, ((DataGridView)tela.Controls.Find("grid", true).Single()).RowCount);
+            }
+
+            view.IdsEscolhidos = new List<int> { 1 };
+            vm.SelecionaClientes();
+            vm.AplicaFiltro();
+            Assert.Equal(new int?[] { 2101, 2102, 1, null }, vm.Notas.Select(n => n.NumeroNotaFiscal));
+            Assert.Equal(146000m, vm.Notas.Last().ValorLiquido);
+
+            vm.IndicesDasNotasSelecionadas = new[] { 1 };
+            vm.ExcluiNota();
+            Assert.Null(view.Mensagem);
+            Assert.Equal(new int?[] { 2101, 1, null }, vm.Notas.Select(n => n.NumeroNotaFiscal));
+            vm.Atualiza();
+            Assert.Equal(new int?[] { 2101, 1, null }, vm.Notas.Select(n => n.NumeroNotaFiscal));
+            Assert.Equal(90000m, vm.Notas.Last().ValorLiquido);
+        }
+    }
+}
