@@ -27,6 +27,7 @@ namespace GarraNo
             vendas.DropDownItems.Add(EntradaWpf("254 - Pedidos de venda", h => new VendasPorPedidoUserControl(h)));
             vendas.DropDownItems.Add(Entrada("254 - Pedidos de venda - previsões financeiras", () => new PedidosDeVendaView()));
             vendas.DropDownItems.Add(EntradaWpf("MDF-es", h => new MDFesView(h)));
+            vendas.DropDownItems.Add(EntradaWpf("CT-es", h => new CTesView(h)));
             vendas.DropDownItems.Add(Entrada("170 - Relatório de vendas", () => new RelatorioDeVendasView()));
             vendas.DropDownItems.Add(Entrada("236 - Fretes de vendas", () => new FretesDeVendasView()));
             vendas.DropDownItems.Add(EntradaWpf("Relatório de itens de notas fiscais de saída", h => new RelatorioDeItensDeNotasFiscaisDeSaidaView(h)));
