@@ -11,14 +11,14 @@ namespace DataTransfer.DTO
         public IbsCbsDTO IbsCbs { get; set; }
 
         /// <summary>
-        /// A deep copy (through JSON), so editing it leaves this one as it is.
+        /// A deep copy, through JSON, so the copy's groups are not the original's.
         /// </summary>
         public IbsCbsIsDTO Clona() => Copia(this);
 
         /// <summary>
-        /// Copies every value of the origin into the destination, which keeps its identity.
+        /// Writes every value of the source into the destination, groups included.
         /// </summary>
-        public static void Copia(IbsCbsIsDTO origem, IbsCbsIsDTO destino) => JsonConvert.PopulateObject(JsonConvert.SerializeObject(origem), destino, new JsonSerializerSettings { ObjectCreationHandling = ObjectCreationHandling.Replace });
+        public static void Copia(IbsCbsIsDTO origem, IbsCbsIsDTO destino) => JsonConvert.PopulateObject(JsonConvert.SerializeObject(origem), destino);
 
         internal static T Copia<T>(T origem) => JsonConvert.DeserializeObject<T>(JsonConvert.SerializeObject(origem));
 
@@ -33,14 +33,9 @@ namespace DataTransfer.DTO
             public decimal? QuantidadeTributavelIs { get; set; }
             public decimal? ValorIs { get; set; }
 
-            public IsDTO Clona() => (IsDTO)MemberwiseClone();
+            public IsDTO Clona() => IbsCbsIsDTO.Copia(this);
 
-            public static void Copia(IsDTO origem, IsDTO destino)
-            {
-                foreach (var propriedade in typeof(IsDTO).GetProperties())
-                    if (propriedade.CanWrite)
-                        propriedade.SetValue(destino, propriedade.GetValue(origem));
-            }
+            public static void Copia(IsDTO origem, IsDTO destino) => JsonConvert.PopulateObject(JsonConvert.SerializeObject(origem), destino);
         }
 
         public class IbsCbsDTO
