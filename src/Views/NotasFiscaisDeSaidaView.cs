@@ -116,9 +116,8 @@ namespace GarraNo.Views
         /// </summary>
         public bool ApresentaNota(NotaFiscalDeSaidaDTO nota, bool isModoConsulta)
         {
-            // The note editor (NotaFiscalDeSaidaView) is not written yet.
-            showMessage("O editor de notas fiscais de saída ainda não está disponível.");
-            return false;
+            NotaFiscalDeSaidaView notaFiscalDeSaidaView = new NotaFiscalDeSaidaView(nota, isModoConsulta);
+            return notaFiscalDeSaidaView.ShowDialog() == DialogResult.OK;
         }
 
         /// <summary>

@@ -73,9 +73,16 @@ namespace WebApi
             return lista;
         }
 
+        /// <summary>
+        /// The note with its nature of operation as registered.
+        /// </summary>
         [Rota("GET", "VendasAPI/NotasFiscaisDeSaida/Nota")]
         public NotaFiscalDeSaidaDTO NotaFiscalDeSaida(Pedido pedido)
-            => Dados.Consulta(Dados.NotasFiscaisDeSaida, n => n.Id == pedido.Inteiro(0));
+        {
+            var nota = Dados.Consulta(Dados.NotasFiscaisDeSaida, n => n.Id == pedido.Inteiro(0));
+            nota.NaturezaDeOperacao = Dados.NaturezasDeOperacoes.FirstOrDefault(n => n.Id == nota.IdNaturezaDeOperacao) ?? nota.NaturezaDeOperacao;
+            return nota;
+        }
 
         /// <summary>
         /// The note's confirmation, or a new one (Id 0) with the note's items, weights, values and

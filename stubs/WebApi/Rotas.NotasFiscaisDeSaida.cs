@@ -60,6 +60,24 @@ namespace WebApi
         }
 
         /// <summary>
+        /// Stores the note with its totals computed from its items; an empty note, or one
+        /// without company or client, is refused.
+        /// </summary>
+        [Rota("POST", "VendasAPI/NotasFiscaisDeSaida/Salva")]
+        public IdentificadorDTO SalvaNotaFiscalDeSaida(Pedido pedido)
+        {
+            var nota = pedido.Le<NotaFiscalDeSaidaDTO>();
+            if (nota.IdEmpresa == 0 || nota.IdCliente == 0)
+                throw new RecusaException("Informe a empresa e o cliente da nota.");
+            if (nota.Itens.Count == 0)
+                throw new RecusaException("A nota não tem itens.");
+            nota.ValorTotalDosProdutos = nota.Itens.Sum(i => i.ValorTotal);
+            nota.ValorLiquido = nota.Itens.Sum(i => i.ValorLiquido);
+            nota.ValorAcrescimosEDescontos = nota.ValorLiquido - nota.ValorTotalDosProdutos;
+            return Dados.Salva(Dados.NotasFiscaisDeSaida, nota, n => n.Id, (n, id, ts) => { n.Id = id; n.TimeStamp = ts; }, n => n.TimeStamp);
+        }
+
+        /// <summary>
         /// Removes the note; one in an invoice (fatura) or authorised at SEFAZ is refused.
         /// </summary>
         [Rota("POST", "VendasAPI/NotasFiscaisDeSaida/Exclui")]

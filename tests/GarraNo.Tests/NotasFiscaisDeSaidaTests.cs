@@ -8,6 +8,7 @@ using GarraNo.Interfaces;
 using GarraNo.ViewModels;
 using GarraNo.Views;
 using Newtonsoft.Json;
+using WebserviceClients.Rest;
 using Xunit;
 
 namespace GarraNo.Tests
@@ -20,11 +21,13 @@ namespace GarraNo.Tests
         public void Dispose() => servidor.Dispose();
 
         /// <summary>
-        /// The list's dialogs: every editor and picker cancels.
+        /// The list's dialogs: the note editor does what the test tells it; every other editor
+        /// and picker cancels.
         /// </summary>
         class NotasDeTeste : ViewDeTeste, INotasFiscaisDeSaidaView
         {
-            public bool ApresentaNota(NotaFiscalDeSaidaDTO nota, bool isModoConsulta) => false;
+            public Func<NotaFiscalDeSaidaDTO, bool> Nota = n => false;
+            public bool ApresentaNota(NotaFiscalDeSaidaDTO nota, bool isModoConsulta) => Nota(nota);
             public bool SelecionaNotaDeCompra(out NotaFiscalDeCompraDTO nota) { nota = null; return false; }
             public bool ApresentaFatura(FaturaDTO faturaDTO, bool isModoConsulta) => false;
             public bool EditaConfirmacaoEntrega(ConfirmacaoDeEntregaDTO confirmacao, bool isModoConsulta) => false;
@@ -46,15 +49,29 @@ namespace GarraNo.Tests
         /// The notes of the first ten days of December 2026: 2101 (60,000), 2102 (56,000), 2103
         /// (35,000, the other client) and 1 (30,000), then the totals row.
         /// </summary>
-        [Fact]
-        public void ListaPeloFiltroComTotaisEExclui()
+        static NotasFiscaisDeSaidaViewModel lista(NotasDeTeste view)
         {
             Login.SetPreferencia("FiltroDeNotasFiscaisDeSaida", JsonConvert.SerializeObject(new FiltroDeNotasFiscaisDeSaidaDTO
             {
                 Periodo = new BasicPeriodoDTO(new DateTime(2026, 12, 1), new DateTime(2026, 12, 10))
             }));
+            return new NotasFiscaisDeSaidaViewModel(view);
+        }
+
+        /// <summary>
+        /// The note editor as its "Salvar" does.
+        /// </summary>
+        static bool salva(NotaFiscalDeSaidaDTO nota)
+        {
+            using (var tela = new NotaFiscalDeSaidaView(nota, false))
+                return tela.Salva();
+        }
+
+        [Fact]
+        public void ListaPeloFiltroComTotaisEExclui()
+        {
             var view = new NotasDeTeste();
-            var vm = new NotasFiscaisDeSaidaViewModel(view);
+            var vm = lista(view);
             Assert.Equal(new int?[] { 2101, 2102, 2103, 1, null }, vm.Notas.Select(n => n.NumeroNotaFiscal));
             Assert.Equal(181000m, vm.Notas.Last().ValorLiquido);
             using (var tela = new NotasFiscaisDeSaidaView())
@@ -76,6 +93,25 @@ namespace GarraNo.Tests
             vm.Atualiza();
             Assert.Equal(new int?[] { 2101, 1, null }, vm.Notas.Select(n => n.NumeroNotaFiscal));
             Assert.Equal(90000m, vm.Notas.Last().ValorLiquido);
+        }
+
+        [Fact]
+        public void AlteraECopiaPeloEditor()
+        {
+            var view = new NotasDeTeste { Nota = salva };
+            var vm = lista(view);
+            vm.IndicesDasNotasSelecionadas = new[] { 0 };
+            vm.AlteraNota();
+            Assert.Null(view.Mensagem);
+            var alterada = RestClient.Get<NotaFiscalDeSaidaDTO>("VendasAPI/NotasFiscaisDeSaida/Nota", 9101);
+            Assert.NotNull(alterada.TimeStamp);
+            Assert.Equal(60000m, alterada.ValorLiquido);
+
+            vm.CopiaNota();
+            Assert.Null(view.Mensagem);
+            Assert.Equal(6, vm.Notas.Count);
+            Assert.Equal(60000m, vm.Notas[4].ValorLiquido);
+            Assert.Equal(241000m, vm.Notas.Last().ValorLiquido);
         }
     }
 }

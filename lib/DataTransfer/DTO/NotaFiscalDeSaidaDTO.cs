@@ -28,7 +28,7 @@ namespace DataTransfer.DTO
         public string PlacaDoReboque { get; set; }
         public string NomeDaTransportadora { get; set; }
         public int? IdTransportadora { get; set; }
-        public List<RetencaoDTO> Retencoes { get; set; }
+        public List<RetencaoDTO> Retencoes { get; set; } = new List<RetencaoDTO>();
         public List<NotaReferenciadaDTO> NotasReferenciadas { get; set; }
         public decimal ValorRecebido { get; set; }
         public string TimeStamp { get; set; }
@@ -42,7 +42,7 @@ namespace DataTransfer.DTO
         public int? IdPesagem { get; set; }
         public DateTime? DataDaConfirmacaoDeEntrega { get; set; }
         public string SituacaoNFe { get; set; }
-        public List<EventoDTO> Eventos { get; set; }
+        public List<EventoDTO> Eventos { get; set; } = new List<EventoDTO>();
         public class ItemDeEstoqueDTO
         {
             public string Cest { get; set; }

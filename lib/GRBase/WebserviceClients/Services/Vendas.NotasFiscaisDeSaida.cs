@@ -8,6 +8,9 @@ namespace WebserviceClients.Services
     /// </summary>
     public partial class Vendas
     {
+        public static IdentificadorDTO SalvaNotaFiscalDeSaida(string sessionId, NotaFiscalDeSaidaDTO nota)
+            => RestClient.Post<IdentificadorDTO>("VendasAPI/NotasFiscaisDeSaida/Salva", nota);
+
         public static void ExcluiNotaFiscalDeSaida(string sessionId, int id)
             => RestClient.Post("VendasAPI/NotasFiscaisDeSaida/Exclui", id);
 
