@@ -11,6 +11,5 @@ namespace DataTransfer.DTO
         public string Tipo { get; set; }
         public int IdEmpresa { get; set; }
         public int Id { get; set; }
-        public int? IdContaDeEmail { get; set; }
     }
 }

@@ -20,8 +20,8 @@ namespace GRBase.email
         {
             this.modelo = modelo;
             var conta = new ComboBox { Dock = DockStyle.Top, DropDownStyle = ComboBoxStyle.DropDownList, DisplayMember = "Descricao", ValueMember = "Id", DataSource = contasDeEmail };
-            conta.SelectedValueChanged += (s, e) => modelo.IdContaDeEmail = conta.SelectedValue as int?;
-            Load += (s, e) => conta.SelectedValue = modelo.IdContaDeEmail ?? contasDeEmail.FirstOrDefault()?.Id ?? 0;
+            conta.SelectedValueChanged += (s, e) => modelo.IdConta = conta.SelectedValue as int? ?? 0;
+            Load += (s, e) => conta.SelectedValue = modelo.IdConta != 0 ? modelo.IdConta : contasDeEmail.FirstOrDefault()?.Id ?? 0;
             Controls.Add(conta);
             Controls.Add(new Label { Dock = DockStyle.Top, AutoSize = true, Text = "Variáveis: " + string.Join(", ", variaveis.Select(v => v.Nome)) });
         }
