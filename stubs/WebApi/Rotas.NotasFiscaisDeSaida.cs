@@ -14,7 +14,7 @@ namespace WebApi
 
         /// <summary>
         /// A row per note issued in the period, of the companies, registrations and clients
-        /// chosen, with its items' products, quantities, CFOPs and contracts summed up.
+        /// chosen, with its items' products, quantities, CFOPs and contracts summed up and its freight bill.
         /// </summary>
         [Rota("POST", "VendasAPI/ListaNotasFiscaisDeSaida")]
         public NotasFiscaisDeSaidaDTO ListaNotasFiscaisDeSaida(Pedido pedido)
@@ -32,6 +32,7 @@ namespace WebApi
                 var cliente = Dados.ClientesFornecedores.FirstOrDefault(c => c.Id == n.IdCliente);
                 var inscricao = Dados.InscricoesEstaduais.FirstOrDefault(i => i.Id == n.IdInscricaoEstadual);
                 var confirmacao = Dados.ConfirmacoesDeEntrega.FirstOrDefault(c => c.IdNota == n.Id);
+                var frete = Dados.ConhecimentosDeTransporte.FirstOrDefault(c => c.IdOrigem == n.Id);
                 var juntos = new Func<Func<NotaFiscalDeSaidaDTO.ItemDTO, string>, string>(f => string.Join(", ", n.Itens.Select(f).Where(s => !string.IsNullOrEmpty(s)).Distinct()));
 
                 lista.Notas.Add(new NotasFiscaisDeSaidaDTO.Nota
@@ -52,7 +53,7 @@ namespace WebApi
                     ValorTotalDosProdutos = n.Itens.Sum(i => i.ValorTotal), ValorLiquido = n.Itens.Sum(i => i.ValorLiquido),
                     ValorAcrescimosEDescontos = n.Itens.Sum(i => i.ValorLiquido - i.ValorTotal),
                     ValorTotalDasDuplicatas = n.Duplicatas.Sum(d => d.Valor), ValorRecebido = n.Duplicatas.Sum(d => d.ValorRecebido),
-                    ValorTotalLiquidoDoFrete = n.ValorTotalLiquidoDoFrete,
+                    IdConhecimentoDeTransporte = frete?.Id, ValorTotalLiquidoDoFrete = frete?.ValorTotalLiquido ?? n.ValorTotalLiquidoDoFrete,
                     DispensaConfirmacao = n.DispensaConfirmacao, DataDaConfirmacaoDeEntrega = confirmacao?.DataDaEntrega, ValorLiquidoConfirmado = n.ValorLiquidoConfirmado
                 });
             }
@@ -91,6 +92,19 @@ namespace WebApi
                 throw new RecusaException("A NF-e da nota está autorizada; cancele-a antes.");
 
             Dados.NotasFiscaisDeSaida.Remove(nota);
+            return null;
+        }
+
+        /// <summary>
+        /// Removes a note's freight bill; one whose payment is authorised is refused.
+        /// </summary>
+        [Rota("POST", "ComprasAPI/ExcluiConhecimentoDeTransporte")]
+        public object ExcluiConhecimentoDeTransporte(Pedido pedido)
+        {
+            var conhecimento = Dados.Consulta(Dados.ConhecimentosDeTransporte, c => c.Id == pedido.Le<int>());
+            if (conhecimento.IdAutorizacaoDePagamento != null)
+                throw new RecusaException("Operação não permitida para fretes com pagamento autorizado!");
+            Dados.ConhecimentosDeTransporte.Remove(conhecimento);
             return null;
         }
     }

@@ -49,11 +49,11 @@ namespace GarraNo.Tests
         /// The notes of the first ten days of December 2026: 2101 (60,000), 2102 (56,000), 2103
         /// (35,000, the other client) and 1 (30,000), then the totals row.
         /// </summary>
-        static NotasFiscaisDeSaidaViewModel lista(NotasDeTeste view)
+        static NotasFiscaisDeSaidaViewModel lista(NotasDeTeste view, int mes = 12, int ultimoDia = 10)
         {
             Login.SetPreferencia("FiltroDeNotasFiscaisDeSaida", JsonConvert.SerializeObject(new FiltroDeNotasFiscaisDeSaidaDTO
             {
-                Periodo = new BasicPeriodoDTO(new DateTime(2026, 12, 1), new DateTime(2026, 12, 10))
+                Periodo = new BasicPeriodoDTO(new DateTime(2026, mes, 1), new DateTime(2026, mes, ultimoDia))
             }));
             return new NotasFiscaisDeSaidaViewModel(view);
         }
@@ -112,6 +112,22 @@ namespace GarraNo.Tests
             Assert.Equal(6, vm.Notas.Count);
             Assert.Equal(60000m, vm.Notas[4].ValorLiquido);
             Assert.Equal(241000m, vm.Notas.Last().ValorLiquido);
+        }
+
+        /// <summary>
+        /// Note 9001 (November 2026) is in an invoice: the server refuses its deletion and the
+        /// list keeps it.
+        /// </summary>
+        [Fact]
+        public void ExclusaoDeNotaFaturadaERecusada()
+        {
+            var view = new NotasDeTeste();
+            var vm = lista(view, 11, 30);
+            vm.IndicesDasNotasSelecionadas = new[] { 0 };
+            vm.ExcluiNota();
+            Assert.Equal("A nota pertence a uma fatura; exclua a fatura antes.", view.Mensagem);
+            Assert.Equal(9001, vm.Notas[0].Id);
+            Assert.Equal(3, vm.Notas.Count);
         }
     }
 }
