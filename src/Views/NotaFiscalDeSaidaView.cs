@@ -1,4 +1,5 @@
 using DataTransfer.DTO;
+using Facilities.Caches;
 using Facilities.classes;
 using GarraNo.Interfaces;
 using GRBase.BusinessRules;
@@ -15,8 +16,8 @@ namespace GarraNo.Views
 {
     /// <summary>
     /// The note editor in its plainest form: the header's number, series, dates and remarks, the
-    /// items as they stand, the totals and the withholdings, saved through the server. The items
-    /// themselves are not edited here yet (the item editor is not in the build).
+    /// items (removed here; included and altered through the item editor, not in the build yet),
+    /// the totals and the withholdings, saved through the server.
     /// </summary>
     public class NotaFiscalDeSaidaView : GenericFormModal, INotaFiscalDeSaidaView
     {
@@ -54,9 +55,15 @@ namespace GarraNo.Views
             var btCancelar = new Button { Text = "Cancelar", DialogResult = DialogResult.Cancel };
             var btSalvar = new Button { Text = "Salvar" };
             var btRetencoes = new Button { Text = "Retenções...", AutoSize = true };
+            var btIncluirItem = new Button { Text = "Incluir item...", AutoSize = true };
+            var btAlterarItem = new Button { Text = "Alterar item...", AutoSize = true };
+            var btExcluirItem = new Button { Text = "Excluir item", AutoSize = true };
+            btIncluirItem.Click += (s, e) => EditaItens(true, false);
+            btAlterarItem.Click += (s, e) => EditaItens(false, false);
+            btExcluirItem.Click += (s, e) => EditaItens(false, true);
             btSalvar.Click += (s, e) => Salva();
             btRetencoes.Click += (s, e) => { if (EditaRetencoes(nota.Retencoes, nota.ValorLiquido, isModoConsulta)) MostraTotais(); };
-            botoes.Controls.AddRange(new Control[] { btCancelar, btSalvar, btRetencoes });
+            botoes.Controls.AddRange(new Control[] { btCancelar, btSalvar, btRetencoes, btExcluirItem, btAlterarItem, btIncluirItem });
             CancelButton = btCancelar;
 
             Controls.Add(grid);
@@ -123,12 +130,47 @@ namespace GarraNo.Views
         }
 
         /// <summary>
-        /// The item editor (ItemDeNotaFiscalDeSaidaView) is not in the build yet.
+        /// The item editor (ItemDeNotaFiscalDeSaidaView) is not in the build yet: it compiles, but
+        /// the stand-in server lacks the routes it reads when it opens.
         /// </summary>
         public bool EditaItem(NotaFiscalDeSaidaDTO.ItemDTO item, NotaFiscalDeSaidaDTO nota, InscricaoEstadualDTO inscricaoEstadual, bool modoConsulta)
         {
             showMessage("O editor de itens de notas fiscais de saída ainda não está disponível.");
             return false;
+        }
+
+        /// <summary>
+        /// Includes (a new item), alters (the selected one) or removes the selected item, then
+        /// shows the items and totals again.
+        /// </summary>
+        private void EditaItens(bool inclui, bool remove)
+        {
+            var selecionado = grid.CurrentRow?.DataBoundItem as NotaFiscalDeSaidaDTO.ItemDTO;
+            var inscricao = CacheLocal.InscricoesEstaduais.FirstOrDefault(i => i.Id == nota.IdInscricaoEstadual);
+
+            if (inclui)
+            {
+                var item = new NotaFiscalDeSaidaDTO.ItemDTO();
+                if (!EditaItem(item, nota, inscricao, false))
+                    return;
+                nota.Itens.Add(item);
+            }
+            else if (selecionado == null)
+            {
+                return;
+            }
+            else if (remove)
+            {
+                nota.Itens.Remove(selecionado);
+            }
+            else if (!EditaItem(selecionado, nota, inscricao, false))
+            {
+                return;
+            }
+
+            grid.DataSource = null;
+            grid.DataSource = nota.Itens;
+            MostraTotais();
         }
 
         public PedidosDeVendaDTO.Pedido SelecionaPedido(PedidosDeVendaDTO pedidos)

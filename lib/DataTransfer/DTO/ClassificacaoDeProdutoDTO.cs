@@ -21,11 +21,11 @@ namespace DataTransfer.DTO
         public class NotaFiscalDeSaidaDTO
         {
             public string Serie { get; set; }
-            public int Numero { get; set; }
+            public string Numero { get; set; }
             public string NomeDoCliente { get; set; }
             public int Id { get; set; }
         }
-        public string NotaFiscalDeSaida { get; set; }
+        public NotaFiscalDeSaidaDTO NotaFiscalDeSaida { get; set; }
         public class Item
         {
             public string NomeDaVariavel { get; set; }

@@ -5,7 +5,7 @@ namespace DataTransfer.DTO
 {
     public class ImoveisRuraisDTO
     {
-        public string Itens { get; set; }
+        public List<Item> Itens { get; set; } = new List<Item>();
         public class Item
         {
             public int Id { get; set; }

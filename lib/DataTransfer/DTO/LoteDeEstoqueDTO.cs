@@ -6,7 +6,7 @@ namespace DataTransfer.DTO
     public class LoteDeEstoqueDTO
     {
         public string TimeStamp { get; set; }
-        public int Numero { get; set; }
+        public string Numero { get; set; }
         public int Id { get; set; }
         public DateTime? DataDeValidade { get; set; }
     }
