@@ -69,12 +69,8 @@ namespace GarraNo.Views
         #region Eventos e métodos para controle da interface externa da tela (exibir telas ou caixas de mensagem, definir o cursor, etc)
         public bool EditaNota(NotaFiscalDeSaidaDTO nota, bool isModoConsulta)
         {
-#if EDITOR_DE_NOTA_FISCAL_DE_SAIDA // joined once the note editor (screen 124) is in the build
             NotaFiscalDeSaidaView frm = new NotaFiscalDeSaidaView(nota, isModoConsulta);
             return frm.ShowDialog() == DialogResult.OK;
-#else
-            throw new NotSupportedException("O editor de notas fiscais de saída ainda não está disponível.");
-#endif
         }
 
         public bool EditaConfirmacaoEntrega(ConfirmacaoDeEntregaDTO confirmacao, bool isModoConsulta)
