@@ -349,11 +349,11 @@ namespace GarraNo.ViewModels
 
                 // With no preferred company the first by legal name is used; a preferred company
                 // that is no longer active makes First throw, and the error is shown to the user.
-                var empresa = Preferencias.IdEmpresa == 0 ? empresas.First() : empresas.First (c => c.Id == Preferencias.IdEmpresa);
+                var empresa = (Preferencias.IdEmpresa ?? 0) == 0 ? empresas.First() : empresas.First (c => c.Id == Preferencias.IdEmpresa);
                 // Without a preferred registration, the company's first registration is used
                 // whatever its state; a preferred one is used only when it is active, otherwise
                 // none is set.
-                var inscricao = (preferencias.IdInscricaoEstadual == 0) ? CacheLocal.InscricoesEstaduais.FirstOrDefault (i => i.IdEmpresa == empresa.Id) : CacheLocal.InscricoesEstaduais.FirstOrDefault (i => i.Id == preferencias.IdInscricaoEstadual && i.Ativa == true);
+                var inscricao = ((preferencias.IdInscricaoEstadual ?? 0) == 0) ? CacheLocal.InscricoesEstaduais.FirstOrDefault (i => i.IdEmpresa == empresa.Id) : CacheLocal.InscricoesEstaduais.FirstOrDefault (i => i.Id == preferencias.IdInscricaoEstadual && i.Ativa == true);
 
                 NotaFiscalDeSaidaDTO nota;
 

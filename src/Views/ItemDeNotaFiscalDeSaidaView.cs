@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
+using System.Windows.Interop;
 using DataTransfer.DTO;
 using DataTransfer.Proxy;
 using Domain.selectable;
@@ -350,20 +351,23 @@ namespace GarraNo.Views
 
         public bool EditaIpi(IpiDTO ipi, bool isModoConsulta)
         {
-            using (var dialogo = new FEditaRegistro("IPI", ipi, isModoConsulta))
-                return dialogo.ShowDialog(this) == DialogResult.OK;
+            var view = new IpiView(ipi, isModoConsulta);
+            new WindowInteropHelper(view).Owner = Handle;
+            return view.ShowDialog() == true;
         }
 
         public bool EditaIbsCbs(IbsCbsIsDTO.IbsCbsDTO imposto, ParametrosCalculoDTO parametrosCalculo, bool isModoConsulta)
         {
-            using (var dialogo = new FEditaRegistro("IBS/CBS", imposto, isModoConsulta))
-                return dialogo.ShowDialog(this) == DialogResult.OK;
+            var view = new IBSCBSView(imposto, parametrosCalculo, isModoConsulta);
+            new WindowInteropHelper(view).Owner = Handle;
+            return view.ShowDialog() == true;
         }
 
         public bool EditaIS(IbsCbsIsDTO.IsDTO imposto)
         {
-            using (var dialogo = new FEditaRegistro("Imposto seletivo", imposto, false))
-                return dialogo.ShowDialog(this) == DialogResult.OK;
+            var view = new ISView(imposto);
+            new WindowInteropHelper(view).Owner = Handle;
+            return view.ShowDialog() == true;
         }
 
         #endregion

@@ -135,8 +135,8 @@ namespace GarraNo.Views
         /// </summary>
         public bool EditaItem(NotaFiscalDeSaidaDTO.ItemDTO item, NotaFiscalDeSaidaDTO nota, InscricaoEstadualDTO inscricaoEstadual, bool modoConsulta)
         {
-            showMessage("O editor de itens de notas fiscais de saída ainda não está disponível.");
-            return false;
+            using (var view = new ItemDeNotaFiscalDeSaidaView(item, nota, inscricaoEstadual, modoConsulta))
+                return view.ShowDialog(this) == DialogResult.OK;
         }
 
         /// <summary>
@@ -150,7 +150,7 @@ namespace GarraNo.Views
 
             if (inclui)
             {
-                var item = new NotaFiscalDeSaidaDTO.ItemDTO();
+                var item = new NotaFiscalDeSaidaDTO.ItemDTO { ItemDeEstoque = new NotaFiscalDeSaidaDTO.ItemDeEstoqueDTO() };
                 if (!EditaItem(item, nota, inscricao, false))
                     return;
                 nota.Itens.Add(item);

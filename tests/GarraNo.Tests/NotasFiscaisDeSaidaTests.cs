@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using DataTransfer.DTO;
+using Facilities.Caches;
 using Facilities.classes;
 using GarraNo.Interfaces;
 using GarraNo.ViewModels;
@@ -128,6 +129,63 @@ namespace GarraNo.Tests
             Assert.Equal("A nota pertence a uma fatura; exclua a fatura antes.", view.Mensagem);
             Assert.Equal(9001, vm.Notas[0].Id);
             Assert.Equal(3, vm.Notas.Count);
+        }
+
+        /// <summary>
+        /// The item editor's dialogs: every one cancels.
+        /// </summary>
+        class ItemDeTeste : ViewDeTeste, IItemDeNotaFiscalDeSaidaView
+        {
+            public bool ApresentaUnidadeDeMedida(UnidadeDeMedidaDTO unidade) => false;
+            public bool ApresentaItemDeEstoque(ItemDeEstoqueDTO item) => false;
+            public ClassificacoesDeProdutosDTO.Item SelecionaRomaneio(ClassificacoesDeProdutosDTO classificacoes) => null;
+            public bool EditaRomaneio(ClassificacaoDeProdutoDTO classificacao, bool isModoConsulta) => false;
+            public DataTransfer.Proxy.LavouraProxy SelecionaLavoura(List<DataTransfer.Proxy.LavouraProxy> lavouras) => null;
+            public LoteDeEstoqueDTO SelecionaLoteDeEstoque(ItemDeEstoqueDTO itemDeEstoque) => null;
+            public bool EditaIpi(IpiDTO ipi, bool isModoConsulta) => false;
+            public bool EditaIbsCbs(IbsCbsIsDTO.IbsCbsDTO imposto, GRIbsCbs.CalculadoraIbsCbs.ParametrosCalculoDTO parametrosCalculo, bool isModoConsulta) => false;
+            public bool EditaIS(IbsCbsIsDTO.IsDTO imposto) => false;
+        }
+
+        /// <summary>
+        /// A new note's starting item is edited in the item editor (100 bags at 150.00, ICMS 00 at 12%), then
+        /// the note editor saves it: the server keeps the item's
+        /// values and totals the note from it.
+        /// </summary>
+        [Fact]
+        public void IncluiNotaComUmItem()
+        {
+            var itemView = new ItemDeTeste();
+            var incluida = new NotaFiscalDeSaidaDTO();
+            var view = new NotasDeTeste
+            {
+                Nota = nota =>
+                {
+                    incluida = nota;
+                    nota.IdCliente = 1;
+                    nota.NaturezaDeOperacao = CacheLocal.NaturezasDeOperacoes.First();
+                    var item = nota.Itens.Single();
+                    var vm = new ItemDeNotaFiscalDeSaidaViewModel(itemView, item, nota, CacheLocal.InscricoesEstaduais.FirstOrDefault(i => i.Id == nota.IdInscricaoEstadual), false);
+                    vm.IdItemDeEstoque = 1;
+                    vm.Especificacoes = "Soja em grão";
+                    vm.IdUnidadeDeMedida = 2;
+                    vm.Quantidade = 100;
+                    vm.ValorUnitario = 150;
+                    vm.CstIcms = "00";
+                    vm.AliquotaIcms = 12;
+                    vm.AplicaAlteracoes();
+                    return itemView.Fechada == true && salva(nota);
+                }
+            };
+            var notas = lista(view, 12, 31);
+            notas.IncluiNota(Constants.VO.TipoDeNotaFiscalDeSaidaVO.NotaFiscal);
+            Assert.Null(itemView.Mensagem);
+            Assert.Null(view.Mensagem);
+
+            var gravada = RestClient.Get<NotaFiscalDeSaidaDTO>("VendasAPI/NotasFiscaisDeSaida/Nota", incluida.Id);
+            var itemSalvo = gravada.Itens.Single();
+            Assert.Equal(new[] { 15000m, 15000m, 1800m }, new[] { itemSalvo.ValorTotal, itemSalvo.ValorBcIcms, itemSalvo.ValorIcms });
+            Assert.Equal(new[] { 15000m, 15000m }, new[] { gravada.ValorTotalDosProdutos, gravada.ValorLiquido });
         }
     }
 }
