@@ -187,5 +187,33 @@ namespace GarraNo.Tests
             Assert.Equal(new[] { 15000m, 15000m, 1800m }, new[] { itemSalvo.ValorTotal, itemSalvo.ValorBcIcms, itemSalvo.ValorIcms });
             Assert.Equal(new[] { 15000m, 15000m }, new[] { gravada.ValorTotalDosProdutos, gravada.ValorLiquido });
         }
+
+        /// <summary>
+        /// The item's bases and taxes by its situations: 1,000.00 less a 100.00 discount, ICMS at
+        /// 12% reduced by 20% (CST 20), half deferred (51), none when exempt (40), substitution
+        /// at 17% less the own ICMS (10), and PIS/COFINS only where the situation taxes them.
+        /// </summary>
+        [Fact]
+        public void BasesEImpostosDoItemPelasSituacoes()
+        {
+            NotaFiscalDeSaidaDTO.ItemDTO calcula(string cstIcms, Action<NotaFiscalDeSaidaDTO.ItemDTO> ajusta = null)
+            {
+                var item = new NotaFiscalDeSaidaDTO.ItemDTO { Quantidade = 10, ValorUnitario = 100, ValorDesconto = 100, CstIcms = cstIcms, AliquotaIcms = 12, CstPis = "01", AliquotaPis = 1.65m, CstCofins = "06", AliquotaCofins = 7.6m };
+                ajusta?.Invoke(item);
+                GRBase.BusinessRules.ItemDeNotaFiscalDeSaidaBR.Calcula(item);
+                GRBase.BusinessRules.ItemDeNotaFiscalDeSaidaBR.CalculaBasesDosImpostos(item);
+                GRBase.BusinessRules.ItemDeNotaFiscalDeSaidaBR.CalculaImpostos(item);
+                return item;
+            }
+
+            var reduzida = calcula("20", i => i.PercReducaoBcIcms = 20);
+            Assert.Equal(new[] { 1000m, 900m, 720m, 86.40m, 900m, 14.85m, 0m, 0m }, new[] { reduzida.ValorTotal, reduzida.ValorLiquido, reduzida.ValorBcIcms, reduzida.ValorIcms, reduzida.ValorBcPis, reduzida.ValorPis, reduzida.ValorBcCofins, reduzida.ValorCofins });
+            Assert.Equal(54m, calcula("51", i => i.PercDiferimentoIcms = 50).ValorIcms);
+            var isenta = calcula("40");
+            Assert.Equal(new[] { 0m, 0m }, new[] { isenta.ValorBcIcms, isenta.ValorIcms });
+            var st = calcula("10", i => i.AliquotaIcmsSt = 17);
+            Assert.Equal(new[] { 900m, 153m - 108m }, new[] { st.ValorBcIcmsSt, st.ValorIcmsSt });
+            Assert.Equal(0m, calcula("00").ValorBcIcmsSt);
+        }
     }
 }
