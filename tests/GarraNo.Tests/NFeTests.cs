@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using DataTransfer.DTO;
@@ -6,6 +7,8 @@ using GarraNo.Interfaces;
 using GarraNo.ViewModels;
 using GRNFe.Conector;
 using WebserviceClients.Rest;
+using Facilities.classes;
+using Newtonsoft.Json;
 using Xunit;
 
 namespace GarraNo.Tests
@@ -63,6 +66,70 @@ namespace GarraNo.Tests
             Assert.Equal("573", conector.EnviaCartaDeCorrecao(chave, "Peso líquido correto é 12.050 kg", "51", 1).CodigoSituacao);
             Assert.Contains("não transmitida", Assert.ThrowsAny<Exception>(() => RestClient.Post<int>("VendasAPI/NotasFiscaisDeSaida/RegistraCartaDeCorrecaoDeNFe",
                 new NotaFiscalDeSaidaDTO.EventoDTO { IdNota = 9303, ArquivoXml = xml })).Message);
+        }
+
+        /// <summary>
+        /// The notes' list with the dialogs of its SEFAZ jobs answered as told.
+        /// </summary>
+        class NotasDeTeste : ViewDeTeste, INotasFiscaisDeSaidaView
+        {
+            public string Justificativa, Correcao;
+            public NotaFiscalDeSaidaDTO Eventos;
+            public bool ApresentaNota(NotaFiscalDeSaidaDTO nota, bool isModoConsulta) => false;
+            public bool SelecionaNotaDeCompra(out NotaFiscalDeCompraDTO nota) { nota = null; return false; }
+            public bool ApresentaFatura(FaturaDTO faturaDTO, bool isModoConsulta) => false;
+            public bool EditaConfirmacaoEntrega(ConfirmacaoDeEntregaDTO confirmacao, bool isModoConsulta) => false;
+            public UnidadeDeMedidaDTO SelecionaUnidade(List<UnidadeDeMedidaDTO> unidades) => null;
+            public bool EditaCliente(ClienteFornecedorDTO cliente) => false;
+            public string ExibeMensagemDeUnidadeNaoCadastrada(string mensagem) => null;
+            public MovimentosDeRebanhoDTO.Movimento SelecionaMovimentoDeRebanho(List<MovimentosDeRebanhoDTO.Movimento> movimentos) => null;
+            public bool EditaMovimentoDeRebanho(MovimentoDeRebanhoDTO movimento, bool isModoConsulta) => false;
+            public string SelecionaPastaParaExportacao() => null;
+            public string EditaJustificativaDeCancelamentoDeNFe() => Justificativa;
+            public string EditaTextoDeCartaDeCorrecaoDeNFe() => Correcao;
+            public void ConsultaEventos(NotaFiscalDeSaidaDTO nota) => Eventos = nota;
+            public bool EditaModeloDeEmail(List<ContaDeEmailDTO> contasDeEmail, ModeloDeEmailDTO modelo, List<Constants.Constants.Variavel> variaveis) => false;
+            public bool EditaConhecimentoDeTransporte(ConhecimentoDeTransporteDTO conhecimento, bool isEmbutido, bool isModoConsulta) => false;
+            public bool EditaJustificativa(JustificativaDTO justificativa) => false;
+        }
+
+        /// <summary>
+        /// The notes of September 2026 (dados.nfe.json): 5001, 3001 (a number SEFAZ already has
+        /// under another key) and 5002, then the totals row.
+        /// </summary>
+        static NotasFiscaisDeSaidaViewModel lista(NotasDeTeste view)
+        {
+            Login.SetPreferencia("FiltroDeNotasFiscaisDeSaida", JsonConvert.SerializeObject(new FiltroDeNotasFiscaisDeSaidaDTO
+                { Periodo = new BasicPeriodoDTO(new DateTime(2026, 9, 1), new DateTime(2026, 9, 30)) }));
+            return new NotasFiscaisDeSaidaViewModel(view);
+        }
+
+        [Fact]
+        public void TransmitePeloServidorGeraDanfeCancelaECorrige()
+        {
+            var view = new NotasDeTeste();
+            var vm = lista(view);
+            var indice = vm.Notas.ToList().FindIndex(n => n.Id == 9301);
+            vm.TransmiteNFe(new[] { indice });
+            Assert.Equal("NFe autorizada pela Sefaz!", view.Mensagem);
+            Assert.Equal("Autorizada", nota(9301).SituacaoNFe);
+
+            vm.ConsultaDanfe(new[] { indice });
+            Assert.Equal(1, new iTextSharp.text.pdf.PdfReader(view.Pdf).NumberOfPages);
+
+            view.Correcao = "Peso líquido correto é 12.050 kg";
+            vm.EmiteCartaDeCorrecao(new[] { indice });
+            vm.ConsultaEventos(new[] { indice });
+            Assert.Equal(new[] { "100", "135" }, view.Eventos.Eventos.Select(e => e.CodigoSituacao));
+
+            view.Justificativa = "Venda desfeita pelo cliente";
+            vm.CancelaNFe(new[] { indice });
+            Assert.Equal("Cancelada", nota(9301).SituacaoNFe);
+
+            var rejeitada = vm.Notas.ToList().FindIndex(n => n.Id == 9302);
+            vm.TransmiteNFe(new[] { rejeitada });
+            Assert.Equal("539 - Rejeição: Duplicidade de NF-e com diferença na Chave de Acesso", view.Mensagem);
+            Assert.Equal("Rejeitada", nota(9302).SituacaoNFe);
         }
 
         [Fact]
