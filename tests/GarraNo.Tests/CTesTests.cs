@@ -213,7 +213,7 @@ namespace GarraNo.Tests
         /// A mail server on a loopback port that keeps the one message it receives; the e-mail
         /// account is pointed at it.
         /// </summary>
-        static System.Threading.Tasks.Task<string> servidorDeEmail()
+        internal static System.Threading.Tasks.Task<string> servidorDeEmail()
         {
             var ouvinte = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
             ouvinte.Start();

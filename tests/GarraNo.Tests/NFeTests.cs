@@ -84,7 +84,8 @@ namespace GarraNo.Tests
             public string ExibeMensagemDeUnidadeNaoCadastrada(string mensagem) => null;
             public MovimentosDeRebanhoDTO.Movimento SelecionaMovimentoDeRebanho(List<MovimentosDeRebanhoDTO.Movimento> movimentos) => null;
             public bool EditaMovimentoDeRebanho(MovimentoDeRebanhoDTO movimento, bool isModoConsulta) => false;
-            public string SelecionaPastaParaExportacao() => null;
+            public readonly string Pasta = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "notas-" + Guid.NewGuid().ToString("N"))).FullName;
+            public string SelecionaPastaParaExportacao() => Pasta;
             public string EditaJustificativaDeCancelamentoDeNFe() => Justificativa;
             public string EditaTextoDeCartaDeCorrecaoDeNFe() => Correcao;
             public void ConsultaEventos(NotaFiscalDeSaidaDTO nota) => Eventos = nota;
@@ -130,6 +131,27 @@ namespace GarraNo.Tests
             vm.TransmiteNFe(new[] { rejeitada });
             Assert.Equal("539 - Rejeição: Duplicidade de NF-e com diferença na Chave de Acesso", view.Mensagem);
             Assert.Equal("Rejeitada", nota(9302).SituacaoNFe);
+        }
+
+        [Fact]
+        public void BaixaOXmlEEnviaANotaPorEmail()
+        {
+            var view = new NotasDeTeste();
+            var vm = lista(view);
+            var indice = vm.Notas.ToList().FindIndex(n => n.Id == 9303);
+            vm.TransmiteNFe(new[] { indice });
+            var chave = nota(9303).ChaveDeAcesso;
+
+            vm.BaixaArquivosXml(new[] { indice });
+            Assert.Contains("<nProt>", File.ReadAllText(Path.Combine(view.Pasta, chave + "-nfe.xml")));
+
+            var email = CTesTests.servidorDeEmail();
+            vm.EnviaNotasPorEmail(new[] { indice });
+            Assert.Equal("Concluído!", view.Mensagem);
+            Assert.True(email.Wait(10000));
+            Assert.Contains("To: nfe@graocerrado.example", email.Result);
+            Assert.Contains("NF-e=205002/1", email.Result);
+            Assert.Contains("danfe.pdf", email.Result);
         }
 
         [Fact]
