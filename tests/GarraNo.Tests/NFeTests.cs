@@ -134,6 +134,24 @@ namespace GarraNo.Tests
         }
 
         [Fact]
+        public void TransmitePeloClienteComOParametroDesligado()
+        {
+            var parametros = Facilities.Caches.Cache.ParametroDeSistemaCache;
+            parametros.Carrega();
+            var valores = (Dictionary<string, string>)parametros.GetType().GetField("parametros", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(parametros);
+            valores["TRANSMITIR_NFE_PELO_SERVIDOR"] = "false";
+            var view = new NotasDeTeste();
+            var vm = lista(view);
+            // The cache outlives the test's server: it is read again from the server afterwards.
+            try { vm.TransmiteNFe(new[] { vm.Notas.ToList().FindIndex(n => n.Id == 9301) }); }
+            finally { parametros.Carrega(); }
+            Assert.Equal("NFe autorizada pela Sefaz!", view.Mensagem);
+            var autorizacao = nota(9301).Eventos.Single();
+            Assert.Equal("100", autorizacao.CodigoSituacao);
+            Assert.Contains(autorizacao.NumeroProtocolo, autorizacao.ArquivoXml);
+        }
+
+        [Fact]
         public void BaixaOXmlEEnviaANotaPorEmail()
         {
             var view = new NotasDeTeste();
