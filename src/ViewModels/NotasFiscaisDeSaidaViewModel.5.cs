@@ -304,10 +304,8 @@ namespace GarraNo.ViewModels
         {
             try
             {
-                // Unlike the freight operations, this bound includes the last index; an
-                // out-of-range selection is swallowed by the empty ArgumentOutOfRangeException
-                // handler below.
-                ValidadorDeIndices.Valida(indices, Notas.LastIndex, true);
+                // As in the freight operations, the summary row at the end cannot be selected.
+                ValidadorDeIndices.Valida(indices, Notas.LastIndex - 1, true);
                 NotaVM notaVM = Notas[indices.First()];
                 string descricao = $"{notaVM.NomeDoCliente} - NF {notaVM.NumeroNotaFiscal}";
                 new ImportadorDeDocumentosCompartilhados(view).Importa(
@@ -328,7 +326,7 @@ namespace GarraNo.ViewModels
         {
             try
             {
-                ValidadorDeIndices.Valida(indices, Notas.LastIndex, true);
+                ValidadorDeIndices.Valida(indices, Notas.LastIndex - 1, true);
                 NotaVM notaVM = Notas[indices.First()];
                 string titulo = $"NF {notaVM.NumeroNotaFiscal} - {notaVM.NomeDoCliente}";
                 view.ConsultaDocumentosVinculados(

@@ -107,5 +107,30 @@ namespace WebApi
             Dados.ConhecimentosDeTransporte.Remove(conhecimento);
             return null;
         }
+
+        /// <summary>
+        /// The weights a note's freight is paid on: at origin its items' net weight (gross from its
+        /// volumes, or the net); at destination the entry weighings of its delivery's confirmation,
+        /// used when there are any.
+        /// </summary>
+        [Rota("GET", "VendasAPI/NotasFiscaisDeSaida/PesoTransportado")]
+        public PesoTransportadoDTO PesoTransportado(Pedido pedido)
+        {
+            var nota = Dados.Consulta(Dados.NotasFiscaisDeSaida, n => n.Id == pedido.Inteiro(0));
+            var liquido = nota.Itens.Sum(i => i.PesoLiquido ?? 0);
+            var bruto = nota.Volumes.Sum(v => v.PesoBruto ?? 0);
+            var peso = new PesoTransportadoDTO
+            {
+                TipoDeSincronizacao = Constants.VO.TipoDeSincronizacaoDePesosVO.NFDeSaida.Codigo,
+                PesoOrigem = new PesoTransportadoDTO.PesoDTO { PesoLiquido = liquido, PesoBruto = bruto > 0 ? bruto : liquido, Tara = (bruto > liquido ? bruto - liquido : 0).ToString() }
+            };
+            var entradas = Dados.ConfirmacoesDeEntrega.FirstOrDefault(c => c.IdNota == nota.Id)?.Itens.Select(i => i.PesagemDeEntrada).Where(p => p != null && p.PesoLiquido > 0).ToList();
+            if (entradas?.Count > 0)
+            {
+                peso.TipoDeSincronizacao = Constants.VO.TipoDeSincronizacaoDePesosVO.TicketDeDestino.Codigo;
+                peso.PesoDestino = new PesoTransportadoDTO.PesoDTO { PesoLiquido = entradas.Sum(p => p.PesoLiquido), PesoBruto = entradas.Sum(p => p.PesoBruto), Tara = entradas.Sum(p => p.Tara).ToString() };
+            }
+            return peso;
+        }
     }
 }

@@ -35,14 +35,20 @@ namespace GarraNo.Tests
             public UnidadeDeMedidaDTO SelecionaUnidade(List<UnidadeDeMedidaDTO> unidades) => null;
             public bool EditaCliente(ClienteFornecedorDTO cliente) => false;
             public string ExibeMensagemDeUnidadeNaoCadastrada(string mensagem) => null;
-            public MovimentosDeRebanhoDTO.Movimento SelecionaMovimentoDeRebanho(List<MovimentosDeRebanhoDTO.Movimento> movimentos) => null;
-            public bool EditaMovimentoDeRebanho(MovimentoDeRebanhoDTO movimento, bool isModoConsulta) => false;
+            public List<MovimentosDeRebanhoDTO.Movimento> Movimentos;
+            public MovimentoDeRebanhoDTO Movimento;
+            public MovimentosDeRebanhoDTO.Movimento SelecionaMovimentoDeRebanho(List<MovimentosDeRebanhoDTO.Movimento> movimentos) => (Movimentos = movimentos).FirstOrDefault();
+            public bool EditaMovimentoDeRebanho(MovimentoDeRebanhoDTO movimento, bool isModoConsulta) { Movimento = movimento; return false; }
             public string SelecionaPastaParaExportacao() => null;
             public string EditaJustificativaDeCancelamentoDeNFe() => null;
             public string EditaTextoDeCartaDeCorrecaoDeNFe() => null;
             public void ConsultaEventos(NotaFiscalDeSaidaDTO nota) { }
             public bool EditaModeloDeEmail(List<ContaDeEmailDTO> contasDeEmail, ModeloDeEmailDTO modelo, List<Constants.Constants.Variavel> variaveis) => false;
-            public bool EditaConhecimentoDeTransporte(ConhecimentoDeTransporteDTO conhecimento, bool isEmbutido, bool isModoConsulta) => false;
+            public Func<ConhecimentoDeTransporteDTO, bool> Conhecimento = c => false;
+            public bool EditaConhecimentoDeTransporte(ConhecimentoDeTransporteDTO conhecimento, bool isEmbutido, bool isModoConsulta) => Conhecimento(conhecimento);
+            public List<string> Anexos;
+            public new void ConsultaDocumentosVinculados(string titulo, string origem, int idOrigem)
+                => Anexos = WebserviceClients.Services.Administracao.ListaDocumentosCompartilhados(Login.SessionId, origem, idOrigem).Select(d => d.Nome).ToList();
             public bool EditaJustificativa(JustificativaDTO justificativa) => false;
         }
 
@@ -214,6 +220,93 @@ namespace GarraNo.Tests
             var st = calcula("10", i => i.AliquotaIcmsSt = 17);
             Assert.Equal(new[] { 900m, 153m - 108m }, new[] { st.ValorBcIcmsSt, st.ValorIcmsSt });
             Assert.Equal(0m, calcula("00").ValorBcIcmsSt);
+        }
+
+        /// <summary>
+        /// A freight is launched on note 2101 (30,000 kg at 100.00 a tonne, as the transport
+        /// document's editor saves it): the row shows it, it is among the sale freights, its
+        /// accounting entry balances; then it is deleted.
+        /// </summary>
+        [Fact]
+        public void LancaContabilizaEExcluiFreteDaNota()
+        {
+            var view = new NotasDeTeste
+            {
+                Conhecimento = c =>
+                {
+                    c.IdTransportadora = 9201;
+                    c.NumeroDoConhecimento = "4001";
+                    c.ValorPorTonelada = 100;
+                    c.IdContaContabil = 9101;
+                    c.Id = WebserviceClients.Services.Compras.SalvaConhecimentoDeTransporte(Login.SessionId, c).Id;
+                    c.ValorTotalLiquido = WebserviceClients.Services.Compras.ConsultaConhecimentoDeTransporte(Login.SessionId, c.Id).ValorTotalLiquido;
+                    return true;
+                }
+            };
+            var vm = lista(view);
+            vm.LancaConhecimentoDeTransporte(new[] { 0 });
+            Assert.Null(view.Mensagem);
+            Assert.Equal(3000m, vm.Notas[0].Nota.ValorTotalLiquidoDoFrete);
+            var id = vm.Notas[0].Nota.IdConhecimentoDeTransporte.Value;
+            Assert.Contains(RestClient.Get<FretesDeVendasDTO>("VendasAPI/FretesDeVendas", true, false).Itens, f => f.Id == id && f.PesoLiquido == 30000m);
+
+            vm.ConsultaLancamentoContabilDoFrete(new[] { 0 });
+            Assert.Null(view.Mensagem);
+            Assert.Equal(3000m, view.Lancamento.Partidas.Sum(p => p.ValorDebito));
+            Assert.Equal(3000m, view.Lancamento.Partidas.Sum(p => p.ValorCredito));
+
+            vm.ExcluiConhecimentoDeTransporte(new[] { 0 });
+            Assert.Null(view.Mensagem);
+            Assert.Null(vm.Notas[0].Nota.IdConhecimentoDeTransporte);
+            Assert.DoesNotContain(RestClient.Get<FretesDeVendasDTO>("VendasAPI/FretesDeVendas", true, true).Itens, f => f.Id == id);
+        }
+
+        /// <summary>
+        /// A file attached to note 2101 is listed from its row; the totals row is refused.
+        /// </summary>
+        [Fact]
+        public void AnexosDaNotaSemALinhaDeTotais()
+        {
+            var view = new NotasDeTeste();
+            var vm = lista(view);
+            var arquivo = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "romaneio-2101.txt");
+            System.IO.File.WriteAllText(arquivo, "romaneio");
+            GRBase.servicos.ImportadorDeDocumentosCompartilhados.Envia("NF 2101", "Nota Fiscal de Saída", vm.Notas[0].Id.Value, arquivo);
+
+            vm.ConsultaAnexos(new[] { 0 });
+            Assert.Equal(new[] { "romaneio-2101.txt" }, view.Anexos);
+
+            view.Anexos = null;
+            vm.ConsultaAnexos(new[] { vm.Notas.LastIndex });
+            Assert.Equal("Selecione um registro válido.", view.Mensagem);
+            Assert.Null(view.Anexos);
+            view.Mensagem = null;
+            vm.AnexaArquivos(new[] { vm.Notas.LastIndex });
+            Assert.Equal("Selecione um registro válido.", view.Mensagem);
+        }
+
+        /// <summary>
+        /// Note 2101 (out on 1 December 2026): of the herd's movements only the unlinked outbound
+        /// one within 120 days is offered; once linked it opens from the note, and it is unlinked.
+        /// </summary>
+        [Fact]
+        public void VinculaAbreEDesvinculaMovimentoDeRebanho()
+        {
+            var view = new NotasDeTeste();
+            var vm = lista(view);
+            vm.VinculaMovimentoDeRebanho(new[] { 0 });
+            Assert.Null(view.Mensagem);
+            Assert.Equal(new int?[] { 9601 }, view.Movimentos.Select(m => m.IdMovimento));
+
+            vm.AlteraMovimentoDeRebanho(new[] { 0 });
+            Assert.Equal("GTA 1201", view.Movimento.NumeroDocumento);
+
+            view.Movimentos = null;
+            vm.DesvinculaMovimentoDeRebanho(new[] { 0 });
+            Assert.Equal(new int?[] { 9601 }, view.Movimentos.Select(m => m.IdMovimento));
+            Assert.Empty(WebserviceClients.Services.PecuariaService.ListaMovimentosDeRebanhoVinculadosANotaDeSaida(Login.SessionId, 9101));
+            vm.AlteraMovimentoDeRebanho(new[] { 0 });
+            Assert.Equal("Não há movimentos vinculados a essa nota!", view.Mensagem);
         }
     }
 }
