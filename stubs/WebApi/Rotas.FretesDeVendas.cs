@@ -109,13 +109,14 @@ namespace WebApi
 
         /// <summary>
         /// The entry of a posted sale freight: its account debited and the carrier's supplier
-        /// account credited with the net value. Null for a document not posted.
+        /// account credited with the net value. Null for a document not posted. Other origins are
+        /// the sale notes' entries.
         /// </summary>
         [Rota("GET", "FinanceiroAPI/LancamentoContabilPorOrigem")]
         public LancamentoContabilDTO LancamentoContabilPorOrigem(Pedido pedido)
         {
             if (pedido.Argumentos[0] != "FreteDeVenda")
-                return null;
+                return lancamentoDaNota(pedido.Argumentos[0], pedido.Inteiro(1));
             var conhecimento = Dados.ConhecimentosDeTransporte.FirstOrDefault(c => c.Id == pedido.Inteiro(1));
             var despesa = Dados.ContasContabeis.FirstOrDefault(c => c.Id == conhecimento?.IdContaContabil);
             if (despesa == null)

@@ -132,5 +132,30 @@ namespace WebApi
             }
             return peso;
         }
+
+        /// <summary>
+        /// A sale note's revenue entry ("Nota Fiscal de Saída"): the client's account debited with
+        /// the note's net value, the revenue account credited with each item's net value. The
+        /// stand-in keeps no stock costs nor direct shipments, so other entries of a note are not found.
+        /// </summary>
+        LancamentoContabilDTO lancamentoDaNota(string origem, int idNota)
+        {
+            var nota = Dados.NotasFiscaisDeSaida.FirstOrDefault(n => n.Id == idNota);
+            if (origem != "Nota Fiscal de Saída" || nota == null || nota.Itens.Count == 0)
+                return null;
+            var cliente = Dados.ClientesFornecedores.FirstOrDefault(c => c.Id == nota.IdCliente);
+            var clientes = Dados.ContasContabeis.FirstOrDefault(c => c.Id == cliente?.IdContaCliente) ?? Dados.ContasContabeis.First(c => c.Nome == "Clientes");
+            var receita = Dados.ContasContabeis.First(c => c.Nome == "Receita de venda de produção");
+            var valor = nota.Itens.Sum(i => i.ValorLiquido);
+            var lancamento = new LancamentoContabilDTO
+            {
+                Id = nota.Id, DataReferencia = nota.DataDeEmissao, IdEmpresa = nota.IdEmpresa, Origem = origem, IdOrigem = nota.Id,
+                NumeroDocumento = $"NF {nota.NumeroNotaFiscal}", Historico = $"Venda - {cliente?.Nome ?? nota.NomeDoCliente}", Valor = valor
+            };
+            lancamento.Partidas.Add(new LancamentoContabilDTO.Partida { IdContaContabil = clientes.Id, CodigoReduzidoDaContaContabil = clientes.CodigoReduzido, NomeDaContaContabil = $"{clientes.CodigoReduzido} - {clientes.Nome}", IdClienteFornecedor = nota.IdCliente, NomeDoClienteFornecedor = cliente?.Nome, ValorDebito = valor });
+            foreach (var item in nota.Itens)
+                lancamento.Partidas.Add(new LancamentoContabilDTO.Partida { IdContaContabil = receita.Id, CodigoReduzidoDaContaContabil = receita.CodigoReduzido, NomeDaContaContabil = $"{receita.CodigoReduzido} - {receita.Nome}", ValorCredito = item.ValorLiquido });
+            return lancamento;
+        }
     }
 }

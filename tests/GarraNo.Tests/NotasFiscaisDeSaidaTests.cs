@@ -308,5 +308,25 @@ namespace GarraNo.Tests
             vm.AlteraMovimentoDeRebanho(new[] { 0 });
             Assert.Equal("Não há movimentos vinculados a essa nota!", view.Mensagem);
         }
+
+        /// <summary>
+        /// Note 9002's revenue entry (two items): the client debited with what the items credit to
+        /// revenue; its stock write-off is not found.
+        /// </summary>
+        [Fact]
+        public void LancamentoContabilDaReceitaDaNota()
+        {
+            var view = new NotasDeTeste();
+            var vm = lista(view, 11, 30);
+            vm.IndicesDasNotasSelecionadas = new[] { vm.Notas.ToList().FindIndex(n => n.Id == 9002) };
+            vm.ConsultaLancamentoContabilDaNota("Nota Fiscal de Saída");
+            Assert.Null(view.Mensagem);
+            Assert.Equal(3, view.Lancamento.Partidas.Count);
+            Assert.Equal(view.Lancamento.Partidas.Sum(p => p.ValorCredito), view.Lancamento.Partidas.Sum(p => p.ValorDebito));
+            Assert.Equal(vm.Notas.Single(n => n.Id == 9002).ValorLiquido, view.Lancamento.Valor);
+
+            vm.ConsultaLancamentoContabilDaNota("Baixa de Estoque NF Saída");
+            Assert.Equal("Lançamento não encontrado!", view.Mensagem);
+        }
     }
 }
