@@ -14,7 +14,8 @@ namespace WebApi
 
         /// <summary>
         /// A row per note issued in the period, of the companies, registrations and clients
-        /// chosen, with its items' products, quantities, CFOPs and contracts summed up and its freight bill.
+        /// chosen, with its items' products, quantities, CFOPs and contracts summed up, its freight bill
+        /// and the protocol of its last averbação.
         /// </summary>
         [Rota("POST", "VendasAPI/ListaNotasFiscaisDeSaida")]
         public NotasFiscaisDeSaidaDTO ListaNotasFiscaisDeSaida(Pedido pedido)
@@ -54,6 +55,7 @@ namespace WebApi
                     ValorAcrescimosEDescontos = n.Itens.Sum(i => i.ValorLiquido - i.ValorTotal),
                     ValorTotalDasDuplicatas = n.Duplicatas.Sum(d => d.Valor), ValorRecebido = n.Duplicatas.Sum(d => d.ValorRecebido),
                     IdConhecimentoDeTransporte = frete?.Id, ValorTotalLiquidoDoFrete = frete?.ValorTotalLiquido ?? n.ValorTotalLiquidoDoFrete,
+                    NumeroDoProtocoloDeAverbacao = n.Eventos?.LastOrDefault(e => e.NomeEvento == "Averbação")?.NumeroProtocolo,
                     DispensaConfirmacao = n.DispensaConfirmacao, DataDaConfirmacaoDeEntrega = confirmacao?.DataDaEntrega, ValorLiquidoConfirmado = n.ValorLiquidoConfirmado
                 });
             }

@@ -328,5 +328,20 @@ namespace GarraNo.Tests
             vm.ConsultaLancamentoContabilDaNota("Baixa de Estoque NF Saída");
             Assert.Equal("Lançamento não encontrado!", view.Mensagem);
         }
+
+        /// <summary>
+        /// Note 9001's averbação has come without its XML: the user is told; a row without
+        /// averbação does nothing.
+        /// </summary>
+        [Fact]
+        public void AverbacaoSemXml()
+        {
+            var view = new NotasDeTeste();
+            var vm = lista(view, 11, 30);
+            vm.VisualizaAverbacao(vm.Notas.ToList().FindIndex(n => n.Id == 9002));
+            Assert.Null(view.Mensagem);
+            vm.VisualizaAverbacao(vm.Notas.ToList().FindIndex(n => n.Id == 9001));
+            Assert.Equal("Não há um arquivo xml disponível para este evento!", view.Mensagem);
+        }
     }
 }
