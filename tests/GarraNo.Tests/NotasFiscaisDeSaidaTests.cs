@@ -343,5 +343,29 @@ namespace GarraNo.Tests
             vm.VisualizaAverbacao(vm.Notas.ToList().FindIndex(n => n.Id == 9001));
             Assert.Equal("Não há um arquivo xml disponível para este evento!", view.Mensagem);
         }
+
+        /// <summary>
+        /// Note 9001 was weighed at destination (60,000 kg out, 58,800 kg in): once its freight is
+        /// deleted, the new transport document is proposed on the destination's weights with the
+        /// shortfall beyond the tolerance as its discount base.
+        /// </summary>
+        [Fact]
+        public void FretePropostoPeloTicketDeDestino()
+        {
+            ConhecimentoDeTransporteDTO proposto = null;
+            var view = new NotasDeTeste { Conhecimento = c => { proposto = c; return false; } };
+            var vm = lista(view, 11, 30);
+            var indice = vm.Notas.ToList().FindIndex(n => n.Id == 9001);
+            vm.ExcluiConhecimentoDeTransporte(new[] { indice });
+            vm.LancaConhecimentoDeTransporte(new[] { indice });
+            Assert.Null(view.Mensagem);
+            Assert.Equal("TICKET_DE_DESTINO", proposto.TipoDeSincronizacaoDePesos);
+            Assert.Equal(new[] { 58800m, 1200m }, new[] { proposto.PesoLiquido, proposto.PesoBaseDesconto });
+            Assert.Equal(9001, proposto.IdOrigem);
+            Assert.Null(vm.Notas[indice].Nota.IdConhecimentoDeTransporte);
+
+            Assert.Equal(600m, GRCompras.BusinessRules.FreteCalculator.CalculaPesoBaseDesconto(60000, 58800, 1));
+            Assert.Equal(0m, GRCompras.BusinessRules.FreteCalculator.CalculaPesoBaseDesconto(60000, 59700, 1));
+        }
     }
 }
