@@ -79,6 +79,18 @@ namespace WebApi
         }
 
         /// <summary>
+        /// The note with the access key given, or else of the company with the number and series
+        /// given; null when there is none.
+        /// </summary>
+        [Rota("GET", "VendasAPI/NotasFiscaisDeSaida/PelaChaveOuNumero")]
+        public NotaFiscalDeSaidaDTO NotaFiscalDeSaidaPelaChaveOuNumero(Pedido pedido)
+        {
+            var chave = pedido.Argumentos[0];
+            return Dados.NotasFiscaisDeSaida.FirstOrDefault(n => n.ChaveDeAcesso == chave)
+                ?? Dados.NotasFiscaisDeSaida.FirstOrDefault(n => n.IdEmpresa == pedido.Inteiro(1) && n.NumeroNotaFiscal == pedido.Argumentos[2] && n.SerieNotaFiscal == pedido.Argumentos[3]);
+        }
+
+        /// <summary>
         /// Removes the note; one in an invoice (fatura) or authorised at SEFAZ is refused.
         /// </summary>
         [Rota("POST", "VendasAPI/NotasFiscaisDeSaida/Exclui")]

@@ -5,9 +5,11 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using Constants.VO;
+using DataTransfer.DTO;
 using Facilities.Caches;
 using GarraNo.Builders;
 using GRBase.cadastro.Views;
+using WebserviceClients.Rest;
 using WebserviceClients.Services;
 using Xunit;
 
@@ -119,6 +121,43 @@ namespace GarraNo.Tests
             Assert.Equal("52998224725", salvo.CnpjCpf);
             Assert.Equal("Lucas do Rio Verde", salvo.Municipio.Nome);
             Assert.True(salvo.IsCliente);
+        }
+
+        /// <summary>
+        /// The list imports the file: the unknown recipient is registered through the client
+        /// editor, the unknown unit (TON) replaced by a registered one (KG) through the unit
+        /// picker, and the note editor saves the note with its items in file order and its
+        /// totals; a file whose issuer is not a company is refused.
+        /// </summary>
+        [Fact]
+        public void ImportaPelaLista()
+        {
+            var view = new NotasFiscaisDeSaidaTests.NotasDeTeste
+            {
+                Nota = NotasFiscaisDeSaidaTests.salva,
+                Cliente = cliente =>
+                {
+                    using (var editor = new ClienteFornecedorView(cliente, false))
+                        typeof(ClienteFornecedorView).GetMethod("btSalvar_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor, new object[] { null, EventArgs.Empty });
+                    return cliente.Id != 0;
+                },
+                OpcaoDeUnidade = "Utilizar unidade já cadastrada",
+                Unidade = Cache.UnidadeDeMedidaCache.Unidades.Single(u => u.Abreviatura == "KG")
+            };
+            var vm = NotasFiscaisDeSaidaTests.lista(view, 11, 30);
+            var antes = vm.Notas.Count;
+            vm.ImportaNota(Arquivo("4.00", documentoDoDestinatario: "<CPF>52998224725</CPF>"));
+            Assert.Null(view.Mensagem);
+            Assert.Equal(antes + 1, vm.Notas.Count);
+
+            var gravada = RestClient.Get<NotaFiscalDeSaidaDTO>("VendasAPI/NotasFiscaisDeSaida/Nota", vm.Notas[antes - 1].Id);
+            Assert.Equal(new[] { "SOJA EM GRAOS", "SEMENTE DE SOJA" }, gravada.Itens.Select(i => i.Especificacoes));
+            Assert.Equal(new[] { "KG", "SC" }, gravada.Itens.Select(i => i.AbreviaturaDaUnidadeDeMedida));
+            Assert.Equal(66635m, gravada.ValorTotalDosProdutos);
+            Assert.Equal("52998224725", Administracao.ListaClientesFornecedores(null).Single(c => c.Id == gravada.IdCliente).CnpjCpf);
+
+            vm.ImportaNota(Arquivo("4.00", "<CNPJ>04252011000110</CNPJ><xNome>CEREALISTA</xNome><IE>131234567</IE>"));
+            Assert.Equal("O emitente 04252011000110 - CEREALISTA não consta no cadastro de empresas!", view.Mensagem);
         }
 
         [Fact]

@@ -22,19 +22,23 @@ namespace GarraNo.Tests
         public void Dispose() => servidor.Dispose();
 
         /// <summary>
-        /// The list's dialogs: the note editor does what the test tells it; every other editor
-        /// and picker cancels.
+        /// The list's dialogs: the note and client editors, the purchase-note picker and the
+        /// unknown unit's question do what the test tells them; every other editor and picker
+        /// cancels.
         /// </summary>
-        class NotasDeTeste : ViewDeTeste, INotasFiscaisDeSaidaView
+        internal class NotasDeTeste : ViewDeTeste, INotasFiscaisDeSaidaView
         {
             public Func<NotaFiscalDeSaidaDTO, bool> Nota = n => false;
+            public Func<ClienteFornecedorDTO, bool> Cliente = c => false;
+            public Func<NotaFiscalDeCompraDTO> Compra = () => null;
+            public string OpcaoDeUnidade;
             public bool ApresentaNota(NotaFiscalDeSaidaDTO nota, bool isModoConsulta) => Nota(nota);
-            public bool SelecionaNotaDeCompra(out NotaFiscalDeCompraDTO nota) { nota = null; return false; }
+            public bool SelecionaNotaDeCompra(out NotaFiscalDeCompraDTO nota) { nota = Compra(); return nota != null; }
             public bool ApresentaFatura(FaturaDTO faturaDTO, bool isModoConsulta) => false;
             public bool EditaConfirmacaoEntrega(ConfirmacaoDeEntregaDTO confirmacao, bool isModoConsulta) => false;
             public UnidadeDeMedidaDTO SelecionaUnidade(List<UnidadeDeMedidaDTO> unidades) => null;
-            public bool EditaCliente(ClienteFornecedorDTO cliente) => false;
-            public string ExibeMensagemDeUnidadeNaoCadastrada(string mensagem) => null;
+            public bool EditaCliente(ClienteFornecedorDTO cliente) => Cliente(cliente);
+            public string ExibeMensagemDeUnidadeNaoCadastrada(string mensagem) => OpcaoDeUnidade;
             public MovimentosDeRebanhoDTO.Movimento SelecionaMovimentoDeRebanho(List<MovimentosDeRebanhoDTO.Movimento> movimentos) => null;
             public bool EditaMovimentoDeRebanho(MovimentoDeRebanhoDTO movimento, bool isModoConsulta) => false;
             public string SelecionaPastaParaExportacao() => null;
@@ -50,7 +54,7 @@ namespace GarraNo.Tests
         /// The notes of the first ten days of December 2026: 2101 (60,000), 2102 (56,000), 2103
         /// (35,000, the other client) and 1 (30,000), then the totals row.
         /// </summary>
-        static NotasFiscaisDeSaidaViewModel lista(NotasDeTeste view, int mes = 12, int ultimoDia = 10)
+        internal static NotasFiscaisDeSaidaViewModel lista(NotasDeTeste view, int mes = 12, int ultimoDia = 10)
         {
             Login.SetPreferencia("FiltroDeNotasFiscaisDeSaida", JsonConvert.SerializeObject(new FiltroDeNotasFiscaisDeSaidaDTO
             {
@@ -62,7 +66,7 @@ namespace GarraNo.Tests
         /// <summary>
         /// The note editor as its "Salvar" does.
         /// </summary>
-        static bool salva(NotaFiscalDeSaidaDTO nota)
+        internal static bool salva(NotaFiscalDeSaidaDTO nota)
         {
             using (var tela = new NotaFiscalDeSaidaView(nota, false))
                 return tela.Salva();
