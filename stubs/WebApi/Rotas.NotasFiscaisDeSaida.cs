@@ -91,6 +91,22 @@ namespace WebApi
         }
 
         /// <summary>
+        /// The credit account of the latest note's item with the CFOP given; null when no item
+        /// of that CFOP has one.
+        /// </summary>
+        [Rota("GET", "VendasAPI/NotasFiscaisDeSaida/UltimaClassificacaoContabilDoCfop")]
+        public int? UltimaClassificacaoContabilDoCfop(Pedido pedido)
+            => Dados.NotasFiscaisDeSaida.OrderByDescending(n => n.DataDeEmissao).ThenByDescending(n => n.Id).SelectMany(n => n.Itens)
+                .FirstOrDefault(i => i.CfopSaida == pedido.Inteiro(0) && i.CodificacaoDoCredito?.IdContaContabil != null)?.CodificacaoDoCredito.IdContaContabil;
+
+        /// <summary>
+        /// Stores a unit of measure (the import registers the units its file names).
+        /// </summary>
+        [Rota("POST", "EstoqueAPI/SalvaUnidadeDeMedida")]
+        public IdentificadorDTO SalvaUnidadeDeMedida(Pedido pedido)
+            => Dados.Salva(Dados.UnidadesDeMedida, pedido.Le<UnidadeDeMedidaDTO>(), u => u.Id, (u, id, ts) => u.Id = id, u => null);
+
+        /// <summary>
         /// Removes the note; one in an invoice (fatura) or authorised at SEFAZ is refused.
         /// </summary>
         [Rota("POST", "VendasAPI/NotasFiscaisDeSaida/Exclui")]
