@@ -81,6 +81,34 @@ namespace WebApi
         }
 
         /// <summary>
+        /// The note with the access key given, or else of the company with the number and series
+        /// given; null when there is none.
+        /// </summary>
+        [Rota("GET", "VendasAPI/NotasFiscaisDeSaida/PelaChaveOuNumero")]
+        public NotaFiscalDeSaidaDTO NotaFiscalDeSaidaPelaChaveOuNumero(Pedido pedido)
+        {
+            var chave = pedido.Argumentos[0];
+            return Dados.NotasFiscaisDeSaida.FirstOrDefault(n => n.ChaveDeAcesso == chave)
+                ?? Dados.NotasFiscaisDeSaida.FirstOrDefault(n => n.IdEmpresa == pedido.Inteiro(1) && n.NumeroNotaFiscal == pedido.Argumentos[2] && n.SerieNotaFiscal == pedido.Argumentos[3]);
+        }
+
+        /// <summary>
+        /// The credit account of the latest note's item with the CFOP given; null when no item
+        /// of that CFOP has one.
+        /// </summary>
+        [Rota("GET", "VendasAPI/NotasFiscaisDeSaida/UltimaClassificacaoContabilDoCfop")]
+        public int? UltimaClassificacaoContabilDoCfop(Pedido pedido)
+            => Dados.NotasFiscaisDeSaida.OrderByDescending(n => n.DataDeEmissao).ThenByDescending(n => n.Id).SelectMany(n => n.Itens)
+                .FirstOrDefault(i => i.CfopSaida == pedido.Inteiro(0) && i.CodificacaoDoCredito?.IdContaContabil != null)?.CodificacaoDoCredito.IdContaContabil;
+
+        /// <summary>
+        /// Stores a unit of measure (the import registers the units its file names).
+        /// </summary>
+        [Rota("POST", "EstoqueAPI/SalvaUnidadeDeMedida")]
+        public IdentificadorDTO SalvaUnidadeDeMedida(Pedido pedido)
+            => Dados.Salva(Dados.UnidadesDeMedida, pedido.Le<UnidadeDeMedidaDTO>(), u => u.Id, (u, id, ts) => u.Id = id, u => null);
+
+        /// <summary>
         /// Removes the note; one in an invoice (fatura) or authorised at SEFAZ is refused.
         /// </summary>
         [Rota("POST", "VendasAPI/NotasFiscaisDeSaida/Exclui")]
