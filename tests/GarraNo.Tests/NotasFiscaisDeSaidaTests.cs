@@ -291,7 +291,8 @@ namespace GarraNo.Tests
 
         /// <summary>
         /// Note 2101 (out on 1 December 2026): of the herd's movements only the unlinked outbound
-        /// one within 120 days is offered; once linked it opens from the note, and it is unlinked.
+        /// one within 120 days is offered; once linked it opens from the note, and it is unlinked. A
+        /// new movement starts with the note's number.
         /// </summary>
         [Fact]
         public void VinculaAbreEDesvinculaMovimentoDeRebanho()
@@ -311,6 +312,9 @@ namespace GarraNo.Tests
             Assert.Empty(WebserviceClients.Services.PecuariaService.ListaMovimentosDeRebanhoVinculadosANotaDeSaida(Login.SessionId, 9101));
             vm.AlteraMovimentoDeRebanho(new[] { 0 });
             Assert.Equal("Não há movimentos vinculados a essa nota!", view.Mensagem);
+
+            vm.IncluiMovimentoDeRebanho(new[] { 0 });
+            Assert.Equal(new[] { "2101", "Kg" }, new[] { view.Movimento.NumeroDocumento, view.Movimento.UnidadeDoPreco });
         }
 
         /// <summary>
