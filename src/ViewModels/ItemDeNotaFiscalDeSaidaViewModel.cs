@@ -1247,6 +1247,10 @@ namespace GarraNo.ViewModels
                 {
                     IbsCbsIsDTO.IsDTO.Copia(dto, Item.IbsCbsIs.Is);
                 }
+
+                // The IS is charged on top of the price, so it enters the net value.
+                ItemDeNotaFiscalDeSaidaBR.CalculaValorLiquido(Item);
+                notify("ValorLiquido");
             }
             catch (Exception ex)
             {

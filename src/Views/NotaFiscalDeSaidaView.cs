@@ -63,7 +63,14 @@ namespace GarraNo.Views
             btExcluirItem.Click += (s, e) => EditaItens(false, true);
             btSalvar.Click += (s, e) => Salva();
             btRetencoes.Click += (s, e) => { if (EditaRetencoes(nota.Retencoes, nota.ValorLiquido, isModoConsulta)) MostraTotais(); };
-            botoes.Controls.AddRange(new Control[] { btCancelar, btSalvar, btRetencoes, btExcluirItem, btAlterarItem, btIncluirItem });
+            var btAgropecuarios = new Button { Text = "Dados agropecuários...", AutoSize = true };
+            btAgropecuarios.Click += (s, e) =>
+            {
+                var dados = nota.DadosAgropecuarios ?? new NotaFiscalDeSaidaDTO.DadosAgropecuariosNFeDTO();
+                if (EditaDadosAgropecuarios(dados, isModoConsulta))
+                    nota.DadosAgropecuarios = dados;
+            };
+            botoes.Controls.AddRange(new Control[] { btCancelar, btSalvar, btAgropecuarios, btRetencoes, btExcluirItem, btAlterarItem, btIncluirItem });
             CancelButton = btCancelar;
 
             Controls.Add(grid);
@@ -84,14 +91,22 @@ namespace GarraNo.Views
             {
                 AplicaModoConsulta();
                 btRetencoes.Enabled = true;
+                btAgropecuarios.Enabled = true;
             }
         }
 
-        private void MostraTotais()
+        /// <summary>
+        /// Totals the note; the withholdings follow their percentages when the items change, and
+        /// otherwise keep the values edited in their dialog.
+        /// </summary>
+        private void MostraTotais(bool recalculaRetencoes = false)
         {
             nota.Itens.ForEach(ItemDeNotaFiscalDeSaidaBR.Calcula);
             NotaFiscalDeSaidaBR.Totaliza(nota);
-            NotaFiscalDeSaidaBR.CalculaRetencoes(nota);
+            if (recalculaRetencoes)
+                NotaFiscalDeSaidaBR.CalculaRetencoes(nota);
+            else
+                nota.ValorTotalDasRetencoes = nota.Retencoes.Sum(r => r.Valor);
             NotaFiscalDeSaidaBR.CalculaValorTotalParaRecebimento(nota);
             lbTotais.Text = $"Produtos: {nota.ValorTotalDosProdutos:N2}   Líquido: {nota.ValorLiquido:N2}   Retenções: {nota.ValorTotalDasRetencoes:N2}   A receber: {nota.ValorTotalParaRecebimento:N2}";
         }
@@ -170,7 +185,7 @@ namespace GarraNo.Views
 
             grid.DataSource = null;
             grid.DataSource = nota.Itens;
-            MostraTotais();
+            MostraTotais(true);
         }
 
         public PedidosDeVendaDTO.Pedido SelecionaPedido(PedidosDeVendaDTO pedidos)

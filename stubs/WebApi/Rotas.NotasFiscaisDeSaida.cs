@@ -63,7 +63,7 @@ namespace WebApi
         }
 
         /// <summary>
-        /// Stores the note with its totals computed from its items; an empty note, or one
+        /// Stores the note with its totals computed from its items and withholdings; an empty note, or one
         /// without company or client, is refused.
         /// </summary>
         [Rota("POST", "VendasAPI/NotasFiscaisDeSaida/Salva")]
@@ -77,6 +77,8 @@ namespace WebApi
             nota.ValorTotalDosProdutos = nota.Itens.Sum(i => i.ValorTotal);
             nota.ValorLiquido = nota.Itens.Sum(i => i.ValorLiquido);
             nota.ValorAcrescimosEDescontos = nota.ValorLiquido - nota.ValorTotalDosProdutos;
+            nota.ValorTotalDasRetencoes = nota.Retencoes?.Sum(r => r.Valor) ?? 0;
+            nota.ValorTotalParaRecebimento = nota.ValorLiquido - nota.ValorTotalDasRetencoes;
             return Dados.Salva(Dados.NotasFiscaisDeSaida, nota, n => n.Id, (n, id, ts) => { n.Id = id; n.TimeStamp = ts; }, n => n.TimeStamp);
         }
 

@@ -152,9 +152,11 @@ namespace GarraNo.Tests
             public bool EditaRomaneio(ClassificacaoDeProdutoDTO classificacao, bool isModoConsulta) => false;
             public DataTransfer.Proxy.LavouraProxy SelecionaLavoura(List<DataTransfer.Proxy.LavouraProxy> lavouras) => null;
             public LoteDeEstoqueDTO SelecionaLoteDeEstoque(ItemDeEstoqueDTO itemDeEstoque) => null;
-            public bool EditaIpi(IpiDTO ipi, bool isModoConsulta) => false;
+            public Func<IpiDTO, bool> Ipi = i => false;
+            public Func<IbsCbsIsDTO.IsDTO, bool> IS = i => false;
+            public bool EditaIpi(IpiDTO ipi, bool isModoConsulta) => Ipi(ipi);
             public bool EditaIbsCbs(IbsCbsIsDTO.IbsCbsDTO imposto, GRIbsCbs.CalculadoraIbsCbs.ParametrosCalculoDTO parametrosCalculo, bool isModoConsulta) => false;
-            public bool EditaIS(IbsCbsIsDTO.IsDTO imposto) => false;
+            public bool EditaIS(IbsCbsIsDTO.IsDTO imposto) => IS(imposto);
         }
 
         /// <summary>
@@ -196,6 +198,74 @@ namespace GarraNo.Tests
             var itemSalvo = gravada.Itens.Single();
             Assert.Equal(new[] { 15000m, 15000m, 1800m }, new[] { itemSalvo.ValorTotal, itemSalvo.ValorBcIcms, itemSalvo.ValorIcms });
             Assert.Equal(new[] { 15000m, 15000m }, new[] { gravada.ValorTotalDosProdutos, gravada.ValorLiquido });
+        }
+
+        /// <summary>
+        /// On the item (100 bags at 150.00) the IPI at 5% (750.00) and the IS (30.00) enter its net
+        /// value and the note's; a withholding at 1.5% edited to 200.00 in its dialog is kept, and
+        /// the server stores the totals and the amount receivable from them.
+        /// </summary>
+        [Fact]
+        public void IpiISERetencoesEntramNosTotais()
+        {
+            var itemView = new ItemDeTeste
+            {
+                Ipi = ipi => new IpiViewModel(ipi, false) { CstIpi = "50", AliquotaIpi = 5 }.Salva(),
+                IS = imposto => new ISViewModel(imposto) { IdCst = 1, ValorBcIs = 1500, AliquotaIs = 2, ValorIs = 30 }.Salva()
+            };
+            var incluida = new NotaFiscalDeSaidaDTO();
+            var view = new NotasDeTeste
+            {
+                Nota = nota =>
+                {
+                    incluida = nota;
+                    nota.IdCliente = 1;
+                    nota.NaturezaDeOperacao = CacheLocal.NaturezasDeOperacoes.First();
+                    var item = nota.Itens.Single();
+                    var vm = new ItemDeNotaFiscalDeSaidaViewModel(itemView, item, nota, CacheLocal.InscricoesEstaduais.FirstOrDefault(i => i.Id == nota.IdInscricaoEstadual), false);
+                    vm.IdItemDeEstoque = 1;
+                    vm.IdUnidadeDeMedida = 2;
+                    vm.Quantidade = 100;
+                    vm.ValorUnitario = 150;
+                    vm.AlteraIpi();
+                    item.IbsCbsIs = item.IbsCbsIs ?? new IbsCbsIsDTO();
+                    vm.LancaIs();
+                    Assert.Equal(15780m, vm.ValorLiquido);
+
+                    nota.Retencoes = new List<NotaFiscalDeSaidaDTO.RetencaoDTO> { new NotaFiscalDeSaidaDTO.RetencaoDTO { NomeDaRetencao = "Funrural" } };
+                    var retencoes = new RetencoesEmNotaFiscalDeSaidaViewModel(new ViewDeTeste(), nota.Retencoes, 15780m, false);
+                    retencoes.Retencoes[0].Percentagem = 1.5m;
+                    retencoes.Retencoes[0].Valor = 200m;
+                    return salva(nota);
+                }
+            };
+            lista(view, 12, 31).IncluiNota(Constants.VO.TipoDeNotaFiscalDeSaidaVO.NotaFiscal);
+            Assert.Null(itemView.Mensagem);
+            Assert.Null(view.Mensagem);
+
+            var gravada = RestClient.Get<NotaFiscalDeSaidaDTO>("VendasAPI/NotasFiscaisDeSaida/Nota", incluida.Id);
+            Assert.Equal(new[] { 750m, 30m, 15780m }, new[] { gravada.Itens.Single().ValorIpi, gravada.Itens.Single().IbsCbsIs.Is.ValorIs.Value, gravada.Itens.Single().ValorLiquido });
+            Assert.Equal(new[] { 15000m, 15780m, 200m, 15580m }, new[] { gravada.ValorTotalDosProdutos, gravada.ValorLiquido, gravada.ValorTotalDasRetencoes, gravada.ValorTotalParaRecebimento });
+        }
+
+        /// <summary>
+        /// The agricultural data edited in their dialog (a pesticide prescription) are saved with
+        /// the note and read back.
+        /// </summary>
+        [Fact]
+        public void DadosAgropecuariosSalvosComANota()
+        {
+            var nota = RestClient.Get<NotaFiscalDeSaidaDTO>("VendasAPI/NotasFiscaisDeSaida/Nota", 9101);
+            nota.DadosAgropecuarios = new NotaFiscalDeSaidaDTO.DadosAgropecuariosNFeDTO { Tipo = "Defensivos" };
+            var vm = new DadosAgropecuariosNFeViewModel(nota.DadosAgropecuarios, false);
+            vm.Defensivos[0].NumeroDoReceituario = "123";
+            vm.Defensivos[0].CpfDoResponsavel = "52998224725";
+            Assert.True(vm.Salva());
+            Assert.True(salva(nota));
+
+            var gravados = RestClient.Get<NotaFiscalDeSaidaDTO>("VendasAPI/NotasFiscaisDeSaida/Nota", 9101).DadosAgropecuarios;
+            Assert.Equal("Defensivos", gravados.Tipo);
+            Assert.Equal(new[] { "123", "52998224725" }, new[] { gravados.Defensivos.Single().NumeroDoReceituario, gravados.Defensivos.Single().CpfDoResponsavel });
         }
 
         /// <summary>

@@ -83,10 +83,11 @@ namespace GRBase.BusinessRules
             => item.ValorTotal = Math.Round(item.Quantidade * item.ValorUnitario, 2);
 
         /// <summary>
-        /// The total with freight, insurance and other expenses, less the discount.
+        /// The total with freight, insurance and other expenses, less the discount, plus the IPI
+        /// and the IS (both charged on top of the price).
         /// </summary>
         public static void CalculaValorLiquido(NotaFiscalDeSaidaDTO.ItemDTO item)
-            => item.ValorLiquido = ValorDaOperacao(item);
+            => item.ValorLiquido = ValorDaOperacao(item) + item.ValorIpi + (item.IbsCbsIs?.Is?.ValorIs ?? 0);
 
         /// <summary>
         /// The value of the operation less the reduction of the base; none where the situation
