@@ -73,7 +73,7 @@ namespace GarraNo.Tests
         /// </summary>
         class NotasDeTeste : ViewDeTeste, INotasFiscaisDeSaidaView
         {
-            public string Justificativa, Correcao;
+            public string Justificativa, Correcao, JustificativaDeVenda;
             public NotaFiscalDeSaidaDTO Eventos;
             public bool ApresentaNota(NotaFiscalDeSaidaDTO nota, bool isModoConsulta) => false;
             public bool SelecionaNotaDeCompra(out NotaFiscalDeCompraDTO nota) { nota = null; return false; }
@@ -91,7 +91,7 @@ namespace GarraNo.Tests
             public void ConsultaEventos(NotaFiscalDeSaidaDTO nota) => Eventos = nota;
             public bool EditaModeloDeEmail(List<ContaDeEmailDTO> contasDeEmail, ModeloDeEmailDTO modelo, List<Constants.Constants.Variavel> variaveis) => false;
             public bool EditaConhecimentoDeTransporte(ConhecimentoDeTransporteDTO conhecimento, bool isEmbutido, bool isModoConsulta) => false;
-            public bool EditaJustificativa(JustificativaDTO justificativa) => false;
+            public bool EditaJustificativa(JustificativaDTO justificativa) => (justificativa.Texto = JustificativaDeVenda) != null;
         }
 
         /// <summary>
@@ -200,6 +200,54 @@ namespace GarraNo.Tests
             carta.Finaliza();
             Assert.Equal("O texto deve conter no máximo 1.000 caracteres!", view.Mensagem.Trim());
             Assert.Null(view.Fechada);
+        }
+
+        /// <summary>
+        /// The request in the stand-in's records, as the superior's evaluation (a screen of the
+        /// administration module) leaves it.
+        /// </summary>
+        WebApi.Aprovacao solicitacao(int idNota)
+        {
+            var campo = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            var api = typeof(ServidorDeTeste).GetField("servidor", campo).GetValue(servidor);
+            var rotas = (WebApi.Rotas)typeof(WebApi.Servidor).GetField("rotas", campo).GetValue(api);
+            return rotas.Dados.Aprovacoes.Last(a => a.IdOrigem == idNota);
+        }
+
+        [Fact]
+        public void VendaAInadimplentePedeAprovacaoETransmiteDepoisDeAprovada()
+        {
+            // A user without the permission to sell to clients in default; client 2 has a
+            // receivable overdue since June (dados.aprovacoes.json).
+            Login.Entra("vendedor");
+            Facilities.Caches.Cache.ParametroDeSistemaCache.Carrega();
+            var view = new NotasDeTeste { JustificativaDeVenda = "Cliente renegociou a parcela vencida" };
+            var vm = lista(view);
+            var indice = vm.Notas.ToList().FindIndex(n => n.Id == 9301);
+            vm.TransmiteNFe(new[] { indice });
+            Assert.NotEqual("Autorizada", nota(9301).SituacaoNFe);
+            var pedida = RestClient.Get<AprovacaoDTO>("AdministracaoAPI/Aprovacoes/UltimaAprovacao", "VENDA_A_INADIMPLENTE", 9301);
+            Assert.True(pedida.IsPendente);
+            var venda = JsonConvert.DeserializeObject<VendaAInadimplenteDTO>(pedida.Dados);
+            Assert.Equal(12000m, venda.ContasAReceberEmAtraso.Single().SaldoAReceber);
+            Assert.Equal("Cliente renegociou a parcela vencida", venda.Justificativa);
+
+            vm.TransmiteNFe(new[] { indice });
+            Assert.Equal("O cliente está inadimplente e a operação está pendente de aprovação", view.Mensagem);
+
+            // Approved for another value, the note still waits; approved as asked, it transmits.
+            var aprovada = solicitacao(9301);
+            aprovada.IsPendente = false;
+            aprovada.DataDaAvaliacao = DateTime.Today;
+            var pedido = aprovada.Dados;
+            venda.ValorDaVenda = 20000m;
+            aprovada.Dados = JsonConvert.SerializeObject(venda);
+            vm.TransmiteNFe(new[] { indice });
+            Assert.Contains("Valor da nota difere do aprovado", view.Mensagem);
+            aprovada.Dados = pedido;
+            vm.TransmiteNFe(new[] { indice });
+            Assert.Equal("NFe autorizada pela Sefaz!", view.Mensagem);
+            Assert.Equal("Autorizada", nota(9301).SituacaoNFe);
         }
     }
 }
