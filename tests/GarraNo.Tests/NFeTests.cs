@@ -111,12 +111,18 @@ namespace GarraNo.Tests
             var view = new NotasDeTeste();
             var vm = lista(view);
             var indice = vm.Notas.ToList().FindIndex(n => n.Id == 9301);
+            vm.ConsutaDanfePreview(new[] { indice });
+            Assert.Equal(1, new iTextSharp.text.pdf.PdfReader(view.Pdf).NumberOfPages);
             vm.TransmiteNFe(new[] { indice });
             Assert.Equal("NFe autorizada pela Sefaz!", view.Mensagem);
             Assert.Equal("Autorizada", nota(9301).SituacaoNFe);
 
+            view.Pdf = null;
             vm.ConsultaDanfe(new[] { indice });
             Assert.Equal(1, new iTextSharp.text.pdf.PdfReader(view.Pdf).NumberOfPages);
+            // The preview serves notes not yet authorised.
+            vm.ConsutaDanfePreview(new[] { indice });
+            Assert.Equal("Operação não permitida para nota autorizada!", view.Mensagem);
 
             view.Correcao = "Peso líquido correto é 12.050 kg";
             vm.EmiteCartaDeCorrecao(new[] { indice });
