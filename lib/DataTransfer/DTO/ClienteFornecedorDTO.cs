@@ -56,8 +56,7 @@ namespace DataTransfer.DTO
         /// </summary>
         public static void Copia(ClienteFornecedorDTO origem, ClienteFornecedorDTO destino)
         {
-            foreach (var propriedade in typeof(ClienteFornecedorDTO).GetProperties().Where(p => p.CanWrite))
-                propriedade.SetValue(destino, propriedade.GetValue(origem));
+            Copiador.CopiaPropriedades(origem, destino);
             destino.IdsCategorias = origem.IdsCategorias?.ToList();
             destino.ContasCorrentes = origem.ContasCorrentes?.ToList();
         }

@@ -26,7 +26,7 @@ namespace DataTransfer.DTO
 
         public static void Copia(FiltroDeMDFesDTO origem, FiltroDeMDFesDTO destino)
         {
-            destino.Periodo = origem.Periodo == null ? null : new BasicPeriodoDTO(origem.Periodo.DataInicial, origem.Periodo.DataFinal);
+            destino.Periodo = origem.Periodo?.Clone();
             destino.IdsEmpresas = origem.IdsEmpresas?.ToList();
             destino.IdsInscricoes = origem.IdsInscricoes?.ToList();
             destino.IsIncluirQualquerEmpresa = origem.IsIncluirQualquerEmpresa;

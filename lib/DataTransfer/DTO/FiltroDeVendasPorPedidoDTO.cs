@@ -29,7 +29,7 @@ namespace DataTransfer.DTO
 
         public static void Copia(FiltroDeVendasPorPedidoDTO origem, FiltroDeVendasPorPedidoDTO destino)
         {
-            destino.Periodo = origem.Periodo == null ? null : new BasicPeriodoDTO(origem.Periodo.DataInicial, origem.Periodo.DataFinal);
+            destino.Periodo = origem.Periodo?.Clone();
             destino.IdsEmpresas = origem.IdsEmpresas?.ToList();
             destino.IdsClientes = origem.IdsClientes?.ToList();
             destino.IdsItensDeEstoque = origem.IdsItensDeEstoque?.ToList();

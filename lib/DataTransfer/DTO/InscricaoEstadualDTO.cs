@@ -40,8 +40,7 @@ namespace DataTransfer.DTO
         /// </summary>
         public static void Copia(InscricaoEstadualDTO origem, InscricaoEstadualDTO destino)
         {
-            foreach (var propriedade in typeof(InscricaoEstadualDTO).GetProperties())
-                propriedade.SetValue(destino, propriedade.GetValue(origem));
+            Copiador.CopiaPropriedades(origem, destino);
         }
 
         public class EnderecoDTO

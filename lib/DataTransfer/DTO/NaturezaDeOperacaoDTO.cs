@@ -65,8 +65,7 @@ namespace DataTransfer.DTO
         /// </summary>
         public static void Copia(NaturezaDeOperacaoDTO origem, NaturezaDeOperacaoDTO destino)
         {
-            foreach (var propriedade in typeof(NaturezaDeOperacaoDTO).GetProperties().Where(p => p.CanWrite))
-                propriedade.SetValue(destino, propriedade.GetValue(origem));
+            Copiador.CopiaPropriedades(origem, destino);
         }
 
         /// <summary>
