@@ -37,7 +37,7 @@ namespace WebApi
             var indice = registros.FindIndex(r => id(r) == id(registro));
             if (id(registro) == 0)
             {
-                atribui(registro, registros.Select(id).DefaultIfEmpty(0).Max() + 1, stamp);
+                atribui(registro, ProximoId(registros, id), stamp);
                 registros.Add(registro);
             }
             else if (indice < 0)
@@ -51,6 +51,11 @@ namespace WebApi
             }
             return new IdentificadorDTO { Id = id(registro), TimeStamp = stamp };
         }
+
+        /// <summary>
+        /// The id a new record of the list gets: one past the largest.
+        /// </summary>
+        public static int ProximoId<T>(IEnumerable<T> registros, Func<T, int> id) => registros.Select(id).DefaultIfEmpty(0).Max() + 1;
 
         public static T Consulta<T>(List<T> registros, Func<T, bool> condicao)
             => registros.FirstOrDefault(condicao) ?? throw new RecusaException("Registro não encontrado.");

@@ -15,7 +15,7 @@ namespace WebApi
             var documento = pedido.Le<DocumentoCompartilhadoDTO>();
             if (string.IsNullOrWhiteSpace(documento.Nome) || documento.Conteudo == null || documento.Conteudo.Length == 0)
                 throw new RecusaException("Arquivo vazio!");
-            documento.Id = Dados.DocumentosCompartilhados.Select(d => d.Id).DefaultIfEmpty(0).Max() + 1;
+            documento.Id = Dados.ProximoId(Dados.DocumentosCompartilhados, d => d.Id);
             Dados.DocumentosCompartilhados.Add(documento);
             return documento.Id;
         }

@@ -19,7 +19,7 @@ namespace WebApi
                 throw new RecusaException("CNPJ/CPF já cadastrado!");
             if (cliente.Id == 0)
             {
-                cliente.Id = Dados.ClientesFornecedores.Select(c => c.Id).DefaultIfEmpty(0).Max() + 1;
+                cliente.Id = Dados.ProximoId(Dados.ClientesFornecedores, c => c.Id);
                 Dados.ClientesFornecedores.Add(cliente);
             }
             else

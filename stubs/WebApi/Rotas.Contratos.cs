@@ -112,7 +112,7 @@ namespace WebApi
             for (int i = 0; i < parcelas.Count; i++)
                 Dados.ContasAReceber.Add(new ContaAReceber
                 {
-                    Id = Dados.ContasAReceber.Select(c => c.Id).DefaultIfEmpty(0).Max() + 1,
+                    Id = Dados.ProximoId(Dados.ContasAReceber, c => c.Id),
                     Origem = origemDasPrevisoesDeContratos, IdOrigem = id, IdCliente = contrato.IdCliente, NomeDoCliente = contrato.NomeDoCliente,
                     DataVencimento = parcelas[i].Data, Tipo = "Previsão", NumeroDocumento = contrato.Numero, NumeroParcela = (i + 1) + "/" + parcelas.Count,
                     ValorPrincipal = parcelas[i].ValorEstimado

@@ -31,7 +31,7 @@ namespace WebApi
             var anterior = Dados.ModelosDeEmail.FirstOrDefault(m => m.Tipo == modelo.Tipo && m.IdEmpresa == modelo.IdEmpresa);
             if (anterior != null)
                 Dados.ModelosDeEmail.Remove(anterior);
-            modelo.Id = anterior?.Id ?? Dados.ModelosDeEmail.Select(m => m.Id).DefaultIfEmpty(0).Max() + 1;
+            modelo.Id = anterior?.Id ?? Dados.ProximoId(Dados.ModelosDeEmail, m => m.Id);
             Dados.ModelosDeEmail.Add(modelo);
             return new IdentificadorDTO { Id = modelo.Id };
         }

@@ -34,7 +34,7 @@ namespace WebApi
                 throw new RecusaException("Valor não informado!");
             if (conta.Id == 0)
             {
-                conta.Id = Dados.ContasAReceber.Select(c => c.Id).DefaultIfEmpty(0).Max() + 1;
+                conta.Id = Dados.ProximoId(Dados.ContasAReceber, c => c.Id);
                 Dados.ContasAReceber.Add(conta);
             }
             else

@@ -82,7 +82,7 @@ namespace WebApi
                 throw new RecusaException("O valor autorizado difere do valor dos fretes!");
             if (autorizacao.Parcelas.Count == 0 || autorizacao.Parcelas.Sum(p => p.Valor) != autorizacao.ValorAutorizado)
                 throw new RecusaException("A soma das parcelas difere do valor autorizado!");
-            autorizacao.Id = Dados.AutorizacoesDePagamentoDeServicos.Select(a => a.Id).DefaultIfEmpty(0).Max() + 1;
+            autorizacao.Id = Dados.ProximoId(Dados.AutorizacoesDePagamentoDeServicos, a => a.Id);
             Dados.AutorizacoesDePagamentoDeServicos.Add(autorizacao);
             foreach (var conhecimento in conhecimentos)
             {

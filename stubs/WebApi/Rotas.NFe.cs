@@ -134,7 +134,7 @@ namespace WebApi
 
         int adicionaEvento(NotaFiscalDeSaidaDTO nota, NotaFiscalDeSaidaDTO.EventoDTO evento)
         {
-            evento.Id = Dados.NotasFiscaisDeSaida.SelectMany(n => n.Eventos ?? Enumerable.Empty<NotaFiscalDeSaidaDTO.EventoDTO>()).Select(e => e.Id).DefaultIfEmpty(0).Max() + 1;
+            evento.Id = Dados.ProximoId(Dados.NotasFiscaisDeSaida.SelectMany(n => n.Eventos ?? Enumerable.Empty<NotaFiscalDeSaidaDTO.EventoDTO>()), e => e.Id);
             evento.ChaveDeAcesso = evento.ChaveDeAcesso ?? nota.ChaveDeAcesso;
             (nota.Eventos = nota.Eventos ?? new System.Collections.Generic.List<NotaFiscalDeSaidaDTO.EventoDTO>()).Add(evento);
             return evento.Id;
