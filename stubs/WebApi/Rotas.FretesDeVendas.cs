@@ -110,7 +110,7 @@ namespace WebApi
         /// <summary>
         /// The entry of a posted sale freight: its account debited and the carrier's supplier
         /// account credited with the net value. Null for a document not posted. Other origins are
-        /// the sale notes' entries.
+        /// the sale notes' entries: their revenue and their stock write-off (lancamentoDaNota).
         /// </summary>
         [Rota("GET", "FinanceiroAPI/LancamentoContabilPorOrigem")]
         public LancamentoContabilDTO LancamentoContabilPorOrigem(Pedido pedido)

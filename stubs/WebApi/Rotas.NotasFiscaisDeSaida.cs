@@ -166,14 +166,19 @@ namespace WebApi
         }
 
         /// <summary>
-        /// A sale note's revenue entry ("Nota Fiscal de Saída"): the client's account debited with
-        /// the note's net value, the revenue account credited with each item's net value. The
-        /// stand-in keeps no stock costs nor direct shipments, so other entries of a note are not found.
+        /// A sale note's entries. Its revenue ("Nota Fiscal de Saída"): the client's account debited
+        /// with the note's net value, the revenue account credited with each item's net value. Its
+        /// stock write-off ("Baixa de Estoque NF Saída"), see baixaDeEstoque. Nothing marks a note
+        /// as a direct shipment, so that entry, like any other, is not found.
         /// </summary>
         LancamentoContabilDTO lancamentoDaNota(string origem, int idNota)
         {
             var nota = Dados.NotasFiscaisDeSaida.FirstOrDefault(n => n.Id == idNota);
-            if (origem != "Nota Fiscal de Saída" || nota == null || nota.Itens.Count == 0)
+            if (nota == null || nota.Itens.Count == 0)
+                return null;
+            if (origem == "Baixa de Estoque NF Saída")
+                return baixaDeEstoque(nota);
+            if (origem != "Nota Fiscal de Saída")
                 return null;
             var cliente = Dados.ClientesFornecedores.FirstOrDefault(c => c.Id == nota.IdCliente);
             var clientes = Dados.ContasContabeis.FirstOrDefault(c => c.Id == cliente?.IdContaCliente) ?? Dados.ContasContabeis.First(c => c.Nome == "Clientes");
@@ -186,8 +191,45 @@ namespace WebApi
             };
             lancamento.Partidas.Add(new LancamentoContabilDTO.Partida { IdContaContabil = clientes.Id, CodigoReduzidoDaContaContabil = clientes.CodigoReduzido, NomeDaContaContabil = $"{clientes.CodigoReduzido} - {clientes.Nome}", IdClienteFornecedor = nota.IdCliente, NomeDoClienteFornecedor = cliente?.Nome, ValorDebito = valor });
             foreach (var item in nota.Itens)
-                lancamento.Partidas.Add(new LancamentoContabilDTO.Partida { IdContaContabil = receita.Id, CodigoReduzidoDaContaContabil = receita.CodigoReduzido, NomeDaContaContabil = $"{receita.CodigoReduzido} - {receita.Nome}", ValorCredito = item.ValorLiquido });
+                lancamento.Partidas.Add(partida(receita, 0, item.ValorLiquido));
             return lancamento;
         }
+
+        /// <summary>
+        /// The stock write-off of a note whose nature (carried by the note, else the stored one)
+        /// moves stock: each item's cost (quantity × its stock item's average unit cost) debited
+        /// to the nature's rule for the item, else to the cost of goods sold, and credited to the
+        /// rule's account, else the item's stock account, else the farm products' stock. Items
+        /// without a cost stay out; null when none is left.
+        /// </summary>
+        LancamentoContabilDTO baixaDeEstoque(NotaFiscalDeSaidaDTO nota)
+        {
+            var natureza = nota.NaturezaDeOperacao ?? Dados.NaturezasDeOperacoes.FirstOrDefault(n => n.Id == nota.IdNaturezaDeOperacao);
+            var custos = nota.Itens.Where(i => i.ItemDeEstoque != null && Dados.CustosMediosDeEstoque.ContainsKey(i.ItemDeEstoque.Id))
+                .Select(i => (item: i.ItemDeEstoque, custo: Math.Round(i.Quantidade * Dados.CustosMediosDeEstoque[i.ItemDeEstoque.Id], 2))).ToList();
+            if (natureza?.IsMovimentacaoDeEstoque != true || custos.Count == 0)
+                return null;
+            var lancamento = new LancamentoContabilDTO
+            {
+                Id = nota.Id, DataReferencia = nota.DataDeEmissao, IdEmpresa = nota.IdEmpresa, Origem = "Baixa de Estoque NF Saída", IdOrigem = nota.Id,
+                NumeroDocumento = $"NF {nota.NumeroNotaFiscal}", Historico = $"Baixa de estoque - {nota.NomeDoCliente}", Valor = custos.Sum(c => c.custo)
+            };
+            foreach (var (item, custo) in custos)
+            {
+                var regra = natureza.ObtemRegraDeContabilizacao(item.Id, item.IdGrupo);
+                lancamento.Partidas.Add(partida(conta("Custo dos produtos vendidos", regra?.ContaDebitoMovEstoque?.Id), custo, 0));
+                lancamento.Partidas.Add(partida(conta("Estoque de produtos agrícolas", regra?.ContaCreditoMovEstoque?.Id, item.IdContaDeEstoque), 0, custo));
+            }
+            return lancamento;
+        }
+
+        /// <summary>
+        /// The first of the accounts given that exists, else the one of the name given.
+        /// </summary>
+        ContaContabilDTO conta(string padrao, params int?[] ids)
+            => ids.Select(id => Dados.ContasContabeis.FirstOrDefault(c => c.Id == id)).FirstOrDefault(c => c != null) ?? Dados.ContasContabeis.First(c => c.Nome == padrao);
+
+        static LancamentoContabilDTO.Partida partida(ContaContabilDTO conta, decimal debito, decimal credito)
+            => new LancamentoContabilDTO.Partida { IdContaContabil = conta.Id, CodigoReduzidoDaContaContabil = conta.CodigoReduzido, NomeDaContaContabil = $"{conta.CodigoReduzido} - {conta.Nome}", ValorDebito = debito, ValorCredito = credito };
     }
 }

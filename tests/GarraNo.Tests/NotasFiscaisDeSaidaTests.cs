@@ -389,7 +389,8 @@ namespace GarraNo.Tests
 
         /// <summary>
         /// Note 9002's revenue entry (two items): the client debited with what the items credit to
-        /// revenue; its stock write-off is not found.
+        /// revenue; its nature (cattle sale) moves no stock, so its write-off is not found. Note
+        /// 9001's write-off: 1,000 bags of soy at the average cost of 84.50.
         /// </summary>
         [Fact]
         public void LancamentoContabilDaReceitaDaNota()
@@ -405,6 +406,10 @@ namespace GarraNo.Tests
 
             vm.ConsultaLancamentoContabilDaNota("Baixa de Estoque NF Saída");
             Assert.Equal("Lançamento não encontrado!", view.Mensagem);
+
+            vm.IndicesDasNotasSelecionadas = new[] { vm.Notas.ToList().FindIndex(n => n.Id == 9001) };
+            vm.ConsultaLancamentoContabilDaNota("Baixa de Estoque NF Saída");
+            Assert.Equal(new[] { 84500m, 84500m, 84500m }, new[] { view.Lancamento.Valor, view.Lancamento.Partidas.Sum(p => p.ValorDebito), view.Lancamento.Partidas.Sum(p => p.ValorCredito) });
         }
 
         /// <summary>
