@@ -21,6 +21,8 @@ namespace GarraNo.Interfaces
                 bool modoConsulta
             );
 
+        bool EditaCliente(ClienteFornecedorDTO cliente);
+
         PedidosDeVendaDTO.Pedido SelecionaPedido(PedidosDeVendaDTO pedidos);
 
         bool EditaRegraDeParcelamento(RegraDeParcelamentoDTO regra);

@@ -78,9 +78,8 @@ namespace GarraNo.UserControls
         
         private void btLocalDeEntrega_Click(object sender, RoutedEventArgs e)
         {
-            // Opens the menu of a different button, btCedente, for the include, edit and refresh
-            // options.
-            btCedente.ContextMenu.IsOpen = true;
+            // Opens the button's menu of the include, edit and refresh options.
+            btLocalDeEntrega.ContextMenu.IsOpen = true;
         }
 
         private void btLocalDeEntregaIncluir_OnClick(object sender, RoutedEventArgs e)

@@ -1,8 +1,8 @@
 using DataTransfer.DTO;
-using Facilities.Caches;
-using Facilities.classes;
+using Domain.selectable;
 using GarraNo.Interfaces;
-using GRBase.BusinessRules;
+using GarraNo.ViewModels;
+using GRBase.cadastro.Views;
 using GRBase.generico;
 using GRBase.Views;
 using System;
@@ -10,37 +10,44 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using System.Windows.Interop;
-using WebserviceClients.Services;
 
 namespace GarraNo.Views
 {
     /// <summary>
-    /// The note editor in its plainest form: the header's number, series, dates and remarks, the
-    /// items (removed here; included and altered through the item editor, not in the build yet),
-    /// the totals and the withholdings, saved through the server.
+    /// The note editor in its plainest form over NotaFiscalDeSaidaViewModel: the header's company,
+    /// registration, client, nature, delivery place, number, series, dates and remarks, the items
+    /// (through the item editor), the totals, withholdings, instalments, order and agricultural
+    /// data. The nature and the delivery place are the WPF controls where WPF runs, plain
+    /// lists otherwise.
     /// </summary>
     public class NotaFiscalDeSaidaView : GenericFormModal, INotaFiscalDeSaidaView
     {
-        private readonly NotaFiscalDeSaidaDTO nota;
+        private readonly NotaFiscalDeSaidaViewModel viewModel;
         private readonly TextBox tbNumero = new TextBox { Width = 90 };
         private readonly TextBox tbSerie = new TextBox { Width = 50 };
         private readonly DateTimePicker dtEmissao = new DateTimePicker { Format = DateTimePickerFormat.Short, Width = 100 };
         private readonly DateTimePicker dtSaida = new DateTimePicker { Format = DateTimePickerFormat.Short, Width = 100 };
         private readonly TextBox tbObservacoes = new TextBox { Width = 560 };
+        private readonly Label lbPedido = new Label { AutoSize = true, Padding = new Padding(0, 6, 0, 0) };
         private readonly DataGridView grid = new DataGridView { Name = "grid", Dock = DockStyle.Fill, ReadOnly = true, AllowUserToAddRows = false, AutoGenerateColumns = false };
         private readonly Label lbTotais = new Label { Dock = DockStyle.Bottom, Height = 24 };
 
         public NotaFiscalDeSaidaView(NotaFiscalDeSaidaDTO nota, bool isModoConsulta)
         {
-            this.nota = nota;
+            viewModel = new NotaFiscalDeSaidaViewModel(this, nota, isModoConsulta);
             Text = "Nota fiscal de saída";
-            Width = 760;
-            Height = 480;
+            Width = 900;
+            Height = 560;
 
-            var cabecalho = new FlowLayoutPanel { Dock = DockStyle.Top, Height = 92 };
-            cabecalho.Controls.Add(new Label { AutoSize = true, Text = $"Empresa: {nota.NomeDaEmpresa}   Cliente: {nota.NomeDoCliente}   Natureza: {nota.NaturezaDeOperacao?.Descricao}" });
-            cabecalho.SetFlowBreak(cabecalho.Controls[0], true);
-            foreach (var (rotulo, controle) in new (string, Control)[] { ("Número", tbNumero), ("Série", tbSerie), ("Emissão", dtEmissao), ("Saída", dtSaida), ("Observações", tbObservacoes) })
+            var cbEmpresa = lista(viewModel.Empresas, "RazaoSocial", nameof(viewModel.IdEmpresa));
+            var cbInscricao = lista(viewModel.InscricoesEstaduais, "Numero", nameof(viewModel.IdInscricaoEstadual));
+            var cbCliente = lista(viewModel.Clientes, "NomeENomeFantasia", nameof(viewModel.IdCliente));
+            var natureza = hospedaOuAlternativa(hospedaNatureza, () => lista(viewModel.NaturezasDeOperacoes.ToList(), "Nome", nameof(viewModel.IdNaturezaDeOperacao)));
+            var localDeEntrega = hospedaOuAlternativa(hospedaLocalDeEntrega, () => lista(viewModel.OpcoesDeLocaisDeEntrega.ToList(), "Descricao", nameof(viewModel.IdLocalDeEntrega)));
+
+            var cabecalho = new FlowLayoutPanel { Dock = DockStyle.Top, Height = 130 };
+            foreach (var (rotulo, controle) in new (string, Control)[] { ("Empresa", cbEmpresa), ("Inscrição", cbInscricao), ("Cliente", cbCliente), ("Natureza", natureza), ("Local de entrega", localDeEntrega),
+                ("Número", tbNumero), ("Série", tbSerie), ("Emissão", dtEmissao), ("Saída", dtSaida), ("Pedido", lbPedido), ("Observações", tbObservacoes) })
             {
                 cabecalho.Controls.Add(new Label { AutoSize = true, Text = rotulo, Padding = new Padding(0, 6, 0, 0) });
                 cabecalho.Controls.Add(controle);
@@ -55,22 +62,21 @@ namespace GarraNo.Views
             var btCancelar = new Button { Text = "Cancelar", DialogResult = DialogResult.Cancel };
             var btSalvar = new Button { Text = "Salvar" };
             var btRetencoes = new Button { Text = "Retenções...", AutoSize = true };
+            var btAgropecuarios = new Button { Text = "Dados agropecuários...", AutoSize = true };
+            var btParcelamento = new Button { Text = "Parcelamento...", AutoSize = true };
+            var btPedido = new Button { Text = "Pedido...", AutoSize = true };
             var btIncluirItem = new Button { Text = "Incluir item...", AutoSize = true };
             var btAlterarItem = new Button { Text = "Alterar item...", AutoSize = true };
             var btExcluirItem = new Button { Text = "Excluir item", AutoSize = true };
-            btIncluirItem.Click += (s, e) => EditaItens(true, false);
-            btAlterarItem.Click += (s, e) => EditaItens(false, false);
-            btExcluirItem.Click += (s, e) => EditaItens(false, true);
+            btIncluirItem.Click += (s, e) => viewModel.IncluiItem();
+            btAlterarItem.Click += (s, e) => viewModel.AlteraItem(itemSelecionado());
+            btExcluirItem.Click += (s, e) => viewModel.ExcluiItem(itemSelecionado());
             btSalvar.Click += (s, e) => Salva();
-            btRetencoes.Click += (s, e) => { if (EditaRetencoes(nota.Retencoes, nota.ValorLiquido, isModoConsulta)) MostraTotais(); };
-            var btAgropecuarios = new Button { Text = "Dados agropecuários...", AutoSize = true };
-            btAgropecuarios.Click += (s, e) =>
-            {
-                var dados = nota.DadosAgropecuarios ?? new NotaFiscalDeSaidaDTO.DadosAgropecuariosNFeDTO();
-                if (EditaDadosAgropecuarios(dados, isModoConsulta))
-                    nota.DadosAgropecuarios = dados;
-            };
-            botoes.Controls.AddRange(new Control[] { btCancelar, btSalvar, btAgropecuarios, btRetencoes, btExcluirItem, btAlterarItem, btIncluirItem });
+            btRetencoes.Click += (s, e) => viewModel.EditaRetencoes();
+            btAgropecuarios.Click += (s, e) => viewModel.EditaDadosAgropecuarios();
+            btParcelamento.Click += (s, e) => viewModel.EditaParcelamento();
+            btPedido.Click += (s, e) => viewModel.SelecionaPedido();
+            botoes.Controls.AddRange(new Control[] { btCancelar, btSalvar, btAgropecuarios, btRetencoes, btParcelamento, btPedido, btExcluirItem, btAlterarItem, btIncluirItem });
             CancelButton = btCancelar;
 
             Controls.Add(grid);
@@ -78,114 +84,86 @@ namespace GarraNo.Views
             Controls.Add(lbTotais);
             Controls.Add(botoes);
 
-            tbNumero.Text = nota.NumeroNotaFiscal;
-            tbSerie.Text = nota.SerieNotaFiscal;
-            dtEmissao.Value = nota.DataDeEmissao == default ? DateTime.Today : nota.DataDeEmissao;
-            dtSaida.Value = nota.DataDeSaida == default ? DateTime.Today : nota.DataDeSaida;
-            tbObservacoes.Text = nota.Observacoes;
-            nota.Retencoes = nota.Retencoes ?? new List<NotaFiscalDeSaidaDTO.RetencaoDTO>();
-            grid.DataSource = nota.Itens;
-            MostraTotais();
+            tbNumero.DataBindings.Add("Text", nota, nameof(nota.NumeroNotaFiscal), true, DataSourceUpdateMode.OnPropertyChanged);
+            tbSerie.DataBindings.Add("Text", nota, nameof(nota.SerieNotaFiscal), true, DataSourceUpdateMode.OnPropertyChanged);
+            dtEmissao.DataBindings.Add("Value", nota, nameof(nota.DataDeEmissao), true, DataSourceUpdateMode.OnPropertyChanged);
+            dtSaida.DataBindings.Add("Value", nota, nameof(nota.DataDeSaida), true, DataSourceUpdateMode.OnPropertyChanged);
+            tbObservacoes.DataBindings.Add("Text", nota, nameof(nota.Observacoes), true, DataSourceUpdateMode.OnPropertyChanged);
+            viewModel.PropertyChanged += (s, e) => { if (e.PropertyName == nameof(viewModel.Nota)) mostraNota(); };
+            mostraNota();
 
             if (isModoConsulta)
             {
                 AplicaModoConsulta();
-                btRetencoes.Enabled = true;
-                btAgropecuarios.Enabled = true;
+                natureza.Enabled = localDeEntrega.Enabled = false;
+                btRetencoes.Enabled = btAgropecuarios.Enabled = btAlterarItem.Enabled = true;
             }
         }
 
         /// <summary>
-        /// Totals the note; the withholdings follow their percentages when the items change, and
-        /// otherwise keep the values edited in their dialog.
+        /// A list of choices whose selection is bound to the view model's property.
         /// </summary>
-        private void MostraTotais(bool recalculaRetencoes = false)
+        private ComboBox lista(object opcoes, string texto, string propriedade)
         {
-            nota.Itens.ForEach(ItemDeNotaFiscalDeSaidaBR.Calcula);
-            NotaFiscalDeSaidaBR.Totaliza(nota);
-            if (recalculaRetencoes)
-                NotaFiscalDeSaidaBR.CalculaRetencoes(nota);
-            else
-                nota.ValorTotalDasRetencoes = nota.Retencoes.Sum(r => r.Valor);
-            NotaFiscalDeSaidaBR.CalculaValorTotalParaRecebimento(nota);
-            lbTotais.Text = $"Produtos: {nota.ValorTotalDosProdutos:N2}   Líquido: {nota.ValorLiquido:N2}   Retenções: {nota.ValorTotalDasRetencoes:N2}   A receber: {nota.ValorTotalParaRecebimento:N2}";
+            var combo = new ComboBox { Width = 320, DropDownStyle = ComboBoxStyle.DropDownList, DataSource = opcoes, DisplayMember = texto, ValueMember = "Id" };
+            combo.DataBindings.Add("SelectedValue", viewModel, propriedade, true, DataSourceUpdateMode.OnPropertyChanged);
+            return combo;
         }
 
         /// <summary>
-        /// Takes the header into the note, totals it and stores it; closes with OK when stored.
+        /// The WPF control hosted, or the plain list where WPF cannot be loaded (Mono): the
+        /// control is an optional part of the form.
+        /// </summary>
+        private static Control hospedaOuAlternativa(Func<Control> hospeda, Func<Control> alternativa)
+        {
+            try { return hospeda(); }
+            catch (Exception) { return alternativa(); }
+        }
+
+        private Control hospedaNatureza()
+            => new System.Windows.Forms.Integration.ElementHost { Width = 320, Height = 24, Child = new GarraNo.UserControls.NaturezaDaOperacaoUserControl(viewModel) };
+
+        private Control hospedaLocalDeEntrega()
+            => new System.Windows.Forms.Integration.ElementHost { Width = 320, Height = 24, Child = new GarraNo.UserControls.LocalDeEntregaUserControl(viewModel) };
+
+        /// <summary>
+        /// Shows the note's fields, items and totals again.
+        /// </summary>
+        private void mostraNota()
+        {
+            foreach (var campo in new Control[] { tbNumero, tbSerie, dtEmissao, dtSaida, tbObservacoes })
+                foreach (Binding ligacao in campo.DataBindings)
+                    ligacao.ReadValue();
+            var nota = viewModel.Nota;
+            lbPedido.Text = nota.NumeroDoPedido ?? "(nenhum)";
+            grid.DataSource = null;
+            grid.DataSource = nota.Itens;
+            lbTotais.Text = $"Produtos: {nota.ValorTotalDosProdutos:N2}   Líquido: {nota.ValorLiquido:N2}   Retenções: {nota.ValorTotalDasRetencoes:N2}   A receber: {nota.ValorTotalParaRecebimento:N2}   Parcelas: {nota.Duplicatas.Count}";
+        }
+
+        private NotaFiscalDeSaidaDTO.ItemDTO itemSelecionado() => grid.CurrentRow?.DataBoundItem as NotaFiscalDeSaidaDTO.ItemDTO;
+
+        /// <summary>
+        /// Stores the note through the view model; closes with OK when stored.
         /// </summary>
         public bool Salva()
         {
-            try
-            {
-                showWaitCursor();
-                nota.NumeroNotaFiscal = string.IsNullOrWhiteSpace(tbNumero.Text) ? null : tbNumero.Text.Trim();
-                nota.SerieNotaFiscal = tbSerie.Text.Trim();
-                nota.DataDeEmissao = dtEmissao.Value.Date;
-                nota.DataDeSaida = dtSaida.Value.Date;
-                nota.Observacoes = tbObservacoes.Text;
-                MostraTotais();
-                NotaFiscalDeSaidaBR.RecalculaDuplicatas(nota);
-
-                var id = Vendas.SalvaNotaFiscalDeSaida(Login.SessionId, nota);
-                nota.Id = id.Id;
-                nota.TimeStamp = id.TimeStamp;
-                Fecha(true);
-                return true;
-            }
-            catch (Exception e)
-            {
-                showMessage(e);
+            if (!viewModel.Salva())
                 return false;
-            }
-            finally
-            {
-                showDefaultCursor();
-            }
+            Fecha(true);
+            return true;
         }
 
-        /// <summary>
-        /// The item editor (ItemDeNotaFiscalDeSaidaView) is not in the build yet: it compiles, but
-        /// the stand-in server lacks the routes it reads when it opens.
-        /// </summary>
         public bool EditaItem(NotaFiscalDeSaidaDTO.ItemDTO item, NotaFiscalDeSaidaDTO nota, InscricaoEstadualDTO inscricaoEstadual, bool modoConsulta)
         {
             using (var view = new ItemDeNotaFiscalDeSaidaView(item, nota, inscricaoEstadual, modoConsulta))
                 return view.ShowDialog(this) == DialogResult.OK;
         }
 
-        /// <summary>
-        /// Includes (a new item), alters (the selected one) or removes the selected item, then
-        /// shows the items and totals again.
-        /// </summary>
-        private void EditaItens(bool inclui, bool remove)
+        public bool EditaCliente(ClienteFornecedorDTO cliente)
         {
-            var selecionado = grid.CurrentRow?.DataBoundItem as NotaFiscalDeSaidaDTO.ItemDTO;
-            var inscricao = CacheLocal.InscricoesEstaduais.FirstOrDefault(i => i.Id == nota.IdInscricaoEstadual);
-
-            if (inclui)
-            {
-                var item = new NotaFiscalDeSaidaDTO.ItemDTO { ItemDeEstoque = new NotaFiscalDeSaidaDTO.ItemDeEstoqueDTO() };
-                if (!EditaItem(item, nota, inscricao, false))
-                    return;
-                nota.Itens.Add(item);
-            }
-            else if (selecionado == null)
-            {
-                return;
-            }
-            else if (remove)
-            {
-                nota.Itens.Remove(selecionado);
-            }
-            else if (!EditaItem(selecionado, nota, inscricao, false))
-            {
-                return;
-            }
-
-            grid.DataSource = null;
-            grid.DataSource = nota.Itens;
-            MostraTotais(true);
+            using (var view = new ClienteFornecedorView(cliente, false))
+                return view.ShowDialog(this) == DialogResult.OK;
         }
 
         public PedidosDeVendaDTO.Pedido SelecionaPedido(PedidosDeVendaDTO pedidos)
@@ -215,10 +193,12 @@ namespace GarraNo.Views
                 return view.ShowDialog(this) == DialogResult.OK;
         }
 
-        /// <summary>
-        /// The forecasts carry nothing to choose by yet, so none is chosen.
-        /// </summary>
-        public PrevisaoDeContaAReceberDTO SelecionaPrevisao(List<PrevisaoDeContaAReceberDTO> previsoes) => null;
+        public PrevisaoDeContaAReceberDTO SelecionaPrevisao(List<PrevisaoDeContaAReceberDTO> previsoes)
+        {
+            var itens = previsoes.Select(p => new SelectableItem { Id = p.Id, Caption = $"{p.NumeroParcela} - {p.DataVencimento:dd/MM/yyyy} - {p.Valor:N2}", Objeto = p }).ToList();
+            using (var view = new FSelecionaItem("Previsões do pedido", "A previsão escolhida passa a ser a parcela da nota.", itens, false))
+                return view.ShowDialog(this) == DialogResult.OK ? view.ItemSelecionado?.Objeto as PrevisaoDeContaAReceberDTO : null;
+        }
 
         public bool EditaDadosAgropecuarios(NotaFiscalDeSaidaDTO.DadosAgropecuariosNFeDTO dadosAgropecuarios, bool isModoConsulta)
         {

@@ -144,7 +144,7 @@ namespace GarraNo.Tests
         /// <summary>
         /// The item editor's dialogs: every one cancels.
         /// </summary>
-        class ItemDeTeste : ViewDeTeste, IItemDeNotaFiscalDeSaidaView
+        internal class ItemDeTeste : ViewDeTeste, IItemDeNotaFiscalDeSaidaView
         {
             public bool ApresentaUnidadeDeMedida(UnidadeDeMedidaDTO unidade) => false;
             public bool ApresentaItemDeEstoque(ItemDeEstoqueDTO item) => false;

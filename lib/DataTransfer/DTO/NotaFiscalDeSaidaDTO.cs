@@ -162,6 +162,7 @@ namespace DataTransfer.DTO
 
         public class LocalDeEntregaDTO
         {
+            public int Id { get; set; }
             public string Cep { get; set; }
             public MunicipioDTO Municipio { get; set; }
         }

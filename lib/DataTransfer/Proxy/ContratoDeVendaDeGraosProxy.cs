@@ -8,6 +8,7 @@ namespace DataTransfer.Proxy
         public string Descricao { get; set; }
         public decimal SaldoAEntregar { get; set; }
         public int IdContrato { get; set; }
+        public int Id => IdContrato;
         public string Numero { get; set; }
         public string NumeroDoContratoDoCliente { get; set; }
     }

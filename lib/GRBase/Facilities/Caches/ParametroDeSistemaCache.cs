@@ -30,15 +30,15 @@ namespace Facilities.Caches.Parametros
 
         public int ValorDeParametroAsInt(string nome) => int.TryParse(ValorDeParametro(nome), out var valor) ? valor : 0;
 
-        /// <summary>
-        /// The agricultural vertical of the ERP (grain contracts, crops) is in use.
-        /// </summary>
         public decimal ValorDeParametroAsDecimal(string nome)
             => decimal.TryParse(ValorDeParametro(nome), System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out var valor) ? valor : 0;
 
         public bool IsVerticalServicos => ValorDeParametro("VERTICAL") == "Serviços";
 
-        public bool IsVerticalAgricola => ValorDeParametroAsBool("VERTICAL_AGRICOLA");
+        /// <summary>
+        /// The agricultural vertical of the ERP (grain contracts, crops) is in use.
+        /// </summary>
+        public bool IsVerticalAgricola => ValorDeParametro("VERTICAL") == "Agrícola";
 
         public bool IsAvisarSobreVencimentoDeContasAReceberEmFinalDeSemana => ValorDeParametroAsBool("AVISAR_SOBRE_VENCIMENTO_DE_CONTAS_A_RECEBER_EM_FINAL_DE_SEMANA");
 
