@@ -133,15 +133,32 @@ namespace GarraNo.Tests
         }
 
         /// <summary>
-        /// A note without client is refused by the server and keeps no id; altering a nature or
-        /// a delivery place with none chosen says so.
+        /// An item whose editor refuses it (a packing list asked before the unit, then no
+        /// quantity) is not added; a note without client is refused by the server and keeps no
+        /// id; altering a nature or a delivery place with none chosen says so.
         /// </summary>
         [Fact]
         public void RecusasDoEditor()
         {
-            var editor = new EditorDeTeste();
+            var itemView = new NotasFiscaisDeSaidaTests.ItemDeTeste();
+            var mensagens = new List<string>();
+            var editor = new EditorDeTeste
+            {
+                Item = (item, n) =>
+                {
+                    var itemVM = new ItemDeNotaFiscalDeSaidaViewModel(itemView, item, n, null, false);
+                    itemVM.IncluiClassificacao();
+                    mensagens.Add(itemView.Mensagem);
+                    itemVM.AplicaAlteracoes();
+                    return itemView.Fechada == true;
+                }
+            };
             var nota = new NotaFiscalDeSaidaDTO { IdEmpresa = 1 };
             var vm = new NotaFiscalDeSaidaViewModel(editor, nota, false);
+            vm.IncluiItem();
+            Assert.Equal("Para esta operação, informe primeiro a unidade de medida!", mensagens.Single());
+            Assert.NotNull(itemView.Mensagem);
+            Assert.Empty(nota.Itens);
             Assert.False(vm.Salva());
             Assert.Equal("Informe a empresa e o cliente da nota.", editor.Mensagem);
             Assert.Equal(0, nota.Id);

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using DataTransfer.DTO;
 using Facilities.Caches;
@@ -32,7 +34,8 @@ namespace GarraNo.Tests
             public Func<ClienteFornecedorDTO, bool> Cliente = c => false;
             public Func<NotaFiscalDeCompraDTO> Compra = () => null;
             public string OpcaoDeUnidade;
-            public bool ApresentaNota(NotaFiscalDeSaidaDTO nota, bool isModoConsulta) => Nota(nota);
+            public bool Consulta;
+            public bool ApresentaNota(NotaFiscalDeSaidaDTO nota, bool isModoConsulta) { Consulta = isModoConsulta; return Nota(nota); }
             public bool SelecionaNotaDeCompra(out NotaFiscalDeCompraDTO nota) { nota = Compra(); return nota != null; }
             public bool ApresentaFatura(FaturaDTO faturaDTO, bool isModoConsulta) => false;
             public bool EditaConfirmacaoEntrega(ConfirmacaoDeEntregaDTO confirmacao, bool isModoConsulta) => false;
@@ -89,6 +92,9 @@ namespace GarraNo.Tests
             {
                 tela.Show();
                 Assert.Equal(5, ((DataGridView)tela.Controls.Find("grid", true).Single()).RowCount);
+                var antes = DateTime.Now.AddSeconds(-1);
+                typeof(NotasFiscaisDeSaidaView).GetMethod("miExportarParaExcel_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tela, new object[] { null, EventArgs.Empty });
+                Assert.True(new DirectoryInfo(FileWriter.Pasta).GetFiles("*.xlsx").Max(f => f.LastWriteTime) >= antes);
             }
 
             view.IdsEscolhidos = new List<int> { 1 };
@@ -106,8 +112,11 @@ namespace GarraNo.Tests
             Assert.Equal(90000m, vm.Notas.Last().ValorLiquido);
         }
 
+        /// <summary>
+        /// Note 9101 altered and copied through the editor, then consulted and its log shown.
+        /// </summary>
         [Fact]
-        public void AlteraECopiaPeloEditor()
+        public void AlteraCopiaEConsultaPeloEditor()
         {
             var view = new NotasDeTeste { Nota = salva };
             var vm = lista(view);
@@ -123,6 +132,12 @@ namespace GarraNo.Tests
             Assert.Equal(6, vm.Notas.Count);
             Assert.Equal(60000m, vm.Notas[4].ValorLiquido);
             Assert.Equal(241000m, vm.Notas.Last().ValorLiquido);
+
+            vm.IndicesDasNotasSelecionadas = new[] { 0 };
+            vm.ConsultaNota();
+            Assert.True(view.Consulta);
+            vm.ConsultaHistoricoDaNota();
+            Assert.Equal("NOTAS FISCAIS DE SAÍDA 9101", view.Historico);
         }
 
         /// <summary>
