@@ -15,7 +15,7 @@ namespace GarraNo.UserControls {
 
 		private readonly GarraNo.ViewModels.NotaFiscalDeSaidaViewModel viewModel;
 
-		private readonly List<String> naturezasDeOperacoesSearchProperties = new List<String> { "Nome", "Nome" };
+		private readonly List<String> naturezasDeOperacoesSearchProperties = new List<String> { "Nome", "Descricao" };
 
 		public NaturezaDaOperacaoUserControl(GarraNo.ViewModels.NotaFiscalDeSaidaViewModel viewModel) {
 			this.viewModel = viewModel;

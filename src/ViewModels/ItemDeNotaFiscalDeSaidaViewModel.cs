@@ -2557,8 +2557,7 @@ namespace GarraNo.ViewModels
 					Item.CodificacaoDoCredito.NomeDaUnidadeDeNegocio = null;
 				}
 
-				// The chosen account is remembered as a user preference. The debit setter writes
-				// under this same key.
+				// The chosen account is remembered as a user preference.
 				Login.SetPreferencia("ID_CONTA_DE_RECEITA", Item.CodificacaoDoCredito.IdContaContabil);
 
 				notify("NomeDaContaCredito");
@@ -2651,7 +2650,7 @@ namespace GarraNo.ViewModels
 					Item.CodificacaoDoDebito.NomeDaUnidadeDeNegocio = null;
 				}
 
-				Login.SetPreferencia("ID_CONTA_DE_RECEITA", Item.CodificacaoDoDebito.IdContaContabil);
+				Login.SetPreferencia("ID_CONTA_DE_DEBITO", Item.CodificacaoDoDebito.IdContaContabil);
 
 				notify("NomeDaContaDebito");
                 notify("IsCentroDeCustoDebitoVisivel");
@@ -2699,7 +2698,7 @@ namespace GarraNo.ViewModels
                 Item.CodificacaoDoDebito.IdUnidadeDeNegocio = value;
                 Item.CodificacaoDoDebito.NomeDaUnidadeDeNegocio = UnidadeDeNegocioDebito?.Nome;
 
-                Login.SetPreferencia("ID_UNIDADE_DE_NEGOCIO", Item.CodificacaoDoDebito.IdUnidadeDeNegocio);
+                Login.SetPreferencia("ID_UNIDADE_DE_NEGOCIO_DE_DEBITO", Item.CodificacaoDoDebito.IdUnidadeDeNegocio);
 
                 notify("NomeDaUnidadeDeNegocioDebito");
             }

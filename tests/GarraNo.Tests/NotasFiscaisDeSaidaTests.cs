@@ -177,7 +177,7 @@ namespace GarraNo.Tests
         /// <summary>
         /// A new note's starting item is edited in the item editor (100 bags at 150.00, ICMS 00 at 12%), then
         /// the note editor saves it: the server keeps the item's
-        /// values and totals the note from it.
+        /// values and totals the note from it; the credit account stays the next note's default.
         /// </summary>
         [Fact]
         public void IncluiNotaComUmItem()
@@ -200,6 +200,8 @@ namespace GarraNo.Tests
                     vm.ValorUnitario = 150;
                     vm.CstIcms = "00";
                     vm.AliquotaIcms = 12;
+                    vm.IdContaCredito = 5;
+                    vm.IdContaDebito = 2;
                     vm.AplicaAlteracoes();
                     return itemView.Fechada == true && salva(nota);
                 }
@@ -213,6 +215,7 @@ namespace GarraNo.Tests
             var itemSalvo = gravada.Itens.Single();
             Assert.Equal(new[] { 15000m, 15000m, 1800m }, new[] { itemSalvo.ValorTotal, itemSalvo.ValorBcIcms, itemSalvo.ValorIcms });
             Assert.Equal(new[] { 15000m, 15000m }, new[] { gravada.ValorTotalDosProdutos, gravada.ValorLiquido });
+            Assert.Equal(5, Login.GetPreferenciaAsInt("ID_CONTA_DE_RECEITA"));
         }
 
         /// <summary>
