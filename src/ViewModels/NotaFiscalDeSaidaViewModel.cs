@@ -166,14 +166,7 @@ namespace GarraNo.ViewModels
         {
             try
             {
-                var natureza = new NaturezaDeOperacaoDTO
-                {
-                    IsAtiva = true,
-                    IdTipo = TipoDeNaturezaDeOperacaoVO.Saida.Id,
-                    Retencoes = new List<NaturezaDeOperacaoDTO.RetencaoDTO>(),
-                    RegrasDeContabilizacao = new List<NaturezaDeOperacaoDTO.RegraDeContabilizacaoDTO>(),
-                    ParametrosIbsCbs = new List<NaturezaDeOperacaoDTO.ParametroIbsCbsDTO>()
-                };
+                var natureza = new NaturezaDeOperacaoDTO { IsAtiva = true, IdTipo = TipoDeNaturezaDeOperacaoVO.Saida.Id };
                 if (!view.EditaNaturezaDeOperacao(natureza, false)) return;
                 AtualizaNaturezasDeOperacoes();
                 IdNaturezaDeOperacao = natureza.Id;
