@@ -770,17 +770,7 @@ namespace GarraNo.ViewModels
 		/// 44 digits of an NF-e (model 55) whose last is the modulo-11 check digit of the others.
 		/// </summary>
 		public static bool IsChaveDeNFeValida(string chave)
-		{
-			if (chave == null || chave.Length != 44 || !chave.All(char.IsDigit) || chave.Substring(20, 2) != "55")
-				return false;
-			int soma = 0, peso = 2;
-			for (var i = 42; i >= 0; i--)
-			{
-				soma += (chave[i] - '0') * peso;
-				peso = peso == 9 ? 2 : peso + 1;
-			}
-			return (soma % 11 < 2 ? 0 : 11 - soma % 11) == chave[43] - '0';
-		}
+			=> Infra.Service.ValidadorDeChaveDeAcesso.Valida(chave) && chave.Substring(20, 2) == "55";
 		#endregion
 
 		#region Classes auxiliares

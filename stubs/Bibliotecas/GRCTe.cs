@@ -130,22 +130,7 @@ namespace GRCTe.CTe
         {
             var semDigito = uf.PadLeft(2, '0') + emissao.ToString("yyMM") + (cnpjCpf ?? string.Empty).PadLeft(14, '0') + "57"
                           + (serie ?? "0").PadLeft(3, '0') + (numero ?? "0").PadLeft(9, '0') + "1" + (codigo * 7919 % 100000000).ToString("00000000");
-            return semDigito + DigitoVerificador(semDigito);
-        }
-
-        /// <summary>
-        /// Modulo 11 with weights 2 to 9 from the right; a remainder of 0 or 1 gives 0.
-        /// </summary>
-        public static int DigitoVerificador(string numero)
-        {
-            int soma = 0, peso = 2;
-            for (var i = numero.Length - 1; i >= 0; i--)
-            {
-                soma += (numero[i] - '0') * peso;
-                peso = peso == 9 ? 2 : peso + 1;
-            }
-            var resto = soma % 11;
-            return resto < 2 ? 0 : 11 - resto;
+            return semDigito + Infra.Service.ValidadorDeChaveDeAcesso.DigitoVerificador(semDigito);
         }
 
         CTeDTO.ParteDTO tomador()

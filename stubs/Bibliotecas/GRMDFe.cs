@@ -134,7 +134,7 @@ namespace GRMDFe
         {
             var semDigito = uf.PadLeft(2, '0') + emissao.ToString("yyMM") + (cnpjCpf ?? string.Empty).PadLeft(14, '0') + "58"
                           + (serie ?? "0").PadLeft(3, '0') + (numero ?? "0").PadLeft(9, '0') + "1" + (codigo ?? "0").PadLeft(8, '0');
-            return semDigito + GRCTe.CTe.CTeBuilder.DigitoVerificador(semDigito);
+            return semDigito + Infra.Service.ValidadorDeChaveDeAcesso.DigitoVerificador(semDigito);
         }
 
         XElement ide(MDFeDTO mdfe, string uf)

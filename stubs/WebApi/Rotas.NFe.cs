@@ -170,7 +170,7 @@ namespace WebApi
             int.TryParse(nota.NumeroNotaFiscal, out var numero);
             var semDigito = uf + nota.DataDeEmissao.ToString("yyMM") + empresa.CnpjCpf.PadLeft(14, '0') + "55" + (nota.SerieNotaFiscal ?? "0").PadLeft(3, '0')
                           + Math.Max(numero, 0).ToString("000000000") + "1" + (nota.Id * 7919 % 100000000).ToString("00000000");
-            var chave = semDigito + digito(semDigito);
+            var chave = semDigito + Infra.Service.ValidadorDeChaveDeAcesso.DigitoVerificador(semDigito);
             var invariante = CultureInfo.InvariantCulture;
             string valor(decimal v) => v.ToString("0.00", invariante);
             XElement e(string nome, object conteudo) => conteudo == null || conteudo as string == string.Empty ? null : new XElement(nsNFe + nome, conteudo);

@@ -22,7 +22,7 @@ namespace WebApi
             catch (Exception) { return rejeita("215", "Rejeição: Falha no schema XML"); }
             string valor(params string[] caminho) => caminho.Aggregate(inf, (e, n) => e?.Element(ns + n))?.Value;
             var chave = ((string)inf?.Attribute("Id") ?? string.Empty).Replace("CTe", string.Empty);
-            if (chave.Length != 44 || !chave.All(char.IsDigit) || digito(chave.Substring(0, 43)) != chave[43] - '0')
+            if (!ValidadorDeChaveDeAcesso.Valida(chave))
                 return rejeita("236", "Rejeição: Chave de Acesso com dígito verificador inválido", chave);
             var cnpj = valor("emit", "CNPJ");
             var serie = valor("ide", "serie");
@@ -45,7 +45,7 @@ namespace WebApi
             if (!documentos.Any())
                 return rejeita("225", "Rejeição: Falha no Schema XML do CT-e (nenhum documento transportado)", chave);
             foreach (var nfe in documentos.Where(d => d.Name == ns + "infNFe").Select(d => d.Element(ns + "chave")?.Value ?? string.Empty))
-                if (nfe.Length != 44 || !nfe.All(char.IsDigit) || nfe.Substring(20, 2) != "55" || digito(nfe.Substring(0, 43)) != nfe[43] - '0')
+                if (!ValidadorDeChaveDeAcesso.Valida(nfe) || nfe.Substring(20, 2) != "55")
                     return rejeita("662", "Rejeição: Chave de acesso de NF-e transportada inválida: " + nfe, chave);
             var anterior = Dados.CTesNaSefaz.FirstOrDefault(s => s.CnpjDoEmitente == cnpj && s.Serie == serie && s.Numero == numero);
             if (anterior != null)
@@ -93,19 +93,5 @@ namespace WebApi
 
         static SefazCTeDTO.RespostaDTO rejeita(string codigo, string motivo, string chave = null)
             => new SefazCTeDTO.RespostaDTO { CStat = codigo, XMotivo = motivo, ChaveDeAcesso = chave };
-
-        /// <summary>
-        /// The check digit of a document's key: modulo 11, weights 2 to 9 from the right.
-        /// </summary>
-        static int digito(string numero)
-        {
-            int soma = 0, peso = 2;
-            for (var i = numero.Length - 1; i >= 0; i--)
-            {
-                soma += (numero[i] - '0') * peso;
-                peso = peso == 9 ? 2 : peso + 1;
-            }
-            return soma % 11 < 2 ? 0 : 11 - soma % 11;
-        }
     }
 }

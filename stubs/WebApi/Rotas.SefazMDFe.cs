@@ -23,7 +23,7 @@ namespace WebApi
             catch (Exception) { return rejeitaMDFe("215", "Rejeição: Falha no schema XML"); }
             string valor(params string[] caminho) => caminho.Aggregate(inf, (e, n) => e?.Element(nsMDFe + n))?.Value;
             var chave = ((string)inf?.Attribute("Id") ?? string.Empty).Replace("MDFe", string.Empty);
-            if (chave.Length != 44 || !chave.All(char.IsDigit) || digito(chave.Substring(0, 43)) != chave[43] - '0')
+            if (!ValidadorDeChaveDeAcesso.Valida(chave))
                 return rejeitaMDFe("236", "Rejeição: Chave de Acesso com dígito verificador inválido", chave);
             var emitente = valor("emit", "CNPJ") ?? valor("emit", "CPF");
             var serie = valor("ide", "serie");
@@ -47,7 +47,7 @@ namespace WebApi
             if (!descargas.Any() || descargas.Any(d => !d.Elements().Any(e => e.Name == nsMDFe + "infNFe" || e.Name == nsMDFe + "infCTe")))
                 return rejeitaMDFe("225", "Rejeição: Falha no Schema XML do MDF-e (município de descarregamento sem documento)", chave);
             foreach (var documento in inf.Descendants(nsMDFe + "chNFe").Concat(inf.Descendants(nsMDFe + "chCTe")).Select(d => d.Value))
-                if (documento.Length != 44 || !documento.All(char.IsDigit) || digito(documento.Substring(0, 43)) != documento[43] - '0')
+                if (!ValidadorDeChaveDeAcesso.Valida(documento))
                     return rejeitaMDFe("662", "Rejeição: Chave de acesso de documento transportado inválida: " + documento, chave);
             var anterior = Dados.MDFesNaSefaz.FirstOrDefault(s => s.CnpjCpfDoEmitente == emitente && s.Serie == serie && s.Numero == numero);
             if (anterior != null)

@@ -33,7 +33,7 @@ namespace WebApi
                 return rejeitaNFe("215", "Rejeição: Falha no schema XML");
             string valor(params string[] caminho) => caminho.Aggregate(inf, (e, n) => e?.Element(nsNFe + n))?.Value;
             var chave = ((string)inf.Attribute("Id") ?? string.Empty).Replace("NFe", string.Empty);
-            if (chave.Length != 44 || !chave.All(char.IsDigit) || digito(chave.Substring(0, 43)) != chave[43] - '0')
+            if (!ValidadorDeChaveDeAcesso.Valida(chave))
                 return rejeitaNFe("236", "Rejeição: Chave de Acesso com dígito verificador inválido", chave);
             var emitente = valor("emit", "CNPJ") ?? valor("emit", "CPF");
             var serie = valor("ide", "serie");

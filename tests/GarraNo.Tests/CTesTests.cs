@@ -42,7 +42,7 @@ namespace GarraNo.Tests
             return RestClient.Get<CTeDTO>("VendasAPI/CTes", identificador.Id);
         }
 
-        static string chaveDeNFe(int numero) { var semDigito = "5125031122233300018155001" + numero.ToString("000000000") + "100000001"; return semDigito + CTeBuilder.DigitoVerificador(semDigito); }
+        static string chaveDeNFe(int numero) { var semDigito = "5125031122233300018155001" + numero.ToString("000000000") + "100000001"; return semDigito + Infra.Service.ValidadorDeChaveDeAcesso.DigitoVerificador(semDigito); }
 
         static string transmite(CTeDTO cte) => new CTeBuilder().BuildCTe(empresa, Vendas.ConsultaInscricaoEstadual(null, 1), cte, null).Transmite(null, null).Envio.CStat;
 
