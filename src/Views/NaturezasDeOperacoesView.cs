@@ -106,24 +106,7 @@ namespace GarraNo.Views
         {
             try
             {
-                var dialog = new FConfiguraImpressao();
-
-                if (dialog.ShowDialog() != DialogResult.OK)
-                    return;
-
-                // The wait cursor is shown only after the dialog is confirmed, and the finally
-                // block restores the default cursor on every path, including cancel and errors.
-                showWaitCursor();
-                int paperSize = dialog.cbPapel.SelectedIndex;
-                // Orientation is read from the combo's display text, so renaming the "Paisagem"
-                // item would quietly turn every export to portrait.
-                bool landscape = dialog.cbOrientacao.Text == "Paisagem";
-
-                var builder = PdfUtility.PdfBuilder.Build(paperSize, grid, Text,
-                                                          null, Presentation.Infra.Context
-                                                          .Context.NomeDoAplicativo, landscape);
-
-                PdfUtility.PdfViewer.View(FileWriter.Write(builder));
+                exportToPdf(grid, Text, null, Presentation.Infra.Context.Context.NomeDoAplicativo, true);
             }
             catch (Exception ex)
             {

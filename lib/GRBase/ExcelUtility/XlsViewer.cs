@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -22,24 +23,38 @@ namespace ExcelUtility
         public static string View(DataGridView grid, string aplicativo, string titulo)
         {
             var colunas = grid.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).OrderBy(c => c.DisplayIndex).ToList();
+            return View(aplicativo, titulo, null, colunas.Select(c => c.HeaderText).ToList(),
+                        grid.Rows.Cast<DataGridViewRow>().Select(linha => colunas.Select(c => (linha.Cells[c.Index].Value, Convert.ToString(linha.Cells[c.Index].FormattedValue)))));
+        }
+
+        /// <summary>
+        /// The workbook of the columns' headers and the rows' cells, under the title and the
+        /// filters; a number is written as a number, anything else as its text. The WinForms and
+        /// WPF grids both come to this.
+        /// </summary>
+        internal static string View(string aplicativo, string titulo, Dictionary<string, string> filtros, List<string> cabecalhos,
+                                    IEnumerable<IEnumerable<(object valor, string texto)>> linhas)
+        {
             var workbook = new XSSFWorkbook();
             var planilha = workbook.CreateSheet("Planilha1");
             planilha.CreateRow(0).CreateCell(0).SetCellValue(titulo);
             planilha.CreateRow(1).CreateCell(0).SetCellValue(aplicativo + " - " + DateTime.Now.ToString("dd/MM/yyyy HH:mm"));
-            var cabecalho = planilha.CreateRow(3);
-            for (int c = 0; c < colunas.Count; c++)
-                cabecalho.CreateCell(c).SetCellValue(colunas[c].HeaderText);
-            for (int r = 0; r < grid.Rows.Count; r++)
+            var r = 2;
+            foreach (var filtro in filtros ?? new Dictionary<string, string>())
+                planilha.CreateRow(r++).CreateCell(0).SetCellValue(filtro.Key + ": " + filtro.Value);
+            var cabecalho = planilha.CreateRow(++r);
+            for (int c = 0; c < cabecalhos.Count; c++)
+                cabecalho.CreateCell(c).SetCellValue(cabecalhos[c]);
+            foreach (var celulas in linhas)
             {
-                var linha = planilha.CreateRow(4 + r);
-                for (int c = 0; c < colunas.Count; c++)
+                var linha = planilha.CreateRow(++r);
+                var c = 0;
+                foreach (var (valor, texto) in celulas)
                 {
-                    var celula = grid.Rows[r].Cells[colunas[c].Index];
-                    var valor = celula.Value;
                     if (valor is decimal || valor is int || valor is double || valor is long)
-                        linha.CreateCell(c).SetCellValue(Convert.ToDouble(valor));
+                        linha.CreateCell(c++).SetCellValue(Convert.ToDouble(valor));
                     else
-                        linha.CreateCell(c).SetCellValue(Convert.ToString(celula.FormattedValue));
+                        linha.CreateCell(c++).SetCellValue(texto);
                 }
             }
             var conteudo = new MemoryStream();
