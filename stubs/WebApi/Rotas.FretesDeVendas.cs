@@ -122,7 +122,7 @@ namespace WebApi
             if (despesa == null)
                 return null;
             var transportadora = Dados.ClientesFornecedores.First(f => f.Id == conhecimento.IdTransportadora);
-            var fornecedores = Dados.ContasContabeis.FirstOrDefault(c => c.Id == transportadora.IdContaFornecedor) ?? Dados.ContasContabeis.First(c => c.Nome == "Fornecedores");
+            var fornecedores = conta("Fornecedores", transportadora.IdContaFornecedor);
             var lancamento = new LancamentoContabilDTO
             {
                 Id = conhecimento.Id,
@@ -134,16 +134,11 @@ namespace WebApi
                 Historico = $"Frete de venda - {transportadora.Nome}",
                 Valor = conhecimento.ValorTotalLiquido
             };
-            lancamento.Partidas.Add(new LancamentoContabilDTO.Partida { IdContaContabil = despesa.Id, CodigoReduzidoDaContaContabil = despesa.CodigoReduzido, NomeDaContaContabil = $"{despesa.CodigoReduzido} - {despesa.Nome}", ValorDebito = conhecimento.ValorTotalLiquido });
-            lancamento.Partidas.Add(new LancamentoContabilDTO.Partida
-            {
-                IdContaContabil = fornecedores.Id,
-                CodigoReduzidoDaContaContabil = fornecedores.CodigoReduzido,
-                NomeDaContaContabil = $"{fornecedores.CodigoReduzido} - {fornecedores.Nome}",
-                IdClienteFornecedor = transportadora.Id,
-                NomeDoClienteFornecedor = $"{transportadora.Id} - {transportadora.Nome}",
-                ValorCredito = conhecimento.ValorTotalLiquido
-            });
+            lancamento.Partidas.Add(partida(despesa, conhecimento.ValorTotalLiquido, 0));
+            var credito = partida(fornecedores, 0, conhecimento.ValorTotalLiquido);
+            credito.IdClienteFornecedor = transportadora.Id;
+            credito.NomeDoClienteFornecedor = $"{transportadora.Id} - {transportadora.Nome}";
+            lancamento.Partidas.Add(credito);
             return lancamento;
         }
 

@@ -181,7 +181,7 @@ namespace WebApi
             if (origem != "Nota Fiscal de Saída")
                 return null;
             var cliente = Dados.ClientesFornecedores.FirstOrDefault(c => c.Id == nota.IdCliente);
-            var clientes = Dados.ContasContabeis.FirstOrDefault(c => c.Id == cliente?.IdContaCliente) ?? Dados.ContasContabeis.First(c => c.Nome == "Clientes");
+            var clientes = conta("Clientes", cliente?.IdContaCliente);
             var receita = Dados.ContasContabeis.First(c => c.Nome == "Receita de venda de produção");
             var valor = nota.Itens.Sum(i => i.ValorLiquido);
             var lancamento = new LancamentoContabilDTO
@@ -189,7 +189,10 @@ namespace WebApi
                 Id = nota.Id, DataReferencia = nota.DataDeEmissao, IdEmpresa = nota.IdEmpresa, Origem = origem, IdOrigem = nota.Id,
                 NumeroDocumento = $"NF {nota.NumeroNotaFiscal}", Historico = $"Venda - {cliente?.Nome ?? nota.NomeDoCliente}", Valor = valor
             };
-            lancamento.Partidas.Add(new LancamentoContabilDTO.Partida { IdContaContabil = clientes.Id, CodigoReduzidoDaContaContabil = clientes.CodigoReduzido, NomeDaContaContabil = $"{clientes.CodigoReduzido} - {clientes.Nome}", IdClienteFornecedor = nota.IdCliente, NomeDoClienteFornecedor = cliente?.Nome, ValorDebito = valor });
+            var debito = partida(clientes, valor, 0);
+            debito.IdClienteFornecedor = nota.IdCliente;
+            debito.NomeDoClienteFornecedor = cliente?.Nome;
+            lancamento.Partidas.Add(debito);
             foreach (var item in nota.Itens)
                 lancamento.Partidas.Add(partida(receita, 0, item.ValorLiquido));
             return lancamento;
