@@ -48,7 +48,7 @@ namespace Infra.Type
         /// Shows only the rows in which some property's text holds the text searched; an empty
         /// text shows every row again. Rows added meanwhile are kept for the next search.
         /// </summary>
-        public void Search(string texto) => Search(typeof(T).GetProperties().Where(p => p.GetIndexParameters().Length == 0).Select(p => p.Name).ToList(), texto);
+        public void Search(string texto) => Search(BuscaPorTexto.Propriedades<T>(), texto);
 
         /// <summary>
         /// The same, the rows found kept in the order given of the column sorted last.
@@ -67,9 +67,7 @@ namespace Infra.Type
         {
             if (todos == null)
                 todos = this.ToList();
-            var infos = propriedades.Select(p => typeof(T).GetProperty(p)).Where(p => p != null).ToList();
-            var mostrados = string.IsNullOrEmpty(texto) ? todos
-                : todos.Where(i => infos.Any(p => (p.GetValue(i)?.ToString() ?? string.Empty).IndexOf(texto, System.StringComparison.CurrentCultureIgnoreCase) >= 0)).ToList();
+            var mostrados = string.IsNullOrEmpty(texto) ? todos : todos.Where(BuscaPorTexto.Contem<T>(propriedades, texto)).ToList();
             Items.Clear();
             foreach (var item in mostrados)
                 Items.Add(item);

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
+using Infra.Type;
 
 namespace Presentation.Infra.Collections
 {
@@ -61,16 +62,14 @@ namespace Presentation.Infra.Collections
         public void Search(string texto) => Search(texto, 0);
 
         public void Search(string texto, int linhasFixas)
-            => Search(typeof(T).GetProperties().Where(p => p.GetIndexParameters().Length == 0).Select(p => p.Name).ToList(), texto, linhasFixas);
+            => Search(BuscaPorTexto.Propriedades<T>(), texto, linhasFixas);
 
         public void Search(List<string> propriedades, string texto) => Search(propriedades, texto, 0);
 
         void Search(List<string> propriedades, string texto, int linhasFixas)
         {
             if (string.IsNullOrEmpty(texto)) { mostra(todos); return; }
-            var infos = propriedades.Select(p => typeof(T).GetProperty(p)).Where(p => p != null).ToList();
-            var corpo = todos.Take(todos.Count - linhasFixas)
-                .Where(i => infos.Any(p => (p.GetValue(i)?.ToString() ?? string.Empty).IndexOf(texto, System.StringComparison.CurrentCultureIgnoreCase) >= 0));
+            var corpo = todos.Take(todos.Count - linhasFixas).Where(BuscaPorTexto.Contem<T>(propriedades, texto));
             mostra(corpo.Concat(todos.Skip(todos.Count - linhasFixas)).ToList());
         }
 
