@@ -833,8 +833,7 @@ namespace GarraNo.ViewModels
         {
             try
             {
-                // The new unit is tied to the manifest and to its note by Id;
-                // ExcluiUnidadeDeTransporte relies on IdNotaFiscal to find the owning note.
+                // The new unit is tied to the manifest and to its note by Id.
                 var unidade = new MDFeDTO.UnidadeDeTransporte() { IdMdfe = mdfe.Id, IdNotaFiscal = notaFiscalVM.NotaFiscal.Id };
                 notaFiscalVM.NotaFiscal.UnidadesDeTransporte.Add(unidade);
                 notaFiscalVM.UnidadesDeTransporte.AddItem(new UnidadeDeTransporteVM(this, unidade));
@@ -849,7 +848,7 @@ namespace GarraNo.ViewModels
             try
             {
                 // A unit whose note is not on screen is left as is.
-                var notafiscal = NotasFiscais.FirstOrDefault(n => n.NotaFiscal.Id == unidadeVM.Unidade.IdNotaFiscal);
+                var notafiscal = NotasFiscais.FirstOrDefault(n => n.UnidadesDeTransporte.Contains(unidadeVM));
                 if (notafiscal is null)
                     return;
                 notafiscal.NotaFiscal.UnidadesDeTransporte.Remove(unidadeVM.Unidade);

@@ -103,6 +103,18 @@ namespace GarraNo.Views
                 viewModel.ExcluiNotaFiscal(nota);
         }
 
+        private void btAdicionarUnidade_OnClick(object sender, RoutedEventArgs e)
+        {
+            if ((sender as FrameworkElement)?.DataContext is MDFeViewModel.NotaFiscalVM nota)
+                viewModel.AdicionaUnidadeDeTransporte(nota);
+        }
+
+        private void btExcluirUnidade_OnClick(object sender, RoutedEventArgs e)
+        {
+            if ((sender as FrameworkElement)?.DataContext is MDFeViewModel.UnidadeDeTransporteVM unidade)
+                viewModel.ExcluiUnidadeDeTransporte(unidade);
+        }
+
         private void btMunicipioDeDescarga_OnClick(object sender, RoutedEventArgs e)
             => (gridNotas.SelectedItem as MDFeViewModel.NotaFiscalVM)?.SelecionaMunicipioDeDescarga();
 
