@@ -38,7 +38,7 @@ namespace WebApi
         public MDFeDTO MDFe(Pedido pedido) => Dados.Consulta(Dados.MDFes, m => m.Id == pedido.Inteiro(0));
 
         /// <summary>
-        /// Stores a manifest not yet transmitted; with automatic numbering of the state
+        /// Stores a manifest being typed (or rejected); with automatic numbering of the state
         /// registration's series, a new one takes the next number.
         /// </summary>
         [Rota("POST", "VendasAPI/MDFes/Salva")]
@@ -48,8 +48,9 @@ namespace WebApi
             var inscricao = Dados.Consulta(Dados.InscricoesEstaduais, i => i.Id == mdfe.IdInscricaoEstadual);
             if (inscricao.IdEmpresa != mdfe.IdEmpresa)
                 throw new RecusaException("Inscrição estadual de outra empresa!");
-            if (mdfe.Id != 0 && Dados.Consulta(Dados.MDFes, m => m.Id == mdfe.Id).IsTransmitido)
-                throw new RecusaException("MDFe já transmitido não pode ser alterado!");
+            var anterior = mdfe.Id != 0 ? Dados.Consulta(Dados.MDFes, m => m.Id == mdfe.Id) : null;
+            if (anterior != null && (anterior.IsTransmitido || anterior.IsAutorizado || anterior.IsCancelado || anterior.IsEncerrado))
+                throw new RecusaException($"MDFe {anterior.SituacaoMDFe.ToLower()} não pode ser alterado!");
             var daSerie = Dados.MDFes.Where(m => m.Id != mdfe.Id && m.IdInscricaoEstadual == mdfe.IdInscricaoEstadual && m.SerieDoManifesto == mdfe.SerieDoManifesto).ToList();
             if (string.IsNullOrWhiteSpace(mdfe.NumeroDoManifesto) && inscricao.IsNumeracaoAutomaticaMDFe)
                 mdfe.NumeroDoManifesto = (daSerie.Select(m => int.TryParse(m.NumeroDoManifesto, out var n) ? n : 0).DefaultIfEmpty(0).Max() + 1).ToString();

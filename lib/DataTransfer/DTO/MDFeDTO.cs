@@ -57,7 +57,7 @@ namespace DataTransfer.DTO
         public string SiglaDaUfDeDestino => MunicipioDeDestino?.UnidadeDaFederacao?.Sigla;
         public bool IsContratantePessoaFisica => !string.IsNullOrEmpty(CpfContratante);
         public bool IsContratantePessoaJuridica => !string.IsNullOrEmpty(CnpjContratante);
-        public bool IsTransmitido => SituacaoMDFe != null;
+        public bool IsTransmitido => SituacaoMDFe == "Transmitido";
         public bool IsAutorizado => SituacaoMDFe == "Autorizado";
         public bool IsRejeitado => SituacaoMDFe == "Rejeitado";
         public bool IsEncerrado => SituacaoMDFe == "Encerrado";
