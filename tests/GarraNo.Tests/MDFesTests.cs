@@ -39,7 +39,8 @@ namespace GarraNo.Tests
         {
             public CondutorDTO Condutor;
             public VeiculoDTO Veiculo;
-            public List<NotasFiscaisDeSaidaDTO.Nota> SelecionaNotasFiscaisDeSaida(NotasFiscaisDeSaidaDTO notas) => null;
+            public int[] Notas;
+            public List<NotasFiscaisDeSaidaDTO.Nota> SelecionaNotasFiscaisDeSaida(NotasFiscaisDeSaidaDTO notas) => Notas?.Select(id => new NotasFiscaisDeSaidaDTO.Nota { Id = id }).ToList();
             public List<CTesDTO.CTeDTO> SelecionaCTes(CTesDTO ctes) => null;
             public string SelecionaArquivo() => null;
             public bool EditaCondutor(CondutorDTO condutor) => false;
@@ -148,6 +149,25 @@ namespace GarraNo.Tests
         }
 
         [Fact]
+        public void RejeitadoEAlteradoETransmitidoDeNovoEAutorizado()
+        {
+            var (vm, view) = lista(9503);
+            vm.IncluiMDFeDeSaida();
+            vm.MDFesSelecionados = vm.MDFes.ToList();
+            vm.TransmiteMDFe();
+            Assert.StartsWith("662 - ", servicos.Mensagem);
+
+            // The note with the wrong key gives way to another one.
+            view.Editor.Notas = new[] { 9504 };
+            view.Edicao = e => { e.ExcluiNotaFiscal(e.NotasFiscais.Single()); e.AdicionaNotasFiscais(); };
+            vm.AlteraMDFe();
+            Assert.Equal("3004", noServidor(vm.MDFes.Single()).NotasFiscais.Single().NumeroNotaFiscal);
+            vm.TransmiteMDFe();
+            Assert.Equal("Autorizado o uso do MDFe!", servicos.Mensagem);
+            Assert.Equal("Autorizado", noServidor(vm.MDFes.Single()).SituacaoMDFe);
+        }
+
+        [Fact]
         public void EditorRecusaCondutorRepetidoESegundoVeiculoDeTracao()
         {
             var (vm, view) = lista(9501);
@@ -188,7 +208,7 @@ namespace GarraNo.Tests
         }
     
         [Fact]
-        public void IncluiDeNotaDeCompraComOVeiculoDaUnidadeDeTransporte()
+        public void IncluiDeNotaDeCompraComOVeiculoDaUnidadeDeTransporteETransmite()
         {
             var (vm, view) = lista();
             view.NotasDeEntrada = new[] { 9601 };
@@ -197,14 +217,22 @@ namespace GarraNo.Tests
                 e.AdicionaCondutor();
                 e.TipoDeCarga = 1;
                 e.AdicionaUnidadeDeTransporte(e.NotasFiscais[0]);
+                e.NotasFiscais[0].UnidadesDeTransporte[0].TipoDeUnidade = e.TiposUnidadesDeTransporte.First().Codigo;
                 e.NotasFiscais[0].UnidadesDeTransporte[0].IdentificacaoDaUnidade = "qbx-1a23";
             };
             vm.IncluiMDFeDeEntrada();
             Assert.Null(servicos.Mensagem);
-            var mdfe = noServidor(vm.MDFes.Single());
+            var linha = vm.MDFes.Single();
+            var mdfe = noServidor(linha);
             Assert.Equal("Lucas do Rio Verde", mdfe.MunicipioDeOrigem.Nome);
             Assert.Equal("QBX1A23", mdfe.Veiculos.Single().Placa);
             Assert.Equal(20000m, mdfe.NotasFiscais.Single().Quantidade);
+            Assert.True(mdfe.NotasFiscais.Single().UnidadesDeTransporte.Single().IsTracao);
+
+            vm.MDFesSelecionados = new List<MDFesViewModel.MDFeVM> { linha };
+            vm.TransmiteMDFe();
+            Assert.Equal("Autorizado o uso do MDFe!", servicos.Mensagem);
+            Assert.Equal("Autorizado", noServidor(linha).SituacaoMDFe);
         }
     
         [Fact]
