@@ -44,7 +44,7 @@ namespace GarraNo.Tests
             }
         }
 
-        class ConhecimentoDeTeste : ConhecimentoDeTransporteView
+        internal class ConhecimentoDeTeste : ConhecimentoDeTransporteView
         {
             public ConhecimentoDeTeste(ConhecimentoDeTransporteDTO conhecimento) : base(conhecimento, false, false) { }
             public bool Ok() => Valida();

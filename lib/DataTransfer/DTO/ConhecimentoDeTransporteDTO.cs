@@ -37,5 +37,13 @@ namespace DataTransfer.DTO
         public string NomeDoCentroDeCustos { get; set; }
         public DateTime? DataDeFechamento { get; set; }
         public string TimeStamp { get; set; }
+
+        /// <summary>
+        /// Copies every value of the origin into the destination, which keeps its identity.
+        /// </summary>
+        public static void Copia(ConhecimentoDeTransporteDTO origem, ConhecimentoDeTransporteDTO destino)
+        {
+            Copiador.CopiaPropriedades(origem, destino);
+        }
     }
 }

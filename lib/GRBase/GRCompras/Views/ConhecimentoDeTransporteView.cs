@@ -9,8 +9,8 @@ namespace GRCompras.Views
 {
     /// <summary>
     /// The freight bill (conhecimento de transporte) editor of the purchases module, in its plainest form.
-    /// OK saves the document (its values are computed again by the server) and writes the new
-    /// stamp into the DTO.
+    /// OK saves the document (its values are computed again by the server) and copies the saved
+    /// document's values into the DTO.
     /// </summary>
     public class ConhecimentoDeTransporteView : FEditaRegistro
     {
@@ -27,8 +27,7 @@ namespace GRCompras.Views
             try
             {
                 var salvo = Compras.SalvaConhecimentoDeTransporte(Login.SessionId, conhecimento);
-                conhecimento.Id = salvo.Id;
-                conhecimento.TimeStamp = salvo.TimeStamp;
+                ConhecimentoDeTransporteDTO.Copia(Compras.ConsultaConhecimentoDeTransporte(Login.SessionId, salvo.Id), conhecimento);
                 return true;
             }
             catch (Exception ex)
