@@ -6,12 +6,14 @@ namespace WebApi
 {
     /// <summary>
     /// The finance module's records that the sales screens read and write: currencies,
-    /// receivables and the log of the records' changes.
+    /// receivables, the accounting entries that the server does not compute (a note's direct
+    /// shipment, found by origin and note) and the log of the records' changes.
     /// </summary>
     public partial class Dados
     {
         public List<MoedaDTO> Moedas { get; set; } = new List<MoedaDTO>();
         public List<ContaAReceber> ContasAReceber { get; set; } = new List<ContaAReceber>();
+        public List<LancamentoContabilDTO> LancamentosContabeis { get; set; } = new List<LancamentoContabilDTO>();
         public List<Transacao> Transacoes { get; set; } = new List<Transacao>();
 
         /// <summary>

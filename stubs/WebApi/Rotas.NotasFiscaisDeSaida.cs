@@ -168,8 +168,9 @@ namespace WebApi
         /// <summary>
         /// A sale note's entries. Its revenue ("Nota Fiscal de Saída"): the client's account debited
         /// with the note's net value, the revenue account credited with each item's net value. Its
-        /// stock write-off ("Baixa de Estoque NF Saída"), see baixaDeEstoque. Nothing marks a note
-        /// as a direct shipment, so that entry, like any other, is not found.
+        /// stock write-off ("Baixa de Estoque NF Saída"), see baixaDeEstoque. Any other (the direct
+        /// shipment, "Embarque Direto NF Saída") is a record of the entries kept, found by origin
+        /// and note.
         /// </summary>
         LancamentoContabilDTO lancamentoDaNota(string origem, int idNota)
         {
@@ -179,7 +180,7 @@ namespace WebApi
             if (origem == "Baixa de Estoque NF Saída")
                 return baixaDeEstoque(nota);
             if (origem != "Nota Fiscal de Saída")
-                return null;
+                return Dados.LancamentosContabeis.FirstOrDefault(l => l.Origem == origem && l.IdOrigem == idNota);
             var cliente = Dados.ClientesFornecedores.FirstOrDefault(c => c.Id == nota.IdCliente);
             var clientes = conta("Clientes", cliente?.IdContaCliente);
             var receita = Dados.ContasContabeis.First(c => c.Nome == "Receita de venda de produção");
