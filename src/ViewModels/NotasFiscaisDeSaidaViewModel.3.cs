@@ -363,6 +363,7 @@ namespace GarraNo.ViewModels
                 var primeiroNotaVM = Notas[indices.First()];
                 var novoMovimento = new MovimentoDeRebanhoDTO();
                 novoMovimento.NumeroDocumento = primeiroNotaVM.Nota.NumeroNotaFiscal;
+                novoMovimento.IdNotaFiscalDeSaida = primeiroNotaVM.Id;
                 // A new movement starts with price unit "Kg", no items and the invoice number as
                 // its document number.
                 novoMovimento.UnidadeDoPreco = "Kg";

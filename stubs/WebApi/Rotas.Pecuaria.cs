@@ -33,7 +33,27 @@ namespace WebApi
         public MovimentoDeRebanhoDTO MovimentoDeRebanho(Pedido pedido)
         {
             var m = Dados.Consulta(Dados.MovimentosDeRebanho, x => x.Id == pedido.Inteiro(0));
-            return new MovimentoDeRebanhoDTO { NumeroDocumento = m.NumeroDocumento, UnidadeDoPreco = m.UnidadeDoPreco, Itens = new List<MovimentoDeRebanhoDTO.Item>() };
+            return new MovimentoDeRebanhoDTO { Id = m.Id, IdNotaFiscalDeSaida = m.IdNotaDeSaida, NumeroDocumento = m.NumeroDocumento, UnidadeDoPreco = m.UnidadeDoPreco, Itens = new List<MovimentoDeRebanhoDTO.Item>() };
+        }
+
+        /// <summary>
+        /// Stores a movement's document number and price unit. A new one is made from a sale note:
+        /// the note's outbound movement, dated on its exit date and linked to it.
+        /// </summary>
+        [Rota("POST", "PecuariaAPI/MovimentosDeRebanho/Salva")]
+        public IdentificadorDTO SalvaMovimentoDeRebanho(Pedido pedido)
+        {
+            var movimento = pedido.Le<MovimentoDeRebanhoDTO>();
+            var m = movimento.Id == 0 ? null : Dados.Consulta(Dados.MovimentosDeRebanho, x => x.Id == movimento.Id);
+            if (m == null)
+            {
+                var nota = Dados.Consulta(Dados.NotasFiscaisDeSaida, n => n.Id == movimento.IdNotaFiscalDeSaida);
+                m = new Dados.MovimentoDeRebanho { Id = Dados.ProximoId(Dados.MovimentosDeRebanho, x => x.Id), Data = nota.DataDeSaida, Natureza = "Saída", Descricao = $"Venda a {nota.NomeDoCliente}", IdNotaDeSaida = nota.Id };
+                Dados.MovimentosDeRebanho.Add(m);
+            }
+            m.NumeroDocumento = movimento.NumeroDocumento;
+            m.UnidadeDoPreco = movimento.UnidadeDoPreco;
+            return new IdentificadorDTO { Id = m.Id };
         }
 
         /// <summary>

@@ -10,6 +10,7 @@ using Facilities.classes;
 using GarraNo.Interfaces;
 using GarraNo.ViewModels;
 using GarraNo.Views;
+using GRPecuaria.Views;
 using Newtonsoft.Json;
 using WebserviceClients.Rest;
 using Xunit;
@@ -45,7 +46,8 @@ namespace GarraNo.Tests
             public List<MovimentosDeRebanhoDTO.Movimento> Movimentos;
             public MovimentoDeRebanhoDTO Movimento;
             public MovimentosDeRebanhoDTO.Movimento SelecionaMovimentoDeRebanho(List<MovimentosDeRebanhoDTO.Movimento> movimentos) => (Movimentos = movimentos).FirstOrDefault();
-            public bool EditaMovimentoDeRebanho(MovimentoDeRebanhoDTO movimento, bool isModoConsulta) { Movimento = movimento; return false; }
+            public Func<MovimentoDeRebanhoDTO, bool> EdicaoDeMovimento = m => false;
+            public bool EditaMovimentoDeRebanho(MovimentoDeRebanhoDTO movimento, bool isModoConsulta) { Movimento = movimento; return EdicaoDeMovimento(movimento); }
             public string SelecionaPastaParaExportacao() => null;
             public string EditaJustificativaDeCancelamentoDeNFe() => null;
             public string EditaTextoDeCartaDeCorrecaoDeNFe() => null;
@@ -57,6 +59,15 @@ namespace GarraNo.Tests
             public new void ConsultaDocumentosVinculados(string titulo, string origem, int idOrigem)
                 => Anexos = WebserviceClients.Services.Administracao.ListaDocumentosCompartilhados(Login.SessionId, origem, idOrigem).Select(d => d.Nome).ToList();
             public bool EditaJustificativa(JustificativaDTO justificativa) => false;
+        }
+
+        /// <summary>
+        /// The herd module's movement editor as its OK does.
+        /// </summary>
+        class MovimentoDeTeste : MovimentoDeRebanhoView
+        {
+            public MovimentoDeTeste(MovimentoDeRebanhoDTO movimento) : base(movimento, false) { }
+            public bool Ok() => Valida();
         }
 
         /// <summary>
@@ -330,9 +341,7 @@ namespace GarraNo.Tests
                     c.NumeroDoConhecimento = "4001";
                     c.ValorPorTonelada = 100;
                     c.IdContaContabil = 9101;
-                    c.Id = WebserviceClients.Services.Compras.SalvaConhecimentoDeTransporte(Login.SessionId, c).Id;
-                    c.ValorTotalLiquido = WebserviceClients.Services.Compras.ConsultaConhecimentoDeTransporte(Login.SessionId, c.Id).ValorTotalLiquido;
-                    return true;
+                    return new FretesDeVendasTests.ConhecimentoDeTeste(c).Ok();
                 }
             };
             var vm = lista(view);
@@ -379,8 +388,7 @@ namespace GarraNo.Tests
 
         /// <summary>
         /// Note 2101 (out on 1 December 2026): of the herd's movements only the unlinked outbound
-        /// one within 120 days is offered; once linked it opens from the note, and it is unlinked. A
-        /// new movement starts with the note's number.
+        /// one within 120 days is offered; once linked it opens from the note, and it is unlinked.
         /// </summary>
         [Fact]
         public void VinculaAbreEDesvinculaMovimentoDeRebanho()
@@ -400,8 +408,25 @@ namespace GarraNo.Tests
             Assert.Empty(WebserviceClients.Services.PecuariaService.ListaMovimentosDeRebanhoVinculadosANotaDeSaida(Login.SessionId, 9101));
             vm.AlteraMovimentoDeRebanho(new[] { 0 });
             Assert.Equal("Não há movimentos vinculados a essa nota!", view.Mensagem);
+        }
 
+        /// <summary>
+        /// A new movement made from note 2101 starts with the note's number; the herd module's
+        /// editor saves it as the note's outbound movement on its exit date, and it opens from the
+        /// note.
+        /// </summary>
+        [Fact]
+        public void MovimentoDeRebanhoNovoSalvoEAbertoPelaNota()
+        {
+            var view = new NotasDeTeste { EdicaoDeMovimento = m => new MovimentoDeTeste(m).Ok() };
+            var vm = lista(view);
             vm.IncluiMovimentoDeRebanho(new[] { 0 });
+            Assert.Null(view.Mensagem);
+            var novo = Assert.Single(WebserviceClients.Services.PecuariaService.ListaMovimentosDeRebanhoVinculadosANotaDeSaida(Login.SessionId, 9101));
+            Assert.Equal(new object[] { view.Movimento.Id, new DateTime(2026, 12, 1) }, new object[] { novo.IdMovimento, novo.Data });
+
+            view.Movimento = null;
+            vm.AlteraMovimentoDeRebanho(new[] { 0 });
             Assert.Equal(new[] { "2101", "Kg" }, new[] { view.Movimento.NumeroDocumento, view.Movimento.UnidadeDoPreco });
         }
 
@@ -428,6 +453,25 @@ namespace GarraNo.Tests
             vm.IndicesDasNotasSelecionadas = new[] { vm.Notas.ToList().FindIndex(n => n.Id == 9001) };
             vm.ConsultaLancamentoContabilDaNota("Baixa de Estoque NF Saída");
             Assert.Equal(new[] { 84500m, 84500m, 84500m }, new[] { view.Lancamento.Valor, view.Lancamento.Partidas.Sum(p => p.ValorDebito), view.Lancamento.Partidas.Sum(p => p.ValorCredito) });
+        }
+
+        /// <summary>
+        /// Note 9001's direct shipment is one of the entries the server keeps: its stock taken from
+        /// the third party's warehouse. Note 9002 has none.
+        /// </summary>
+        [Fact]
+        public void LancamentoContabilDoEmbarqueDireto()
+        {
+            var view = new NotasDeTeste();
+            var vm = lista(view, 11, 30);
+            vm.IndicesDasNotasSelecionadas = new[] { vm.Notas.ToList().FindIndex(n => n.Id == 9001) };
+            vm.ConsultaLancamentoContabilDaNota("Embarque Direto NF Saída");
+            Assert.Null(view.Mensagem);
+            Assert.Equal(new[] { 84500m, 84500m }, new[] { view.Lancamento.Partidas.Sum(p => p.ValorDebito), view.Lancamento.Partidas.Sum(p => p.ValorCredito) });
+
+            vm.IndicesDasNotasSelecionadas = new[] { vm.Notas.ToList().FindIndex(n => n.Id == 9002) };
+            vm.ConsultaLancamentoContabilDaNota("Embarque Direto NF Saída");
+            Assert.Equal("Lançamento não encontrado!", view.Mensagem);
         }
 
         /// <summary>

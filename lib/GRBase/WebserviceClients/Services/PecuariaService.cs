@@ -21,5 +21,8 @@ namespace WebserviceClients.Services
 
         public static void DesvinculaMovimentoDeRebanhoDeNotaDeSaida(string sessionId, int? idMovimento)
             => RestClient.Post("PecuariaAPI/MovimentosDeRebanho/Desvincula", idMovimento ?? 0);
+
+        public static IdentificadorDTO SalvaMovimentoDeRebanho(string sessionId, MovimentoDeRebanhoDTO movimento)
+            => RestClient.Post<IdentificadorDTO>("PecuariaAPI/MovimentosDeRebanho/Salva", movimento);
     }
 }
