@@ -243,9 +243,14 @@ namespace GarraNo.ViewModels
             catch (Exception ex) { view.showMessage(ex); }
         }
 
+        /// <summary>
+        /// The new item takes the taxes of the note's nature, as the others did when it was chosen.
+        /// </summary>
         public void IncluiItem()
         {
             var item = new NotaFiscalDeSaidaDTO.ItemDTO { ItemDeEstoque = new NotaFiscalDeSaidaDTO.ItemDeEstoqueDTO() };
+            if (Nota.NaturezaDeOperacao != null)
+                NotaFiscalDeSaidaBR.CarregaParametrizacaoTributaria(Nota, item);
             if (!view.EditaItem(item, Nota, inscricao(), false)) return;
             Nota.Itens.Add(item);
             atualizaTotais(true);

@@ -47,8 +47,9 @@ namespace GarraNo.Tests
         /// <summary>
         /// From the list's "Incluir": the client and the nature "Venda de produção" (CFOP 5101,
         /// FUNRURAL 1.5%) are chosen, a new delivery place is included, the starting item is
-        /// removed and two items (100 and 50 bags at 150.00) come from the item editor; the note
-        /// saved holds the header and totals that agree with its items.
+        /// removed and two items (100 and 50 bags at 150.00) come from the item editor with the
+        /// nature's CFOP and taxes (ICMS 12%, PIS 1.65%, COFINS 7.6%); the note saved holds the
+        /// header and totals that agree with its items.
         /// </summary>
         [Fact]
         public void IncluiNotaComDoisItensPeloEditor()
@@ -101,6 +102,8 @@ namespace GarraNo.Tests
             Assert.Equal("Cooperativa Agroindustrial Vale Verde", gravada.NomeDoCliente);
             Assert.Equal(new[] { "Venda de produção", "78455000" }, new[] { gravada.NaturezaDeOperacao.Nome, gravada.LocalDeEntrega.Cep.Replace("-", "") });
             Assert.Equal(new[] { 15000m, 7500m }, gravada.Itens.Select(i => i.ValorTotal));
+            Assert.Equal(new int?[] { 5101, 5101 }, gravada.Itens.Select(i => i.CfopSaida));
+            Assert.Equal(new[] { 1800m, 247.5m, 1140m, 900m, 123.75m, 570m }, gravada.Itens.SelectMany(i => new[] { i.ValorIcms, i.ValorPis, i.ValorCofins }));
             Assert.Equal(new[] { 22500m, 22500m, 337.5m, 22162.5m }, new[] { gravada.ValorTotalDosProdutos, gravada.ValorLiquido, gravada.ValorTotalDasRetencoes, gravada.ValorTotalParaRecebimento });
         }
 

@@ -113,7 +113,8 @@ namespace GarraNo.Tests
         }
 
         /// <summary>
-        /// Note 9101 altered and copied through the editor, then consulted and its log shown.
+        /// Note 9101 altered and copied through the editor (the copy's item takes the taxes of the
+        /// nature), then consulted and its log shown.
         /// </summary>
         [Fact]
         public void AlteraCopiaEConsultaPeloEditor()
@@ -132,6 +133,8 @@ namespace GarraNo.Tests
             Assert.Equal(6, vm.Notas.Count);
             Assert.Equal(60000m, vm.Notas[4].ValorLiquido);
             Assert.Equal(241000m, vm.Notas.Last().ValorLiquido);
+            var item = RestClient.Get<NotaFiscalDeSaidaDTO>("VendasAPI/NotasFiscaisDeSaida/Nota", vm.Notas[4].Id).Itens.Single();
+            Assert.Equal(new[] { 60000m, 7200m, 990m, 4560m }, new[] { item.ValorBcIcms, item.ValorIcms, item.ValorPis, item.ValorCofins });
 
             vm.IndicesDasNotasSelecionadas = new[] { 0 };
             vm.ConsultaNota();

@@ -16,33 +16,44 @@ namespace GRBase.BusinessRules
         /// </summary>
         public static void CarregaParametrizacaoTributaria(NotaFiscalDeSaidaDTO nota)
         {
-            var n = nota.NaturezaDeOperacao;
-
             foreach (var item in nota.Itens)
             {
-                item.CfopSaida = n.Cfop ?? item.CfopSaida;
-                item.CstIcms = n.CstIcms;
-                item.Csosn = n.Csosn;
-                item.ModalidadeBcIcms = n.ModalidadeBcIcms;
-                item.ModalidadeBcIcmsSt = n.ModalidadeBcIcmsSt;
-                item.PercReducaoBcIcms = n.PercReducaoBcIcms ?? 0m;
-                item.AliquotaIcms = n.AliquotaIcms ?? 0m;
-                item.AliquotaIcmsSt = n.AliquotaIcmsSt ?? 0m;
-                item.CstPis = n.CstPis;
-                item.AliquotaPis = n.AliquotaPis ?? 0m;
-                item.AliquotaPisSt = n.AliquotaPisSt ?? 0m;
-                item.CstCofins = n.CstCofins;
-                item.AliquotaCofins = n.AliquotaCofins ?? 0m;
-                item.AliquotaCofinsSt = n.AliquotaCofinsSt ?? 0m;
-                item.CstIpi = n.CstIpi;
-                item.CEnqIpi = n.CEnqIpi;
-                item.AliquotaIpi = n.AliquotaIpi ?? 0m;
-                item.CodigoBeneficioFiscalUF = n.CodigoBeneficioFiscalUF;
-
-                ItemDeNotaFiscalDeSaidaBR.Calcula(item);
+                CarregaParametrizacaoTributaria(nota, item);
             }
 
             Totaliza(nota);
+        }
+
+        /// <summary>
+        /// The item takes the CFOP, tax situations and rates of the note's nature; its values,
+        /// bases and taxes follow them.
+        /// </summary>
+        public static void CarregaParametrizacaoTributaria(NotaFiscalDeSaidaDTO nota, NotaFiscalDeSaidaDTO.ItemDTO item)
+        {
+            var n = nota.NaturezaDeOperacao;
+
+            item.CfopSaida = n.Cfop ?? item.CfopSaida;
+            item.CstIcms = n.CstIcms;
+            item.Csosn = n.Csosn;
+            item.ModalidadeBcIcms = n.ModalidadeBcIcms;
+            item.ModalidadeBcIcmsSt = n.ModalidadeBcIcmsSt;
+            item.PercReducaoBcIcms = n.PercReducaoBcIcms ?? 0m;
+            item.AliquotaIcms = n.AliquotaIcms ?? 0m;
+            item.AliquotaIcmsSt = n.AliquotaIcmsSt ?? 0m;
+            item.CstPis = n.CstPis;
+            item.AliquotaPis = n.AliquotaPis ?? 0m;
+            item.AliquotaPisSt = n.AliquotaPisSt ?? 0m;
+            item.CstCofins = n.CstCofins;
+            item.AliquotaCofins = n.AliquotaCofins ?? 0m;
+            item.AliquotaCofinsSt = n.AliquotaCofinsSt ?? 0m;
+            item.CstIpi = n.CstIpi;
+            item.CEnqIpi = n.CEnqIpi;
+            item.AliquotaIpi = n.AliquotaIpi ?? 0m;
+            item.CodigoBeneficioFiscalUF = n.CodigoBeneficioFiscalUF;
+
+            ItemDeNotaFiscalDeSaidaBR.Calcula(item);
+            ItemDeNotaFiscalDeSaidaBR.CalculaBasesDosImpostos(item);
+            ItemDeNotaFiscalDeSaidaBR.CalculaImpostos(item);
         }
 
         /// <summary>
