@@ -53,7 +53,7 @@ namespace GarraNo.Views
                 cabecalho.Controls.Add(controle);
             }
 
-            foreach (var (titulo, propriedade) in new[] { ("Produto", "Discriminacao"), ("Unid.", "AbreviaturaDaUnidadeDeMedida"), ("Quantidade", "Quantidade"), ("Valor unitário", "ValorUnitario"), ("Valor total", "ValorTotal"), ("Valor líquido", "ValorLiquido") })
+            foreach (var (titulo, propriedade) in new[] { ("Produto", "Especificacoes"), ("Unid.", "AbreviaturaDaUnidadeDeMedida"), ("Quantidade", "Quantidade"), ("Valor unitário", "ValorUnitario"), ("Valor total", "ValorTotal"), ("Valor líquido", "ValorLiquido") })
             {
                 grid.Columns.Add(new DataGridViewTextBoxColumn { HeaderText = titulo, DataPropertyName = propriedade, Width = 110 });
             }
