@@ -195,7 +195,8 @@ namespace GarraNo.ViewModels
 
         public void OrdenaNotas(string nomeDaPropriedade)
         {
-            this.Notas.Sort(nomeDaPropriedade, ListSortDirection.Descending);
+            // The totals row stays last.
+            this.Notas.Sort(nomeDaPropriedade, ListSortDirection.Descending, 1);
         }
 
         public void AplicaFiltro()

@@ -113,6 +113,20 @@ namespace GarraNo.Tests
         }
 
         /// <summary>
+        /// Sorting by a column keeps the totals row last, whatever it sums.
+        /// </summary>
+        [Fact]
+        public void OrdenaComALinhaDeTotaisPorUltimo()
+        {
+            var vm = lista(new NotasDeTeste());
+            vm.OrdenaNotas("NumeroNotaFiscal");
+            Assert.Equal(new int?[] { 2103, 2102, 2101, 1, null }, vm.Notas.Select(n => n.NumeroNotaFiscal));
+            vm.OrdenaNotas("ValorLiquido");
+            Assert.Equal(new int?[] { 2101, 2102, 2103, 1, null }, vm.Notas.Select(n => n.NumeroNotaFiscal));
+            Assert.Equal(181000m, vm.Notas.Last().ValorLiquido);
+        }
+
+        /// <summary>
         /// Note 9101 altered and copied through the editor (the copy's item takes the taxes of the
         /// nature), then consulted and its log shown.
         /// </summary>

@@ -99,17 +99,23 @@ namespace Infra.Type
         public void Sort(string propriedade, ColumnSortOrder ordem)
             => Sort(propriedade, ordem == ColumnSortOrder.Ascending ? ListSortDirection.Ascending : ListSortDirection.Descending);
 
-        public void Sort(string propriedade, ListSortDirection direcao)
+        public void Sort(string propriedade, ListSortDirection direcao) => Sort(propriedade, direcao, 0);
+
+        /// <summary>
+        /// The same, the rows at the end given by linhasFixas (totals) staying in place.
+        /// </summary>
+        public void Sort(string propriedade, ListSortDirection direcao, int linhasFixas)
         {
             var info = typeof(T).GetProperty(propriedade);
             if (info == null)
                 return;
             ultimaPropriedade = propriedade;
             this.direcao = direcao;
+            var corpo = this.Take(Count - linhasFixas);
             var ordenados = direcao == ListSortDirection.Ascending
-                ? this.OrderBy(i => info.GetValue(i)).ToList()
-                : this.OrderByDescending(i => info.GetValue(i)).ToList();
-            Replace(ordenados);
+                ? corpo.OrderBy(i => info.GetValue(i))
+                : corpo.OrderByDescending(i => info.GetValue(i));
+            Replace(ordenados.Concat(this.Skip(Count - linhasFixas)).ToList());
         }
     }
 }
