@@ -174,6 +174,7 @@ namespace GarraNo.ViewModels
                     {
                         view.showInfo("NFe autorizada pela Sefaz!");
                         nota.Nota.SituacaoNFe = "Autorizada";
+                        nota.Nota.ChaveDeAcesso = retornoServidor.ChaveDeAcesso;
 
                         // Automatic email is sent only for an authorised invoice, using the key
                         // and XML returned by the server.

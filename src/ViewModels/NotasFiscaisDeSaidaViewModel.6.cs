@@ -535,9 +535,10 @@ namespace GarraNo.ViewModels
                 
                 view.showDefaultCursor();
 
-                // The grid row is updated locally so the new status shows without reloading the
-                // list.
+                // The grid row is updated locally so the new status and key show without reloading
+                // the list.
                 notaVM.Nota.SituacaoNFe = "Autorizada";
+                notaVM.Nota.ChaveDeAcesso = protocolo.infProt.chNFe;
 
                 view.showInfo("NFe autorizada pela Sefaz!");
 

@@ -175,7 +175,8 @@ namespace GarraNo.Tests
             Assert.True(email.Wait(10000));
             Assert.Contains("To: nfe@graocerrado.example", email.Result);
             Assert.Contains("NF-e=205002/1", email.Result);
-            Assert.Contains("danfe.pdf", email.Result);
+            Assert.Contains("text/xml; name=" + chave + ".xml", email.Result);
+            Assert.Contains("application/pdf; name=" + chave + "-danfe.pdf", email.Result);
         }
 
         [Fact]

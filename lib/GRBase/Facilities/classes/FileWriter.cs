@@ -15,7 +15,14 @@ namespace Facilities.classes
 
         public static string Write(byte[] conteudo, string pasta = null, string nome = null) => Write(new MemoryStream(conteudo), pasta, nome);
 
-        public static string Write(MemoryStream conteudo, string pasta = null, string nome = null)
+        public static string Write(MemoryStream conteudo) => Write(conteudo, null, null);
+
+        /// <summary>
+        /// The file of the name given, in the folder of the setting.
+        /// </summary>
+        public static string Write(MemoryStream conteudo, string nome) => Write(conteudo, null, nome);
+
+        public static string Write(MemoryStream conteudo, string pasta, string nome)
         {
             pasta = pasta ?? Pasta;
             Directory.CreateDirectory(pasta);
