@@ -9,9 +9,17 @@ namespace WebApi
         [Rota("GET", "ComprasAPI/GruposDeEstoque")]
         public List<GrupoDeEstoqueDTO> GruposDeEstoque(Pedido pedido) => Dados.GruposDeEstoque.OrderBy(g => g.Nome).ToList();
 
+        /// <summary>
+        /// The stock items, each with its group's account.
+        /// </summary>
         [Rota("GET", "ComprasAPI/ItensDeEstoque")]
         [Rota("GET", "AdministracaoAPI/ItensDeEstoque")]
-        public List<ItemDeEstoqueDTO> ItensDeEstoque(Pedido pedido) => Dados.ItensDeEstoque.OrderBy(i => i.Nome).ToList();
+        public List<ItemDeEstoqueDTO> ItensDeEstoque(Pedido pedido)
+        {
+            foreach (var item in Dados.ItensDeEstoque)
+                item.Grupo = new ItemDeEstoqueDTO.GrupoDTO { IdContaContabil = Dados.GruposDeEstoque.FirstOrDefault(g => g.Id == item.IdGrupo)?.IdContaContabil };
+            return Dados.ItensDeEstoque.OrderBy(i => i.Nome).ToList();
+        }
 
         /// <summary>
         /// The chart of accounts; with the argument true, only the analytic accounts (those that

@@ -41,7 +41,7 @@ namespace GarraNo.Tests
         /// 131234567, series 1) to the recipient given, with two items: 30 t of soybeans (ICMS 00,
         /// PIS and COFINS) and 2 bags of seed (ICMS 40, IPI not taxed).
         /// </summary>
-        string Arquivo(string versao, string emitente = "<CNPJ>11222333000181</CNPJ><xNome>AGROPECUARIA SANTA LUZIA LTDA</xNome><IE>131234567</IE>", string documentoDoDestinatario = "<CNPJ>04252011000110</CNPJ>", string antes = "")
+        string Arquivo(string versao, string emitente = "<CNPJ>11222333000181</CNPJ><xNome>AGROPECUARIA SANTA LUZIA LTDA</xNome><IE>131234567</IE>", string documentoDoDestinatario = "<CNPJ>04252011000110</CNPJ>", string antes = "", string produto = "SOJA EM GRAOS")
         {
             var datas = versao == "2.00" ? "<dEmi>2026-11-05</dEmi><dSaiEnt>2026-11-06</dSaiEnt>"
                 : "<dhEmi>2026-11-05T10:00:00-04:00</dhEmi><dhSaiEnt>2026-11-06T09:00:00-04:00</dhSaiEnt>";
@@ -50,7 +50,7 @@ namespace GarraNo.Tests
 <ide><cUF>51</cUF><natOp>Venda de produção do estabelecimento</natOp><mod>55</mod><serie>1</serie><nNF>456</nNF>{datas}<tpNF>1</tpNF><tpAmb>1</tpAmb></ide>
 <emit>{emitente}<CRT>3</CRT></emit>
 <dest>{documentoDoDestinatario}<xNome>Cerealista Horizonte Ltda</xNome><enderDest><xLgr>Rua das Palmeiras</xLgr><nro>1500</nro><xBairro>Centro</xBairro><cMun>5105259</cMun><xMun>Lucas do Rio Verde</xMun><UF>MT</UF><CEP>78455000</CEP><fone>6535491234</fone></enderDest><IE>132654987</IE></dest>
-<det nItem=""1""><prod><cProd>SOJA</cProd><xProd>SOJA EM GRAOS</xProd><NCM>12019000</NCM><CFOP>5101</CFOP><uCom>TON</uCom><qCom>30.0000</qCom><vUnCom>2200.5000000000</vUnCom><vProd>66015.00</vProd><vFrete>150.00</vFrete></prod>
+<det nItem=""1""><prod><cProd>SOJA</cProd><xProd>{produto}</xProd><NCM>12019000</NCM><CFOP>5101</CFOP><uCom>TON</uCom><qCom>30.0000</qCom><vUnCom>2200.5000000000</vUnCom><vProd>66015.00</vProd><vFrete>150.00</vFrete></prod>
 <imposto><ICMS><ICMS00><orig>0</orig><CST>00</CST><vBC>66015.00</vBC><pICMS>7.00</pICMS><vICMS>4621.05</vICMS></ICMS00></ICMS><PIS><PISAliq><CST>01</CST><vPIS>1089.25</vPIS></PISAliq></PIS><COFINS><COFINSAliq><CST>01</CST><vCOFINS>5017.14</vCOFINS></COFINSAliq></COFINS></imposto></det>
 <det nItem=""2""><prod><cProd>SEMENTE</cProd><xProd>SEMENTE DE SOJA</xProd><NCM>12011000</NCM><CFOP>5102</CFOP><uCom>SC</uCom><qCom>2.0000</qCom><vUnCom>310.0000</vUnCom><vProd>620.00</vProd><vDesc>20.00</vDesc></prod>
 <imposto><ICMS><ICMS40><orig>0</orig><CST>40</CST></ICMS40></ICMS>{ipi}<PIS><PISNT><CST>07</CST></PISNT></PIS><COFINS><COFINSNT><CST>07</CST></COFINSNT></COFINS></imposto></det>
@@ -158,6 +158,30 @@ namespace GarraNo.Tests
 
             vm.ImportaNota(Arquivo("4.00", "<CNPJ>04252011000110</CNPJ><xNome>CEREALISTA</xNome><IE>131234567</IE>"));
             Assert.Equal("O emitente 04252011000110 - CEREALISTA não consta no cadastro de empresas!", view.Mensagem);
+        }
+
+        /// <summary>
+        /// A file to a registered client whose product is a registered stock item (Soja em grão,
+        /// of the group Grãos): the item takes it and its group's stock account, and the note is
+        /// saved.
+        /// </summary>
+        [Fact]
+        public void ImportaProdutoCadastrado()
+        {
+            var view = new NotasFiscaisDeSaidaTests.NotasDeTeste
+            {
+                Nota = NotasFiscaisDeSaidaTests.salva,
+                OpcaoDeUnidade = "Utilizar unidade já cadastrada",
+                Unidade = Cache.UnidadeDeMedidaCache.Unidades.Single(u => u.Abreviatura == "KG")
+            };
+            var vm = NotasFiscaisDeSaidaTests.lista(view, 11, 30);
+            var antes = vm.Notas.Count;
+            vm.ImportaNota(Arquivo("4.00", documentoDoDestinatario: "<CNPJ>45997418000153</CNPJ>", produto: "Soja em grão"));
+            Assert.Null(view.Mensagem);
+            Assert.Equal(antes + 1, vm.Notas.Count);
+
+            var soja = RestClient.Get<NotaFiscalDeSaidaDTO>("VendasAPI/NotasFiscaisDeSaida/Nota", vm.Notas[antes - 1].Id).Itens[0];
+            Assert.Equal(new int?[] { 1, 3 }, new[] { soja.ItemDeEstoque.Id, soja.ItemDeEstoque.IdContaDeEstoque });
         }
 
         [Fact]
