@@ -276,9 +276,13 @@ namespace GarraNo.ViewModels
 
         public void EditaDadosAgropecuarios()
         {
-            var dados = Nota.DadosAgropecuarios ?? new NotaFiscalDeSaidaDTO.DadosAgropecuariosNFeDTO();
-            if (view.EditaDadosAgropecuarios(dados, IsModoConsulta))
-                Nota.DadosAgropecuarios = dados;
+            try
+            {
+                var dados = Nota.DadosAgropecuarios ?? new NotaFiscalDeSaidaDTO.DadosAgropecuariosNFeDTO();
+                if (view.EditaDadosAgropecuarios(dados, IsModoConsulta))
+                    Nota.DadosAgropecuarios = dados;
+            }
+            catch (Exception ex) { view.showMessage(ex); }
         }
 
         /// <summary>
