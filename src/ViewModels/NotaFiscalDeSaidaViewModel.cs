@@ -243,9 +243,14 @@ namespace GarraNo.ViewModels
             catch (Exception ex) { view.showMessage(ex); }
         }
 
+        /// <summary>
+        /// The new item takes the taxes of the note's nature, as the others did when it was chosen.
+        /// </summary>
         public void IncluiItem()
         {
             var item = new NotaFiscalDeSaidaDTO.ItemDTO { ItemDeEstoque = new NotaFiscalDeSaidaDTO.ItemDeEstoqueDTO() };
+            if (Nota.NaturezaDeOperacao != null)
+                NotaFiscalDeSaidaBR.CarregaParametrizacaoTributaria(Nota, item);
             if (!view.EditaItem(item, Nota, inscricao(), false)) return;
             Nota.Itens.Add(item);
             atualizaTotais(true);
@@ -271,9 +276,13 @@ namespace GarraNo.ViewModels
 
         public void EditaDadosAgropecuarios()
         {
-            var dados = Nota.DadosAgropecuarios ?? new NotaFiscalDeSaidaDTO.DadosAgropecuariosNFeDTO();
-            if (view.EditaDadosAgropecuarios(dados, IsModoConsulta))
-                Nota.DadosAgropecuarios = dados;
+            try
+            {
+                var dados = Nota.DadosAgropecuarios ?? new NotaFiscalDeSaidaDTO.DadosAgropecuariosNFeDTO();
+                if (view.EditaDadosAgropecuarios(dados, IsModoConsulta))
+                    Nota.DadosAgropecuarios = dados;
+            }
+            catch (Exception ex) { view.showMessage(ex); }
         }
 
         /// <summary>

@@ -124,7 +124,22 @@ namespace GarraNo.Tests
         }
 
         /// <summary>
-        /// Note 9101 altered and copied through the editor, then consulted and its log shown.
+        /// Sorting by a column keeps the totals row last, whatever it sums.
+        /// </summary>
+        [Fact]
+        public void OrdenaComALinhaDeTotaisPorUltimo()
+        {
+            var vm = lista(new NotasDeTeste());
+            vm.OrdenaNotas("NumeroNotaFiscal");
+            Assert.Equal(new int?[] { 2103, 2102, 2101, 1, null }, vm.Notas.Select(n => n.NumeroNotaFiscal));
+            vm.OrdenaNotas("ValorLiquido");
+            Assert.Equal(new int?[] { 2101, 2102, 2103, 1, null }, vm.Notas.Select(n => n.NumeroNotaFiscal));
+            Assert.Equal(181000m, vm.Notas.Last().ValorLiquido);
+        }
+
+        /// <summary>
+        /// Note 9101 altered and copied through the editor (the copy's item takes the taxes of the
+        /// nature), then consulted and its log shown.
         /// </summary>
         [Fact]
         public void AlteraCopiaEConsultaPeloEditor()
@@ -143,6 +158,8 @@ namespace GarraNo.Tests
             Assert.Equal(6, vm.Notas.Count);
             Assert.Equal(60000m, vm.Notas[4].ValorLiquido);
             Assert.Equal(241000m, vm.Notas.Last().ValorLiquido);
+            var item = RestClient.Get<NotaFiscalDeSaidaDTO>("VendasAPI/NotasFiscaisDeSaida/Nota", vm.Notas[4].Id).Itens.Single();
+            Assert.Equal(new[] { 60000m, 7200m, 990m, 4560m }, new[] { item.ValorBcIcms, item.ValorIcms, item.ValorPis, item.ValorCofins });
 
             vm.IndicesDasNotasSelecionadas = new[] { 0 };
             vm.ConsultaNota();
