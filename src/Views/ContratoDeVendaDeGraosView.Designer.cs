@@ -333,6 +333,7 @@ namespace GarraNo.Views
 			viewModel.Contrato.Entregas.Add(newEntrega);
 			viewModel.Entregas.InsertNewItem(posInsert, new ContratoDeVendaDeGraosViewModel.EntregaVM(newEntrega));
 			viewModel.Entregas.ResetBindings();
+			religaEntregas();
 			Facilities.classes.DataGridFacilities.SelectRow(gridEntregas, posInsert);
 		}
 
@@ -378,6 +379,19 @@ namespace GarraNo.Views
 			viewModel.Contrato.Entregas.Remove(entregaVM.Entrega);
 			viewModel.Entregas.Remove(entregaVM);
 			viewModel.Entregas.ResetBindings();
+			religaEntregas();
+		}
+
+		/// <summary>
+		/// Under Mono the grid's columns take the properties of the list's first row, by position:
+		/// a new contract's only row is the summary, whose properties come in another order, so
+		/// the first delivery was shown in the wrong columns. The grid is bound again when the
+		/// first row may have changed (a delivery included or deleted).
+		/// </summary>
+		private void religaEntregas()
+		{
+			gridEntregas.DataSource = null;
+			gridEntregas.DataSource = viewModel.Entregas;
 		}
 
 		/*------- Vencimentos */
