@@ -51,8 +51,8 @@ namespace GarraNo.Views
         public override void AtribuiDataBindings()
         {
             tbData.TextBox.DataBindings.Add("Text", viewModel, nameof(viewModel.Data), true, DataSourceUpdateMode.OnValidation);
-            tbQuantidade.DataBindings.Add("Text", viewModel, nameof(viewModel.Quantidade), true, DataSourceUpdateMode.OnValidation, 0, "#,##0");
-            tbValorEstimado.DataBindings.Add("Text", viewModel, nameof(viewModel.ValorEstimado), true, DataSourceUpdateMode.OnValidation, 0, "#,##0.00");
+            tbQuantidade.DataBindings.Add("Text", viewModel, nameof(viewModel.Quantidade), true, DataSourceUpdateMode.OnValidation, 0, "#,##0").LeNumeroComoMostrado(this);
+            tbValorEstimado.DataBindings.Add("Text", viewModel, nameof(viewModel.ValorEstimado), true, DataSourceUpdateMode.OnValidation, 0, "#,##0.00").LeNumeroComoMostrado(this);
             tbValorEstimado.Enabled = viewModel.IsValorEstimadoHabilitado;
         }
     }
