@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using DataTransfer.DTO;
+using GRBase.components;
 using GRBase.generico;
 using GarraNo.ViewModels;
 
@@ -49,18 +50,31 @@ namespace GarraNo.Views
 
         static Label rotulo(string texto) => new Label { Text = texto, AutoSize = true, Anchor = AnchorStyles.Left };
 
+        /// <summary>
+        /// The list is set once the screen loads, and only then the binding, which selects the
+        /// option's own value: bound before the list was set, the combo wrote its first item
+        /// into the view model (another buyer and product for the option altered).
+        /// </summary>
         ComboBox combo(string lista, string nome, string id)
         {
             var combo = new ComboBox { Width = 300, DropDownStyle = ComboBoxStyle.DropDownList, DisplayMember = nome, ValueMember = "Id" };
-            combo.DataSource = viewModel.GetType().GetProperty(lista).GetValue(viewModel);
-            combo.DataBindings.Add("SelectedValue", viewModel, id, true, DataSourceUpdateMode.OnPropertyChanged);
+            Load += (s, e) =>
+            {
+                combo.DataSource = viewModel.GetType().GetProperty(lista).GetValue(viewModel);
+                combo.DataBindings.Add("SelectedValue", viewModel, id, true, DataSourceUpdateMode.OnPropertyChanged);
+            };
             return combo;
         }
 
+        /// <summary>
+        /// A field with a format holds a number, read as it is shown ("90.000").
+        /// </summary>
         TextBox texto(string propriedade, string formato)
         {
             var texto = new TextBox { Width = 120 };
-            texto.DataBindings.Add("Text", viewModel, propriedade, true, DataSourceUpdateMode.OnValidation, string.Empty, formato);
+            var ligacao = texto.DataBindings.Add("Text", viewModel, propriedade, true, DataSourceUpdateMode.OnValidation, string.Empty, formato);
+            if (formato != null)
+                ligacao.LeNumeroComoMostrado(this);
             return texto;
         }
     }
