@@ -22,7 +22,7 @@ namespace GarraNo.Views
     {
         readonly PedidosDeVendaViewModel viewModel;
         readonly BindingSource bindingSource = new BindingSource();
-        readonly DataGridView grid = new DataGridView { Dock = DockStyle.Fill, ReadOnly = true, AllowUserToAddRows = false, SelectionMode = DataGridViewSelectionMode.FullRowSelect };
+        readonly DataGridView grid = new DataGridView { Dock = DockStyle.Fill, ReadOnly = true, AllowUserToAddRows = false, SelectionMode = DataGridViewSelectionMode.FullRowSelect, AutoGenerateColumns = false, RowHeadersVisible = false };
         readonly TextBox tbDataInicial = new TextBox { Width = 80 };
         readonly TextBox tbDataFinal = new TextBox { Width = 80 };
 
@@ -40,10 +40,15 @@ namespace GarraNo.Views
             barra.Items.Add(botao("Previsões financeiras", viewModel.ConsultaPrevisoesFinanceiras, viewModel.IsConsultaDePrevisoesPermitida));
             var filtro = new FlowLayoutPanel { Dock = DockStyle.Top, Height = 30 };
             var btAplicar = new Button { Text = "Aplicar" };
-            btAplicar.Click += (s, e) => { viewModel.DataInicial = tbDataInicial.Text; viewModel.DataFinal = tbDataFinal.Text; viewModel.AplicaFiltro(); atualizaGrade(); };
+            btAplicar.Click += (s, e) => { viewModel.DataInicial = tbDataInicial.Text; viewModel.DataFinal = tbDataFinal.Text; viewModel.AplicaFiltro(); mostraErrosDoFiltro(); atualizaGrade(); };
             filtro.Controls.AddRange(new Control[] { new Label { Text = "Emissão de", AutoSize = true }, tbDataInicial, new Label { Text = "a", AutoSize = true }, tbDataFinal, btAplicar });
             tbDataInicial.Text = viewModel.DataInicial;
             tbDataFinal.Text = viewModel.DataFinal;
+            foreach (var (propriedade, titulo, formato) in new[] { ("IdPedido", "Id", ""), ("NumeroDoPedido", "Pedido", ""), ("DataDeEmissao", "Emissão", "dd/MM/yyyy"),
+                                                                   ("NomeDaEmpresa", "Empresa", ""), ("NomeDoCliente", "Cliente", ""), ("ValorTotal", "Valor total (R$)", "N2"),
+                                                                   ("NotaFiscal", "Nota fiscal", "") })
+                grid.Columns.Add(new DataGridViewTextBoxColumn { DataPropertyName = propriedade, HeaderText = titulo, AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells,
+                                                                DefaultCellStyle = { Format = formato, Alignment = formato == "N2" ? DataGridViewContentAlignment.MiddleRight : DataGridViewContentAlignment.MiddleLeft } });
             bindingSource.DataSource = viewModel.Pedidos;
             grid.DataSource = bindingSource;
             grid.SelectionChanged += (s, e) => viewModel.PedidosSelecionados = grid.SelectedRows.Cast<DataGridViewRow>()
@@ -57,7 +62,30 @@ namespace GarraNo.Views
         ToolStripButton botao(string texto, Action acao, bool permitido)
             => new ToolStripButton(texto, null, (s, e) => { acao(); atualizaGrade(); }) { Enabled = permitido };
 
-        void atualizaGrade() => bindingSource.ResetBindings(false);
+        /// <summary>
+        /// The grid is bound again: under Mono its columns take the properties of the list's first
+        /// row, by position, and the totals row (the only one of an empty period) has them in
+        /// another order than an order's row.
+        /// </summary>
+        void atualizaGrade()
+        {
+            bindingSource.ResetBindings(false);
+            grid.DataSource = null;
+            grid.DataSource = bindingSource;
+        }
+
+        /// <summary>
+        /// A wrong period is told in a message, as the lists tell a filter's errors, beside
+        /// the date in the WPF lists; the list stays as it was.
+        /// </summary>
+        void mostraErrosDoFiltro()
+        {
+            if (!viewModel.HasErrors)
+                return;
+            var erros = new[] { ("DataInicial", "Data inicial"), ("DataFinal", "Data final") }
+                .SelectMany(d => (viewModel.GetErrors(d.Item1)?.Cast<string>() ?? Enumerable.Empty<string>()).Select(erro => $"{d.Item2}: {erro}!"));
+            showMessage(string.Join(Environment.NewLine, erros));
+        }
 
         public bool EditaPedido(PedidoDeVendaDTO pedido) => editaPedidoWpf(pedido);
 
