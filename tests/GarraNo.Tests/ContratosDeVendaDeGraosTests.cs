@@ -156,6 +156,31 @@ namespace GarraNo.Tests
             Assert.Null(editor.Fechada);
         }
 
+        /// <summary>
+        /// The dialog shows the instalment it proposes in pt-BR ("50.000", "108.333,33") and saves
+        /// it as shown; a fixed price contract's value is the dialog's, not typed.
+        /// </summary>
+        [Fact]
+        public void ParcelaPropostaPeloDialogoESalvaComoMostrada()
+        {
+            var cultura = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("pt-BR");
+            try
+            {
+                var contrato = new ContratoDeVendaDeGraosDTO { Tipo = Constants.Constants.TipoDeContratoDeVendaDeGraos.PrecoFixo, PrecoDeVenda = 130m };
+                var parcela = new ContratoDeVendaDeGraosDTO.Parcela { Data = new DateTime(2026, 5, 15), Quantidade = 50000, ValorEstimado = 108333.33m };
+                using (var tela = new ParcelaDeContratoDeVendaDeGraosView(contrato, parcela))
+                {
+                    tela.Show();
+                    tela.AcceptButton.PerformClick();
+                    Assert.Equal(DialogResult.OK, tela.DialogResult);
+                }
+                Assert.Equal(50000, parcela.Quantidade);
+                Assert.Equal(108333.33m, parcela.ValorEstimado);
+            }
+            finally { System.Threading.Thread.CurrentThread.CurrentCulture = cultura; }
+        }
+
         [Fact]
         public void FixacoesEBalancoDeContratoComPrecoAFixar()
         {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Windows.Forms;
 using DataTransfer.DTO;
 using Domain.entity;
 using Facilities.classes;
@@ -158,6 +159,36 @@ namespace GarraNo.Tests
             new CancelamentoDeOpcaoDeVendaViewModel(editor, Vendas.ConsultaOpcaoDeVenda(null, 1)) { DataDoCancelamento = "31/02/2026" }.Salva();
             Assert.Equal("Data do cancelamento não informada!", editor.Mensagem.Trim());
             Assert.Null(Vendas.ConsultaOpcaoDeVenda(null, 1).DataDoCancelamento);
+        }
+
+        /// <summary>
+        /// The editor of option 1 (Trading, Soja) keeps its buyer and product, and reads the
+        /// quantity typed as the field shows it ("90.000", pt-BR).
+        /// </summary>
+        [Fact]
+        public void EditorDaOpcaoMantemSeusValoresELeAQuantidadeComoMostrada()
+        {
+            var cultura = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("pt-BR");
+            try
+            {
+                var opcao = Vendas.ConsultaOpcaoDeVenda(null, 1);
+                var (comprador, produto) = (opcao.IdComprador, opcao.IdProduto);
+                using (var tela = new GarraNo.Views.ManutencaoDeOpcaoDeVendaView(opcao))
+                {
+                    tela.Show();
+                    var campos = tela.Controls.OfType<TableLayoutPanel>().Single().Controls.Cast<Control>().ToList();
+                    var quantidade = campos[campos.FindIndex(c => c.Text.StartsWith("Quantidade")) + 1];
+                    Assert.Equal("60.000", quantidade.Text);
+                    quantidade.Text = "90.000";
+                    tela.ValidateChildren();
+                    tela.AcceptButton.PerformClick();
+                    Assert.Equal(DialogResult.OK, tela.DialogResult);
+                }
+                var salva = Vendas.ConsultaOpcaoDeVenda(null, 1);
+                Assert.Equal((comprador, produto, 90000m), (salva.IdComprador, salva.IdProduto, salva.Quantidade));
+            }
+            finally { System.Threading.Thread.CurrentThread.CurrentCulture = cultura; }
         }
 
         [Fact]
