@@ -296,7 +296,7 @@ namespace GarraNo.ViewModels {
 				view.showMessage(ex);
 			}
 		}
-		public void OrdenaConfirmacoes(string nomeDaPropriedade) => Confirmacoes.Sort(nomeDaPropriedade);
+		public void OrdenaConfirmacoes(string nomeDaPropriedade) => Confirmacoes.Sort(nomeDaPropriedade, 1);
 		public void AplicaFiltro() {
 			try {
 				IsBotoesDoFiltroVisiveis = false;

@@ -93,6 +93,10 @@ namespace GarraNo.Tests
                 Assert.True(new DirectoryInfo(FileWriter.Pasta).GetFiles("*.xlsx").Max(f => f.LastWriteTime) >= antes);
             }
 
+            vm.OrdenaConfirmacoes("NumeroNotaFiscal");
+            Assert.Equal(new int?[] { 1, 2101, 2102, 2103, null }, vm.Confirmacoes.Select(c => c.NumeroNotaFiscal));
+            Assert.Equal(108000m, vm.Confirmacoes.Last().QuantidadeLiquidaSaida);
+
             view.OpcoesDeAutoFiltro = opcoes => opcoes.ForEach(o => o.IsSelected = o.Caption == "CV-001/2025");
             vm.FiltraConfirmacoesComAutoFiltro("NumeroDoContrato");
             Assert.True(vm.FiltroAtivado("NumeroDoContrato"));

@@ -89,11 +89,13 @@ namespace Infra.Type
             base.ClearItems();
         }
 
-        public void Sort(string propriedade)
+        public void Sort(string propriedade) => Sort(propriedade, 0);
+
+        public void Sort(string propriedade, int linhasFixas)
         {
             direcao = propriedade == ultimaPropriedade && direcao == ListSortDirection.Ascending
                 ? ListSortDirection.Descending : ListSortDirection.Ascending;
-            Sort(propriedade, direcao);
+            Sort(propriedade, direcao, linhasFixas);
         }
 
         public void Sort(string propriedade, ColumnSortOrder ordem)
