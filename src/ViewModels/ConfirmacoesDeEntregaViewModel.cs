@@ -557,7 +557,7 @@ namespace GarraNo.ViewModels {
 				// The search runs with events off, and one reset happens in the finally block even
 				// when the search throws.
 				Confirmacoes.RaiseListChangedEvents = false;
-				Confirmacoes.Search(TextoParaBusca);
+				Confirmacoes.Search(TextoParaBusca, 1);
 			} catch (Exception ex) {
 				view.showMessage(ex);
 			} finally {

@@ -583,8 +583,8 @@ namespace GarraNo.ViewModels
                 view.showWaitCursor();
                 Notas.RaiseListChangedEvents = false;
                 // Events stay off during the search; the finally block turns them back on and
-                // refreshes the grid even if the search throws.
-                Notas.Search(TextoParaBusca);
+                // refreshes the grid even if the search throws. The totals row stays, last.
+                Notas.Search(TextoParaBusca, 1);
             }
             catch (Exception e)
             {

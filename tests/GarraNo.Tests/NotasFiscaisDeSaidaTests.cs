@@ -124,10 +124,10 @@ namespace GarraNo.Tests
         }
 
         /// <summary>
-        /// Sorting by a column keeps the totals row last, whatever it sums.
+        /// Sorting by a column or searching keeps the totals row last, whatever it sums.
         /// </summary>
         [Fact]
-        public void OrdenaComALinhaDeTotaisPorUltimo()
+        public void OrdenaEPesquisaComALinhaDeTotaisPorUltimo()
         {
             var vm = lista(new NotasDeTeste());
             vm.OrdenaNotas("NumeroNotaFiscal");
@@ -135,6 +135,9 @@ namespace GarraNo.Tests
             vm.OrdenaNotas("ValorLiquido");
             Assert.Equal(new int?[] { 2101, 2102, 2103, 1, null }, vm.Notas.Select(n => n.NumeroNotaFiscal));
             Assert.Equal(181000m, vm.Notas.Last().ValorLiquido);
+            vm.TextoParaBusca = "2102";
+            Assert.Equal(new int?[] { 2102, null }, vm.Notas.Select(n => n.NumeroNotaFiscal));
+            Assert.Equal(vm.Notas[0].ValorLiquido, vm.Notas.Last().ValorLiquido);
         }
 
         /// <summary>

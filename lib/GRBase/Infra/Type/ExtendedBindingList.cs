@@ -48,7 +48,12 @@ namespace Infra.Type
         /// Shows only the rows in which some property's text holds the text searched; an empty
         /// text shows every row again. Rows added meanwhile are kept for the next search.
         /// </summary>
-        public void Search(string texto) => Search(BuscaPorTexto.Propriedades<T>(), texto);
+        public void Search(string texto) => Search(texto, 0);
+
+        /// <summary>
+        /// The same, the rows at the end given by linhasFixas (totals) always shown, last.
+        /// </summary>
+        public void Search(string texto, int linhasFixas) => Search(BuscaPorTexto.Propriedades<T>(), texto, linhasFixas);
 
         /// <summary>
         /// The same, the rows found kept in the order given of the column sorted last.
@@ -63,11 +68,14 @@ namespace Infra.Type
         /// <summary>
         /// The same, looking only at the properties named.
         /// </summary>
-        public void Search(List<string> propriedades, string texto)
+        public void Search(List<string> propriedades, string texto) => Search(propriedades, texto, 0);
+
+        void Search(List<string> propriedades, string texto, int linhasFixas)
         {
             if (todos == null)
                 todos = this.ToList();
-            var mostrados = string.IsNullOrEmpty(texto) ? todos : todos.Where(BuscaPorTexto.Contem<T>(propriedades, texto)).ToList();
+            var mostrados = string.IsNullOrEmpty(texto) ? todos : todos.Take(todos.Count - linhasFixas).Where(BuscaPorTexto.Contem<T>(propriedades, texto))
+                .Concat(todos.Skip(todos.Count - linhasFixas)).ToList();
             Items.Clear();
             foreach (var item in mostrados)
                 Items.Add(item);
