@@ -17,8 +17,8 @@ namespace GRBase.generico
             ClientSize = new Size(480, 420);
             var botoes = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, AutoSize = true };
             var cancelar = new Button { Text = "Cancelar", DialogResult = DialogResult.Cancel };
-            var ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Enabled = !isModoConsulta };
-            ok.Click += (s, e) => { if (!Valida()) DialogResult = DialogResult.None; };
+            var ok = new Button { Text = "OK", Enabled = !isModoConsulta };
+            ok.Click += (s, e) => { if (Valida()) DialogResult = DialogResult.OK; };
             botoes.Controls.Add(cancelar);
             botoes.Controls.Add(ok);
             Controls.Add(campos);

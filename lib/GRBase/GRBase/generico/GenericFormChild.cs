@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 using Domain.selectable;
@@ -15,6 +17,38 @@ namespace GRBase.generico
         public virtual void AtribuiPermissoes() { }
         public virtual void AtribuiDataSources() { }
         public virtual void AtribuiDataBindings() { }
+
+        /// <summary>
+        /// Under Mono a Binding does not listen to INotifyPropertyChanged of its source (a plain
+        /// object, or the current item of a BindingSource): once the screen is loaded, a source
+        /// that raises PropertyChanged has the bindings of that property (all of them for an empty
+        /// name) read again, except one that is writing its control's value into the source, as
+        /// on .NET. On .NET the bindings do it themselves.
+        /// </summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            if (Type.GetType("Mono.Runtime") == null)
+                return;
+            var ligacoes = Ligacoes(this).ToList();
+            var gravando = new HashSet<Binding>();
+            foreach (var ligacao in ligacoes)
+            {
+                ligacao.Parse += (s, a) => { if (ligacao.FormattingEnabled) gravando.Add(ligacao); };
+                ligacao.BindingComplete += (s, a) => { if (a.BindingCompleteContext == BindingCompleteContext.DataSourceUpdate) gravando.Remove(ligacao); };
+            }
+            foreach (var fonte in ligacoes.Select(Fonte).OfType<INotifyPropertyChanged>().Distinct())
+                fonte.PropertyChanged += (s, a) =>
+                {
+                    foreach (var ligacao in ligacoes.Where(l => Fonte(l) == s && !gravando.Contains(l) && (string.IsNullOrEmpty(a.PropertyName) || l.BindingMemberInfo.BindingField == a.PropertyName)))
+                        ligacao.ReadValue();
+                };
+        }
+
+        static IEnumerable<Binding> Ligacoes(Control controle)
+            => controle.DataBindings.Cast<Binding>().Concat(controle.Controls.Cast<Control>().SelectMany(Ligacoes));
+
+        static object Fonte(Binding ligacao) => ligacao.BindingManagerBase?.Count > 0 ? ligacao.BindingManagerBase.Current : null;
 
         public void showMessage(Exception ex) => showMessage(ex.Message);
 
