@@ -167,5 +167,29 @@ namespace GarraNo.Tests
             vm.AlteraLocalDeEntrega();
             Assert.Equal("Nenhum local de entrega selecionado!", editor.Mensagem);
         }
+
+        /// <summary>
+        /// The item editor as typed in: the total the view model computes shows at once, and the
+        /// field being typed keeps its unfinished number.
+        /// </summary>
+        [Fact]
+        public void EditorDeItemMostraOTotalAoDigitar()
+        {
+            var nota = RestClient.Get<NotaFiscalDeSaidaDTO>("VendasAPI/NotasFiscaisDeSaida/Nota", 9101);
+            var item = nota.Itens[0];
+            using (var tela = new GarraNo.Views.ItemDeNotaFiscalDeSaidaView(item, nota, CacheLocal.InscricoesEstaduais.FirstOrDefault(i => i.Id == nota.IdInscricaoEstadual), false))
+            {
+                tela.Show();
+                System.Windows.Forms.Control campo(string nome) => tela.Controls.Find(nome, true).Single();
+                campo("tbValorUnitario").Text = "10";
+                campo("tbQuantidade").Text = "3";
+                Assert.Equal(30m, item.ValorTotal);
+                Assert.Equal(item.ValorTotal.ToString(), campo("tbValorTotal").Text);
+                var digitado = "45" + System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
+                campo("tbValorTotal").Text = digitado;
+                Assert.Equal(45m, item.ValorTotal);
+                Assert.Equal(digitado, campo("tbValorTotal").Text);
+            }
+        }
     }
 }
