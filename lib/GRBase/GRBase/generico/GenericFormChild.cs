@@ -21,9 +21,9 @@ namespace GRBase.generico
         /// <summary>
         /// Under Mono a Binding does not listen to INotifyPropertyChanged of its source (a plain
         /// object, or the current item of a BindingSource): once the screen is loaded, a source
-        /// that raises PropertyChanged has the bindings of that property (all of them for an empty
-        /// name) read again, except one that is writing its control's value into the source, as
-        /// on .NET. On .NET the bindings do it themselves.
+        /// that raises PropertyChanged of a bound property (or of an empty name) has all its
+        /// bindings read again, as its binding manager does on .NET, except one that is writing
+        /// its control's value into the source. On .NET the bindings do it themselves.
         /// </summary>
         protected override void OnLoad(EventArgs e)
         {
@@ -40,8 +40,10 @@ namespace GRBase.generico
             foreach (var fonte in ligacoes.Select(Fonte).OfType<INotifyPropertyChanged>().Distinct())
                 fonte.PropertyChanged += (s, a) =>
                 {
-                    foreach (var ligacao in ligacoes.Where(l => Fonte(l) == s && !gravando.Contains(l) && (string.IsNullOrEmpty(a.PropertyName) || l.BindingMemberInfo.BindingField == a.PropertyName)))
-                        ligacao.ReadValue();
+                    var daFonte = ligacoes.Where(l => Fonte(l) == s).ToList();
+                    if (string.IsNullOrEmpty(a.PropertyName) || daFonte.Any(l => l.BindingMemberInfo.BindingField == a.PropertyName))
+                        foreach (var ligacao in daFonte.Where(l => !gravando.Contains(l)))
+                            ligacao.ReadValue();
                 };
         }
 
