@@ -163,22 +163,16 @@ namespace GarraNo.Tests
         [Fact]
         public void ParcelaPropostaPeloDialogoESalvaComoMostrada()
         {
-            var cultura = System.Threading.Thread.CurrentThread.CurrentCulture;
-            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("pt-BR");
-            try
+            var contrato = new ContratoDeVendaDeGraosDTO { Tipo = Constants.Constants.TipoDeContratoDeVendaDeGraos.PrecoFixo, PrecoDeVenda = 130m };
+            var parcela = new ContratoDeVendaDeGraosDTO.Parcela { Data = new DateTime(2026, 5, 15), Quantidade = 50000, ValorEstimado = 108333.33m };
+            using (var tela = new ParcelaDeContratoDeVendaDeGraosView(contrato, parcela))
             {
-                var contrato = new ContratoDeVendaDeGraosDTO { Tipo = Constants.Constants.TipoDeContratoDeVendaDeGraos.PrecoFixo, PrecoDeVenda = 130m };
-                var parcela = new ContratoDeVendaDeGraosDTO.Parcela { Data = new DateTime(2026, 5, 15), Quantidade = 50000, ValorEstimado = 108333.33m };
-                using (var tela = new ParcelaDeContratoDeVendaDeGraosView(contrato, parcela))
-                {
-                    tela.Show();
-                    tela.AcceptButton.PerformClick();
-                    Assert.Equal(DialogResult.OK, tela.DialogResult);
-                }
-                Assert.Equal(50000, parcela.Quantidade);
-                Assert.Equal(108333.33m, parcela.ValorEstimado);
+                tela.Show();
+                tela.AcceptButton.PerformClick();
+                Assert.Equal(DialogResult.OK, tela.DialogResult);
             }
-            finally { System.Threading.Thread.CurrentThread.CurrentCulture = cultura; }
+            Assert.Equal(50000, parcela.Quantidade);
+            Assert.Equal(108333.33m, parcela.ValorEstimado);
         }
 
         [Fact]

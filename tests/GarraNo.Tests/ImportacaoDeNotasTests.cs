@@ -1,9 +1,7 @@
 using System;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using Constants.VO;
 using DataTransfer.DTO;
 using Facilities.Caches;
@@ -19,19 +17,15 @@ namespace GarraNo.Tests
     public class ImportacaoDeNotasTests : IDisposable
     {
         readonly ServidorDeTeste servidor = new ServidorDeTeste();
-        readonly CultureInfo cultura = Thread.CurrentThread.CurrentCulture;
         readonly string pasta = Path.Combine(Path.GetTempPath(), "importacao-" + Guid.NewGuid().ToString("N"));
 
         public ImportacaoDeNotasTests()
         {
-            // The program runs in pt-BR (Program.Main).
-            Thread.CurrentThread.CurrentCulture = new CultureInfo("pt-BR");
             Directory.CreateDirectory(pasta);
         }
 
         public void Dispose()
         {
-            Thread.CurrentThread.CurrentCulture = cultura;
             Directory.Delete(pasta, true);
             servidor.Dispose();
         }

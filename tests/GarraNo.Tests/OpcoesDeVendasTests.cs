@@ -168,27 +168,21 @@ namespace GarraNo.Tests
         [Fact]
         public void EditorDaOpcaoMantemSeusValoresELeAQuantidadeComoMostrada()
         {
-            var cultura = System.Threading.Thread.CurrentThread.CurrentCulture;
-            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("pt-BR");
-            try
+            var opcao = Vendas.ConsultaOpcaoDeVenda(null, 1);
+            var (comprador, produto) = (opcao.IdComprador, opcao.IdProduto);
+            using (var tela = new GarraNo.Views.ManutencaoDeOpcaoDeVendaView(opcao))
             {
-                var opcao = Vendas.ConsultaOpcaoDeVenda(null, 1);
-                var (comprador, produto) = (opcao.IdComprador, opcao.IdProduto);
-                using (var tela = new GarraNo.Views.ManutencaoDeOpcaoDeVendaView(opcao))
-                {
-                    tela.Show();
-                    var campos = tela.Controls.OfType<TableLayoutPanel>().Single().Controls.Cast<Control>().ToList();
-                    var quantidade = campos[campos.FindIndex(c => c.Text.StartsWith("Quantidade")) + 1];
-                    Assert.Equal("60.000", quantidade.Text);
-                    quantidade.Text = "90.000";
-                    tela.ValidateChildren();
-                    tela.AcceptButton.PerformClick();
-                    Assert.Equal(DialogResult.OK, tela.DialogResult);
-                }
-                var salva = Vendas.ConsultaOpcaoDeVenda(null, 1);
-                Assert.Equal((comprador, produto, 90000m), (salva.IdComprador, salva.IdProduto, salva.Quantidade));
+                tela.Show();
+                var campos = tela.Controls.OfType<TableLayoutPanel>().Single().Controls.Cast<Control>().ToList();
+                var quantidade = campos[campos.FindIndex(c => c.Text.StartsWith("Quantidade")) + 1];
+                Assert.Equal("60.000", quantidade.Text);
+                quantidade.Text = "90.000";
+                tela.ValidateChildren();
+                tela.AcceptButton.PerformClick();
+                Assert.Equal(DialogResult.OK, tela.DialogResult);
             }
-            finally { System.Threading.Thread.CurrentThread.CurrentCulture = cultura; }
+            var salva = Vendas.ConsultaOpcaoDeVenda(null, 1);
+            Assert.Equal((comprador, produto, 90000m), (salva.IdComprador, salva.IdProduto, salva.Quantidade));
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -16,11 +17,13 @@ namespace GarraNo.Tests
 {
     /// <summary>
     /// Starts the stand-in server on a free loopback port, fresh from dados.json, points the
-    /// client's setting at it and signs in the user given.
+    /// client's setting at it and signs in the user given; the test runs in pt-BR, as the program
+    /// does (Program.Main).
     /// </summary>
     public class ServidorDeTeste : IDisposable
     {
         readonly Servidor servidor;
+        readonly CultureInfo cultura = Thread.CurrentThread.CurrentCulture;
 
         public ServidorDeTeste(string usuario = "admin")
         {
@@ -28,6 +31,7 @@ namespace GarraNo.Tests
             socket.Start();
             var porta = ((IPEndPoint)socket.LocalEndpoint).Port;
             socket.Stop();
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("pt-BR");
             var endereco = "http://127.0.0.1:" + porta + "/";
             servidor = new Servidor(endereco, Path.Combine(Path.GetDirectoryName(typeof(ServidorDeTeste).Assembly.Location), "dados.json"));
             servidor.Inicia();
@@ -39,7 +43,11 @@ namespace GarraNo.Tests
                 lista.SetValue(null, null);
         }
 
-        public void Dispose() => servidor.Dispose();
+        public void Dispose()
+        {
+            Thread.CurrentThread.CurrentCulture = cultura;
+            servidor.Dispose();
+        }
     }
 
     /// <summary>
