@@ -74,8 +74,7 @@ namespace Infra.Type
         {
             if (todos == null)
                 todos = this.ToList();
-            var mostrados = string.IsNullOrEmpty(texto) ? todos : todos.Take(todos.Count - linhasFixas).Where(BuscaPorTexto.Contem<T>(propriedades, texto))
-                .Concat(todos.Skip(todos.Count - linhasFixas)).ToList();
+            var mostrados = string.IsNullOrEmpty(texto) ? todos : BuscaPorTexto.Filtra(todos, propriedades, texto, linhasFixas);
             Items.Clear();
             foreach (var item in mostrados)
                 Items.Add(item);
@@ -121,11 +120,7 @@ namespace Infra.Type
                 return;
             ultimaPropriedade = propriedade;
             this.direcao = direcao;
-            var corpo = this.Take(Count - linhasFixas);
-            var ordenados = direcao == ListSortDirection.Ascending
-                ? corpo.OrderBy(i => info.GetValue(i))
-                : corpo.OrderByDescending(i => info.GetValue(i));
-            Replace(ordenados.Concat(this.Skip(Count - linhasFixas)).ToList());
+            Replace(BuscaPorTexto.Ordena(this, info, direcao, linhasFixas));
         }
     }
 }

@@ -68,9 +68,7 @@ namespace Presentation.Infra.Collections
 
         void Search(List<string> propriedades, string texto, int linhasFixas)
         {
-            if (string.IsNullOrEmpty(texto)) { mostra(todos); return; }
-            var corpo = todos.Take(todos.Count - linhasFixas).Where(BuscaPorTexto.Contem<T>(propriedades, texto));
-            mostra(corpo.Concat(todos.Skip(todos.Count - linhasFixas)).ToList());
+            mostra(string.IsNullOrEmpty(texto) ? todos : BuscaPorTexto.Filtra(todos, propriedades, texto, linhasFixas));
         }
 
         void ordena(string propriedade, ListSortDirection direcao, int linhasFixas)
@@ -80,10 +78,7 @@ namespace Presentation.Infra.Collections
                 return;
             ultimaPropriedade = propriedade;
             SortDirection = direcao;
-            var fixas = this.Skip(Count - linhasFixas).ToList();
-            var corpo = this.Take(Count - linhasFixas);
-            corpo = direcao == ListSortDirection.Ascending ? corpo.OrderBy(i => info.GetValue(i)) : corpo.OrderByDescending(i => info.GetValue(i));
-            var ordenados = corpo.Concat(fixas).ToList();
+            var ordenados = BuscaPorTexto.Ordena(this, info, direcao, linhasFixas);
             todos = todos.Except(ordenados).Concat(ordenados).ToList();
             mostra(ordenados);
         }
