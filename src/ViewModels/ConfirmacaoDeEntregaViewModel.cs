@@ -34,6 +34,7 @@ namespace GarraNo.ViewModels
         private readonly IViewServices view;
         private readonly ConfirmacaoDeEntregaDTO confirmacao;
         private readonly ExtendedBindingList<ContratoDeVendaDeGraosProxy> contratos = new ExtendedBindingList<ContratoDeVendaDeGraosProxy>();
+        private int? idItemDeEstoqueDosContratos;
 
         public bool IsModoConsulta { get; }
 
@@ -624,14 +625,14 @@ namespace GarraNo.ViewModels
         }
 
         /// <summary>
-        /// Loaded lazily once per screen for the first item's stock item, then cached. An empty
+        /// Loaded lazily for the current item's stock item, then cached until the stock item changes. An empty
         /// result or a failed call leaves the list empty, so the next read calls the service again.
         /// </summary>
         public ExtendedBindingList<ContratoDeVendaDeGraosProxy> Contratos
         {
             get
             {
-                if (contratos.Any())
+                if (contratos.Any() && idItemDeEstoqueDosContratos == item.ItemDeEstoque.Id)
                 {
                     return contratos;
                 }
@@ -645,6 +646,7 @@ namespace GarraNo.ViewModels
                         confirmacao.IdAnoAgricola,
                         item.ItemDeEstoque.Id);
                     contratos.Replace(_contratos);
+                    idItemDeEstoqueDosContratos = item.ItemDeEstoque.Id;
                 }
                 catch (Exception exception)
                 {
@@ -741,6 +743,7 @@ namespace GarraNo.ViewModels
                 // Exceptions are swallowed, so a failure leaves the values unchanged without a
                 // message.
                 item.QuantidadeEntrada = item.ClassificacaoDeEntrada.QuantidadeBase - item.ClassificacaoDeEntrada.Itens.Sum(i => i.QuantidadeDesconto);
+                calculaValorTotalEntrada();
                 calculaDiferencaQuantidade();
                 calculaDiferencaValorTotal();
 
@@ -774,10 +777,12 @@ namespace GarraNo.ViewModels
             calculaDiferencaQuantidade();
             calculaDiferencaValorUnitario();
             calculaDiferencaValorTotal();
+            calculaDiferencaNumeroDeVolumes();
 
             notify(nameof(QuantidadeEntrada));
             notify(nameof(ValorUnitarioEntrada));
             notify(nameof(ValorTotalEntrada));
+            notify(nameof(NumeroDeVolumesEntrada));
         }
 
         public void CopiaVolumes()
@@ -856,6 +861,7 @@ namespace GarraNo.ViewModels
 
             // The opposite side must be set after the grading, because the grading setter rebuilds
             // the rows and the opposite-side setter pushes its value into those rows.
+            ClassificacaoDeEntrada.ClassificacaoOposta = null;
             ClassificacaoDeEntrada.Classificacao = item.ClassificacaoDeEntrada;
             ClassificacaoDeEntrada.ClassificacaoOposta = item.ClassificacaoDeSaida;
 
@@ -1066,6 +1072,27 @@ namespace GarraNo.ViewModels
             }
 
             notify(nameof(PosicaoDoItem));
+            notify(nameof(NumeroDoItem));
+            notify(nameof(PesoBrutoSaida));
+            notify(nameof(TaraSaida));
+            notify(nameof(PesoLiquidoSaida));
+            notify(nameof(PesoBrutoEntrada));
+            notify(nameof(TaraEntrada));
+            notify(nameof(PesoLiquidoEntrada));
+            notify(nameof(DiferencaPesoBruto));
+            notify(nameof(DiferencaTara));
+            notify(nameof(DiferencaPesoLiquido));
+            notify(nameof(CorDiferencaPesoBruto));
+            notify(nameof(CorDiferencaTara));
+            notify(nameof(CorDiferencaPesoLiquido));
+            notify(nameof(VisilidadeDasClassificacoes));
+            notify(nameof(VisibilidadeDaClassificacaoDeSaida));
+            notify(nameof(VisibilidadeDaClassificacaoDeEntrada));
+            notify(nameof(VisibilidadeDoBotaoIncluirClassificacao));
+            notify(nameof(VisibilidadeDoBotaoExcluirClassificacao));
+            notify(nameof(VisibilidadeDoBotaoApropriarPorContrato));
+            notify(nameof(VisibilidadeDasApropriacoesPorContrato));
+            notify(nameof(QuantidadeTotalApropriada));
             notify(nameof(DescricaoDoItem));
             notify(nameof(QuantidadeSaida));
             notify(nameof(ValorUnitarioSaida));
