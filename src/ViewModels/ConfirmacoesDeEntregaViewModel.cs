@@ -84,7 +84,8 @@ namespace GarraNo.ViewModels {
 				if (!Filtro.IdsEmpresas.Any()) return "Empresas";
 				var nomesDasEmpresas = (from c in Empresas where Filtro.IdsEmpresas.Contains(c.Id) select c.Nome).ToList();
 				// Shows the first name plus how many more, for example "Alfa + 2" for three
-				// companies. If none of the ids match a cached company, First throws.
+				// companies. If none of the ids match a cached company, the generic caption is shown.
+				if (!nomesDasEmpresas.Any()) return "Empresas";
 				return nomesDasEmpresas.Count == 1 ? nomesDasEmpresas.First() : $"{nomesDasEmpresas.First()} + {nomesDasEmpresas.Count - 1}";
 			}
 		}
@@ -104,6 +105,7 @@ namespace GarraNo.ViewModels {
 				if (!Filtro.IsFiltrarClientes) return string.Empty;
 				if (!Filtro.IdsClientes.Any()) return "Clientes";
 				var nomesDosClientes = (from c in Clientes where Filtro.IdsClientes.Contains(c.Id) select c.Nome).ToList();
+				if (!nomesDosClientes.Any()) return "Clientes";
 				return nomesDosClientes.Count == 1 ? nomesDosClientes.First() : $"{nomesDosClientes.First()} + {nomesDosClientes.Count - 1}";
 			}
 		}
@@ -163,11 +165,12 @@ namespace GarraNo.ViewModels {
 				var itemDeConfirmacaoDTO = confirmacaoEntregasDTO?.Itens.FirstOrDefault(i => i.IdItemDeNota == confirmacao.IdItemDeNota);
 				var itemDeNotaDTO = notaDTO.Itens.FirstOrDefault(i => i.Id == confirmacao.IdItemDeNota);
 
-				// The item is no longer on the saved invoice, so its row is removed. adapta still
-				// runs afterwards with a null item.
+				// The item is no longer on the saved invoice, so its row is removed and nothing
+				// more is refreshed.
 				if (itemDeNotaDTO == null) {
 					Confirmacoes.RemoveAt(index);
 					Confirmacoes.ResetBindings();
+					return;
 				}
 
 				// Refreshes the cached row in place from the saved invoice and the current
@@ -243,6 +246,7 @@ namespace GarraNo.ViewModels {
 
 				foreach (var confirmacaoVM in confirmacoesVM) {
 					confirmacaoVM.Confirmacao.IdFatura = novaFatura.Id;
+					if (confirmacaoVM.Apropriacao != null) confirmacaoVM.Apropriacao.IdFatura = novaFatura.Id;
 					confirmacaoVM.Notify("IdFatura");
 				}
 
