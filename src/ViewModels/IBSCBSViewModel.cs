@@ -577,7 +577,7 @@ namespace GarraNo.ViewModels
         #region IBS
         public decimal? PercCredPresIbs
         {
-            get => imposto.CreditoPresumidoOperacao?.CreditoPresumidoIbs.PercentagemCredito;
+            get => imposto.CreditoPresumidoOperacao?.CreditoPresumidoIbs?.PercentagemCredito;
             set
             {
                 if (PercCredPresIbs == value)
