@@ -58,6 +58,7 @@ namespace GarraNo.ViewModels
                     carregaClassesTributarias();
 
                 Notify();
+                Notify(nameof(IdClassTribIS));
             }
         }
 
