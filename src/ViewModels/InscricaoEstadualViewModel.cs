@@ -359,6 +359,7 @@ public class InscricaoEstadualViewModel : VmBase
         {
             if (IdContabilista == value) { return; }
             inscricao.IdContabilista = value == 0 ? (int?)null : value;
+            contabilista = null;
             // The accountant name stored on the registration follows the Contabilista lookup. If
             // the id is not among the active accountants, the name becomes null.
             inscricao.NomeDoContabilista = Contabilista?.Nome;
