@@ -174,12 +174,16 @@ namespace GarraNo.ViewModels
 
                 // The contract balance is widened by the quantity this item already had, so
                 // re-editing an item does not count its own quantity twice. Example: balance 100,
-                // original 40, new 150 exceeds 140 and triggers the question. The question is only
-                // asked for users holding permission 988.
+                // original 40, new 150 exceeds 140 and triggers the question. Users without
+                // permission 988 are refused; only those holding it are asked.
                 if (ContratoDeVenda != null &&
-                    Item.Quantidade > (decimal)ContratoDeVenda.SaldoAEntregar + Item.QuantidadeOriginal &&
-                    IsPermitidoUltrapassarQuantidadeDoContratoDeVenda)
+                    Item.Quantidade > (decimal)ContratoDeVenda.SaldoAEntregar + Item.QuantidadeOriginal)
                 {
+                    if (!IsPermitidoUltrapassarQuantidadeDoContratoDeVenda)
+                    {
+                        throw new Exception("A quantidade do contrato de venda foi ultrapassada!");
+                    }
+
                     if (!view.Confirma("A quantidade do contrato de venda foi ultrapassada. Continuar?"))
                     {
                         return;
@@ -611,9 +615,8 @@ namespace GarraNo.ViewModels
                 {
                     var quantidadeLiquida = Item.ClassificacaoDoProduto.QuantidadeLiquida.GetValueOrDefault();
                     decimal quantidadeEmKg = (decimal)quantidadeLiquida;
-                    // Here the kg factor comes from the stock item's unit, not from the unit
-                    // chosen on the line.
-                    decimal quantidadeArredondada = decimal.Round(quantidadeEmKg / ItemDeEstoque.Unidade.FatorDeConversaoParaKg.Value, 3);
+                    // Here the kg factor comes from the unit chosen on the line.
+                    decimal quantidadeArredondada = decimal.Round(quantidadeEmKg / UnidadeDeMedida.FatorDeConversaoParaKg.Value, 3);
                     Quantidade = quantidadeArredondada;
                 }
             }
@@ -1060,7 +1063,7 @@ namespace GarraNo.ViewModels
             try
             {
                 // The IPI base includes freight, insurance and other expenses minus the discount.
-                // The suggested IPI value uses ValorTotal alone, rounded to cents with banker's
+                // The suggested IPI value applies the rate to that base, rounded to cents with banker's
                 // rounding. Example: 1000.00 at 5% gives 50.00, and a raw 0.125 would give 0.12.
                 IpiDTO ipi = new IpiDTO
                 {
@@ -1068,7 +1071,7 @@ namespace GarraNo.ViewModels
                     CEnqIpi = Item.CEnqIpi,
                     CstIpi = Item.CstIpi,
                     BaseCalculoIpi = Item.ValorTotal + Item.ValorFrete + Item.ValorOutrasDespesas + Item.ValorSeguro - Item.ValorDesconto,
-                    ValorIpi = Decimal.Round(Item.ValorTotal * (Item.AliquotaIpi / 100), 2, MidpointRounding.ToEven),
+                    ValorIpi = Decimal.Round((Item.ValorTotal + Item.ValorFrete + Item.ValorOutrasDespesas + Item.ValorSeguro - Item.ValorDesconto) * (Item.AliquotaIpi / 100), 2, MidpointRounding.ToEven),
                 };
 
                 if (!view.EditaIpi(ipi, false))
@@ -2096,8 +2099,9 @@ namespace GarraNo.ViewModels
 					// ratio of their multiples so the physical amount stays the same. Example: 2
 					// units of multiple 60 changed to a unit of multiple 1 gives 2 * 60 / 1 = 120.
 					// Item.Quantidade is assigned directly, so totals and taxes are not
-					// recalculated by this step.
+					// recalculated by this step; only the unit price follows the new quantity.
 					Item.Quantidade = Item.Quantidade * antigaUnidade.Multiplo / UnidadeDeMedida.Multiplo;
+					ItemDeNotaFiscalDeSaidaBR.CalculaValorUnitario(Item);
 				}
 
 				notify("AbreviaturaDaUnidadeDeMedida");
@@ -2972,8 +2976,12 @@ namespace GarraNo.ViewModels
 
                 Item.PercDiferimentoIcms = value;
 
-                // Only the ICMS base is recalculated by this setter.
+                // The ICMS base and value are recalculated by this setter.
                 ItemDeNotaFiscalDeSaidaBR.CalculaValorBcIcms(Item);
+                ItemDeNotaFiscalDeSaidaBR.CalculaValorIcms(Item);
+
+                notify("ValorBcIcms");
+                notify("ValorIcms");
             }
         }
 
