@@ -327,7 +327,7 @@ namespace GarraNo.ViewModels
         /// With automatic numbering on the state registration the number is assigned by the server
         /// and the field is read only.
         /// </summary>
-        public bool IsNumeroDoManifestoReadOnly => InscricaoEstadual.IsNumeracaoAutomaticaMDFe;
+        public bool IsNumeroDoManifestoReadOnly => InscricaoEstadual?.IsNumeracaoAutomaticaMDFe ?? false;
         public string BackgroudNumeroDoManifesto => IsNumeroDoManifestoReadOnly ? "WhiteSmoke" : "White";
         public List<string> OpcoesDeTransportadorTerceirizado => SimNao.Opcoes;
         public List<string> OpcoesDePossuiSeguro => SimNao.Opcoes;
@@ -1167,6 +1167,8 @@ namespace GarraNo.ViewModels
             validaDescricaoDoProdutoPredominante();
             validaGtinDoProdutoPredominante();
             validaNcmDoProdutoPredominante();
+            validaCepCarregamento();
+            validaCepDescarregamento();
             validaCondutores();
             validaVeiculos();
             validaTipoDeResponsavelSeguro();
@@ -1202,6 +1204,8 @@ namespace GarraNo.ViewModels
                     unidade.ValidaTipoDeUnidade();
                     unidade.ValidaIdentificacao();
                 }
+                if (notaFiscalVM.UnidadesDeTransporte.Any(u => u.HasErrors))
+                    throw new Exception($"Unidade de transporte inválida para a NF {notaFiscalVM.NotaFiscal.NumeroNotaFiscal}/{notaFiscalVM.NotaFiscal.SerieNotaFiscal}");
                 // Each note needs at least one unit, exactly one traction unit, and no repeated
                 // identification.
                 if (!notaFiscalVM.UnidadesDeTransporte.Any())

@@ -6,7 +6,8 @@ namespace Infra.Service
 {
     /// <summary>
     /// Checks a vehicle plate, old (AAA9999) or Mercosul (AAA9A99), as kept by
-    /// FormatadorDePlacaDeVeiculo; a fault is thrown with the message to show.
+    /// FormatadorDePlacaDeVeiculo or with its dash as the notes carry it (AAA-9999, which
+    /// MDFeBuilder declares as a transport unit); a fault is thrown with the message to show.
     /// </summary>
     public static class ValidadorDePlacaDeVeiculo
     {
@@ -18,7 +19,7 @@ namespace Infra.Service
                     throw new Exception("Informação obrigatória");
                 return;
             }
-            if (!Regex.IsMatch(placa, "^[A-Z]{3}[0-9][A-Z0-9][0-9]{2}$"))
+            if (!Regex.IsMatch(placa, "^[A-Z]{3}-?[0-9][A-Z0-9][0-9]{2}$"))
                 throw new Exception("Placa inválida");
         }
     }
