@@ -285,9 +285,12 @@ namespace GarraNo.ViewModels
             try
             {
                 VisibilidadeBotoesDoFiltro = "Collapsed";
-                // Copying restores the values, but only the name and series texts are notified
-                // here.
+                // Copying restores the values, and every filter binding is notified here.
                 FiltroDeMDFesDTO.Copia(cloneDoFiltro, filtro);
+                notify(nameof(DataInicial));
+                notify(nameof(DataFinal));
+                notify(nameof(IdsEmpresasSelecionadas));
+                notify(nameof(IdsInscricoesSelecionadas));
                 notify(nameof(NomesDasEmpresasSelecionadas));
                 notify(nameof(SeriesSelecionadas));
             }
