@@ -675,8 +675,8 @@ namespace GarraNo.ViewModels
 				}
 
 				notify(nameof(IsRegrasDeContabilizacaoVisiveis));
-				notify(nameof(IsContaDebitoMovEstoqueVisivel));
-				notify(nameof(IsContaCreditoMovEstoqueVisivel));
+				notify(nameof(IsContaDebitoDoValorDaOperacaoVisivel));
+				notify(nameof(IsContaCreditoDoValorDaOperacaoVisivel));
 
 				Notify(nameof(IsContabilizavel));
 			}
@@ -2101,6 +2101,10 @@ namespace GarraNo.ViewModels
 					if (value == null)
 					{
 						IbsCbs.ClasseTributaria = null;
+						IbsCbs.SituacaoTributariaRegular = null;
+						IbsCbs.ClasseTributariaRegular = null;
+
+						NotifyAll();
 					}
 					else
 					{
@@ -2198,7 +2202,7 @@ namespace GarraNo.ViewModels
 
 					if (value == null)
 					{
-						IbsCbs.ClasseTributariaRegular.Codigo = null;
+						IbsCbs.ClasseTributariaRegular = null;
 					}
 					else
 					{
