@@ -288,8 +288,8 @@ namespace GarraNo.ViewModels
                 TipoDeNotaFiscal = TipoDeNotaFiscalVO.Saida.Id,
                 Finalidade = FinalidadeDeNFeVO.Devolucao.Codigo,
                 IsConsumidorFinal = 0,
-                DataDeEmissao = DateTime.UtcNow,
-                DataDeSaida = DateTime.UtcNow,
+                DataDeEmissao = DateTime.Now,
+                DataDeSaida = DateTime.Now,
                 IdEmpresa = notaFiscalDeCompra.Empresa?.Id ?? 0,
                 NomeDaEmpresa = notaFiscalDeCompra.Empresa?.RazaoSocial
             };
