@@ -86,12 +86,19 @@ namespace GarraNo.ViewModels
                 return;
 
             view.showWaitCursor();
-            var result = Services.Vendas.AlteraDataDeCancelamentoDeOpcaoDeVenda(Login.SessionId, opcao.Id, data);
-            // The new TimeStamp from the service is kept so that the next change to this option
-            // carries the current one.
-            opcao.TimeStamp = result.TimeStamp;
-            opcao.DataDoCancelamento = data;
-            filterManager.SetItem(indice, opcao);
+            try
+            {
+                var result = Services.Vendas.AlteraDataDeCancelamentoDeOpcaoDeVenda(Login.SessionId, opcao.Id, data);
+                // The new TimeStamp from the service is kept so that the next change to this option
+                // carries the current one.
+                opcao.TimeStamp = result.TimeStamp;
+                opcao.DataDoCancelamento = data;
+                filterManager.SetItem(indice, opcao);
+            }
+            finally
+            {
+                view.showDefaultCursor();
+            }
         }
 
         /// <summary>
@@ -117,10 +124,17 @@ namespace GarraNo.ViewModels
                 return;
 
             view.showWaitCursor();
-            var result = Services.Vendas.AlteraDataDeExercicioDeOpcaoDeVenda(Login.SessionId, opcao.Id, data);
-            opcao.TimeStamp = result.TimeStamp;
-            opcao.DataDoExercicio = data;
-            filterManager.SetItem(indice, opcao);
+            try
+            {
+                var result = Services.Vendas.AlteraDataDeExercicioDeOpcaoDeVenda(Login.SessionId, opcao.Id, data);
+                opcao.TimeStamp = result.TimeStamp;
+                opcao.DataDoExercicio = data;
+                filterManager.SetItem(indice, opcao);
+            }
+            finally
+            {
+                view.showDefaultCursor();
+            }
         }
 
         /// <summary>
@@ -253,7 +267,7 @@ namespace GarraNo.ViewModels
                 DataEmissao = opcao.DataDoExercicio ?? opcao.DataDaOpcao,
                 DataVencimento = opcao.DataDoExercicio ?? opcao.DataDaOpcao,
                 DataFluxoDeCaixa = opcao.DataDoExercicio ?? opcao.DataDaOpcao,
-                NomeDoCliente = opcao.NomeDoVendedor,
+                NomeDoCliente = cliente?.Nome,
                 Origem = "Opção de Venda",
                 IdOrigem = (int?)opcao.Id,
                 NumeroDocumento = $"Opção de Venda {opcao.Id}",
