@@ -190,11 +190,15 @@ namespace GarraNo.ViewModels
 			try
 			{
 				VisibilidadeBotoesDoFiltro = "Collapsed";
-				// Only the two name properties are notified; the date and id properties are not
-				// re-raised here.
+				// The name, date and id properties are all re-raised so the screen shows the
+				// restored filter.
 				FiltroDePedidosDeVendaDTO.Copia(cloneDoFiltro, filtro);
 				notify(nameof(NomesDasEmpresasSelecionadas));
 				notify(nameof(NomesDosClientesSelecionados));
+				notify(nameof(DataInicial));
+				notify(nameof(DataFinal));
+				notify(nameof(IdsEmpresasSelecionadas));
+				notify(nameof(IdsClientesSelecionados));
 			}
 			catch (Exception e)
 			{
