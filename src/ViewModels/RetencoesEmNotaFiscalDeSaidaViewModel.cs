@@ -99,7 +99,7 @@ namespace GarraNo.ViewModels
                 // Value is the base times the percentage over 100, rounded to 2 places; for
                 // example, a base of 1000.00 at 1.5% gives 15.00.
                 Retencao.Valor = decimal.Round((owner.BaseDeCalculoDasRetencoes * Percentagem) / 100, 2);
-                notify(nameof(Valor));
+                Notify(nameof(Valor));
                 // Assigning the DTO directly bypasses the Valor setter, so both the row and the
                 // owner's total are notified explicitly here.
                 owner.Notify(nameof(owner.ValorRetencaoCalculada));
