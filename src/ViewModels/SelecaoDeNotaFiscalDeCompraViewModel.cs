@@ -140,14 +140,14 @@ namespace GarraNo.ViewModels
         {
             try {
                 view.ShowWaitCursor();
-                // If this request fails, the error is shown and notasFiscais keeps its previous
-                // contents, so the list is rebuilt from stale data or throws when nothing was ever
-                // loaded.
+                // If this request fails, the error is shown and notasFiscais is cleared, so the
+                // list is left empty.
                 notasFiscais = Rest.RestClient.Get<NotasFiscaisDeEntradaDTO>("ComprasAPI/NotasFiscaisDeEntrada", dataDeEntradaInicial, dataDeEntradaFinal, false, true);
                 notasFiscais.Denormaliza();
                 // Highest Id first, so the most recently registered invoices appear at the top.
                 notasFiscais.Notas = notasFiscais.Notas.OrderByDescending(n => n.Id).ToList();
             } catch(Exception ex) {
+                notasFiscais = null;
                 view.ShowError(ex);
             } finally {
                 view.ShowDefaultCursor();
@@ -158,7 +158,7 @@ namespace GarraNo.ViewModels
         {
             view.ShowWaitCursor();
             Notas.ClearAll();
-            foreach(var nota in notasFiscais.Notas)
+            foreach(var nota in notasFiscais?.Notas ?? Enumerable.Empty<NotasFiscaisDeEntradaDTO.Nota>())
                 Notas.Add(new NotaVM(nota));
             view.ShowDefaultCursor();
         }
