@@ -116,7 +116,7 @@ namespace GarraNo.ViewModels
 
         /// <summary>
         /// Splits the text on single spaces. Codes not found in the selection list are skipped.
-        /// Rows already selected are not cleared first.
+        /// Rows already selected are cleared first.
         /// </summary>
         private void carregaUnidadesSelecionadas()
         {
@@ -125,6 +125,7 @@ namespace GarraNo.ViewModels
                 var siglas = string.IsNullOrWhiteSpace(SiglasDasUnidadesDoPercurso) ? new List<string>() : SiglasDasUnidadesDoPercurso.Split(' ').ToList();
 
                 UnidadesSelecionadas.RaiseListChangedEvents = false;
+                UnidadesSelecionadas.ClearAll();
 
                 foreach(var sigla in siglas)
                 {
