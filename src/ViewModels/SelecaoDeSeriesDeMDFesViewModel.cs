@@ -25,7 +25,6 @@ namespace GarraNo.ViewModels
 			{
 				if (Equals(inscricoesEstaduais, value)) return;
 				inscricoesEstaduais = value;
-				notify(n.SeriesSelecionadas);
 				notify(n.InscricoesEstaduais);
 
 				// Rebuilds the rows and checks each one whose Id was set earlier, so
@@ -33,13 +32,18 @@ namespace GarraNo.ViewModels
 				InscricoesEstaduaisVM.ClearAll();
 
 				if (inscricoesEstaduais == null)
+				{
+					notify(n.SeriesSelecionadas);
 					return;
+				}
 
 				foreach (var inscricaoEstadual in inscricoesEstaduais)
 				{
 					var isChecked = idsInscricoesSelecionadas != null && idsInscricoesSelecionadas.Contains(inscricaoEstadual.Id);
 					InscricoesEstaduaisVM.Add(new InscricaoEstadualVM(this, inscricaoEstadual, isChecked));
 				}
+
+				notify(n.SeriesSelecionadas);
 			}
 		}
 
