@@ -288,8 +288,13 @@ namespace GarraNo.ViewModels
 			{
 				VisibilidadeBotoesDoFiltro = "Collapsed";
 				// Restores the last applied filter into the live object in place, so bindings to
-				// filtro stay valid; the name properties are then re-notified for the display.
+				// filtro stay valid; every filter property is then re-notified for the display.
 				FiltroDeVendasPorPedidoDTO.Copia(cloneDoFiltro, filtro);
+				notify(nameof(DataInicial));
+				notify(nameof(DataFinal));
+				notify(nameof(IdsEmpresasSelecionadas));
+				notify(nameof(IdsClientesSelecionados));
+				notify(nameof(IdsItensDeEstoqueSelecionados));
 				notify(nameof(NomesDasEmpresasSelecionadas));
 				notify(nameof(NomesDosClientesSelecionados));
 				notify(nameof(NomesDosItensDeEstoqueSelecionados));
@@ -651,12 +656,12 @@ namespace GarraNo.ViewModels
 
 			public virtual string NomeDoItemDeEstoque
 			{
-				get { return Pedido.ItemDeEstoque.Nome; }
+				get { return Pedido.ItemDeEstoque?.Nome; }
 			}
 
 			public virtual string AbreviaturaDaUnidadeDeMedida
 			{
-				get { return Pedido.UnidadeDeMedida.Abreviatura; }
+				get { return Pedido.UnidadeDeMedida?.Abreviatura; }
 			}
 
 			public virtual decimal Quantidade
