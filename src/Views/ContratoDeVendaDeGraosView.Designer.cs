@@ -205,6 +205,8 @@ namespace GarraNo.Views
 		{
 			if (e.Modifiers != 0) return;
 
+			if (e.KeyCode == System.Windows.Forms.Keys.Delete && isEditandoTexto()) return;
+
 			if (tabContratos.SelectedTab == tabEntregas)
 				switch (e.KeyCode)
 				{
@@ -221,6 +223,14 @@ namespace GarraNo.Views
 					case System.Windows.Forms.Keys.Delete: lkExcluirParcela_LinkClicked(lkExcluirParcela, null); break;
 					default:                               break;
 				}
+		}
+
+		private bool isEditandoTexto()
+		{
+			Control ativo = ActiveControl;
+			while (ativo is ContainerControl && ((ContainerControl) ativo).ActiveControl != null)
+				ativo = ((ContainerControl) ativo).ActiveControl;
+			return ativo is TextBoxBase || (ativo is ComboBox && ((ComboBox) ativo).DropDownStyle != ComboBoxStyle.DropDownList);
 		}
 
 		private void gridEntregas_CellPainting(object sender, System.Windows.Forms.DataGridViewCellPaintingEventArgs e)
