@@ -340,7 +340,7 @@ namespace GarraNo.Views {
         private void btAlterarConhecimento_Click(object sender, EventArgs e) {
             // Selection and scroll position are captured before editing, because a successful edit
             // may rebind the grid and lose them.
-            var selectedRowIndex = grid.SelectedIndexes().First();
+            var selectedRowIndex = grid.SelectedIndexes().FirstOrDefault();
             var firstDisplayedRowIndex = grid.FirstDisplayedScrollingRowIndex;
 
             // On cancel or failure the grid is left as it is, without restoring selection or
