@@ -817,7 +817,7 @@ namespace GarraNo.Views
             // 
             this.tbCsosn.Location = new System.Drawing.Point(33, 3);
             this.tbCsosn.Margin = new System.Windows.Forms.Padding(3, 3, 0, 3);
-            this.tbCsosn.MaxLength = 2;
+            this.tbCsosn.MaxLength = 3;
             this.tbCsosn.Name = "tbCsosn";
             this.tbCsosn.Size = new System.Drawing.Size(30, 21);
             this.tbCsosn.TabIndex = 1;
