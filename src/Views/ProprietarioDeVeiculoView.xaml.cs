@@ -27,12 +27,13 @@ namespace GarraNo.Views
         }
 
         /// <summary>
-        /// Enter anywhere in the window saves. Focusing Salvar first moves focus off the current
-        /// text box so its bound value is committed.
+        /// Enter anywhere in the window saves: as the default button Salvar already does it on key
+        /// down, else here. Focusing Salvar first moves focus off the current text box so its bound
+        /// value is committed.
         /// </summary>
         private void Window_KeyUp(object sender, KeyEventArgs e)
         {
-            if (e.Key != Key.Return)
+            if (e.Key != Key.Return || btSalvar.IsDefault)
             {
                 return;
             }
