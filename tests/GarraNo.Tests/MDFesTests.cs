@@ -181,6 +181,12 @@ namespace GarraNo.Tests
                 e.AdicionaVeiculo();
                 Assert.Equal("O MDFe já contém um veículo de tração!", servicos.Mensagem);
                 e.TipoDeCarga = 1;
+                e.AdicionaUnidadeDeTransporte(e.NotasFiscais[0]);
+                var unidade = e.NotasFiscais[0].UnidadesDeTransporte.Last();
+                unidade.IdentificacaoDaUnidade = "QBX1A2";
+                Assert.False(e.Salva());
+                Assert.Equal("Unidade de transporte inválida para a NF 3001/1", servicos.Mensagem);
+                e.ExcluiUnidadeDeTransporte(unidade);
             };
             vm.IncluiMDFeDeSaida();
             Assert.Single(noServidor(vm.MDFes.Single()).Condutores);
