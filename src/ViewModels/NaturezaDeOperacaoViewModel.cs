@@ -2058,6 +2058,8 @@ namespace GarraNo.ViewModels
 					{
 						IbsCbs.SituacaoTributaria = null;
 						IbsCbs.ClasseTributaria = null;
+						IbsCbs.SituacaoTributariaRegular = null;
+						IbsCbs.ClasseTributariaRegular = null;
 
 						ClassesTributarias.Clear();
 
@@ -2075,6 +2077,8 @@ namespace GarraNo.ViewModels
 						};
 
 						IbsCbs.ClasseTributaria = null;
+						IbsCbs.SituacaoTributariaRegular = null;
+						IbsCbs.ClasseTributariaRegular = null;
 
 						carregaClassesTributarias();
 
