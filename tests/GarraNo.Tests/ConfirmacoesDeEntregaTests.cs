@@ -110,6 +110,24 @@ namespace GarraNo.Tests
             Assert.Null(view.Mensagem);
         }
 
+        /// <summary>
+        /// A stored filter may name a company and a client no longer in the register: the captions
+        /// fall back to the generic ones.
+        /// </summary>
+        [Fact]
+        public void FiltroGuardadoComEmpresaEClienteForaDoCadastroMostraORotuloGenerico()
+        {
+            Login.SetPreferencia("FiltroDeConfirmacoesDeEntrega", JsonConvert.SerializeObject(new FiltroDeConfirmacoesDeEntregaDTO
+            {
+                Periodo = new BasicPeriodoDTO(new DateTime(2026, 12, 1), new DateTime(2026, 12, 10)),
+                IsFiltrarEmpresas = true, IdsEmpresas = new[] { 99 }.ToList(),
+                IsFiltrarClientes = true, IdsClientes = new[] { 99 }.ToList()
+            }));
+            var vm = new ConfirmacoesDeEntregaViewModel(new ConfirmacoesDeTeste());
+            Assert.Equal("Empresas", vm.NomesDasEmpresas);
+            Assert.Equal("Clientes", vm.NomesDosClientes);
+        }
+
         [Fact]
         public void ConfirmaAEntregaDescontandoUmidadeEImpureza()
         {
