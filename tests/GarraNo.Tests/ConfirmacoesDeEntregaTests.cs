@@ -149,6 +149,24 @@ namespace GarraNo.Tests
             Assert.Equal(new DateTime(2026, 12, 8), vm.Confirmacoes[0].DataDaConfirmacaoDeEntrega);
         }
 
+        /// <summary>
+        /// The price typed before the clean and dry weight is copied: the total follows the copied
+        /// quantity.
+        /// </summary>
+        [Fact]
+        public void PesoLimpoESecoCopiadoDepoisDoPrecoRecalculaOValorTotal()
+        {
+            var vm = new ConfirmacaoDeEntregaViewModel(new ServicosDeTeste(), Vendas.ConsultaConfirmacaoDeEntrega(Login.SessionId, 9101), false);
+            vm.ValorUnitarioEntrada = 2m;
+            vm.PesoBrutoEntrada = 45000;
+            vm.TaraEntrada = 15100;
+            vm.IncluiClassificacaoDeEntrada(tabelas => tabelas.First(t => t.Caption.StartsWith("Soja")));
+            vm.CopiaPesoLiquido();
+            vm.CopiaPesoLimpoESeco();
+            Assert.Equal(29900m, vm.QuantidadeEntrada);
+            Assert.Equal(59800m, vm.ValorTotalEntrada);
+        }
+
         [Fact]
         public void ConfirmacaoSemDataOuAntesDaEmissaoERecusada()
         {
