@@ -159,6 +159,19 @@ namespace GarraNo.Tests
             Assert.True(vm.Salva());
         }
 
+        /// <summary>
+        /// The presumed credit's code first, then the IBS percentage.
+        /// </summary>
+        [Fact]
+        public void IbsCbs_percentagem_do_credito_presumido_depois_do_codigo()
+        {
+            var imposto = new IbsCbsDTO();
+            var (vm, _) = editorDeIbsCbs(imposto, 1000);
+            vm.CodigoCredPresOperacao = "1";
+            vm.PercCredPresIbs = 5;
+            Assert.Equal(5M, imposto.CreditoPresumidoOperacao.CreditoPresumidoIbs.PercentagemCredito);
+        }
+
         [Fact]
         public void Calculadora_recusa_base_negativa_e_classe_de_outro_cst()
         {
