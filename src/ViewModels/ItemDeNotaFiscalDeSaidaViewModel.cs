@@ -669,7 +669,7 @@ namespace GarraNo.ViewModels
                 {
                     var quantidadeLiquida = romaneio.QuantidadeLiquida.GetValueOrDefault();
                     decimal quantidadeEmKg = (decimal)quantidadeLiquida;
-                    decimal quantidadeArredondada = decimal.Round(quantidadeEmKg / ItemDeEstoque.Unidade.FatorDeConversaoParaKg.Value, 3);
+                    decimal quantidadeArredondada = decimal.Round(quantidadeEmKg / UnidadeDeMedida.FatorDeConversaoParaKg.Value, 3);
                     Quantidade = quantidadeArredondada;
                 }
             }
