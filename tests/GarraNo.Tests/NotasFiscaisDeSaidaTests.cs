@@ -298,6 +298,29 @@ namespace GarraNo.Tests
         }
 
         /// <summary>
+        /// On note 2101's item (60,000.00): the ICMS at 12% deferred by half after CST 51 is
+        /// 3,600.00; the IPI at 5%, proposed again once a freight of 1,000.00 is added, is 3,050.00.
+        /// </summary>
+        [Fact]
+        public void IcmsDiferidoEIpiComFreteRecalculadosNoItem()
+        {
+            var nota = RestClient.Get<NotaFiscalDeSaidaDTO>("VendasAPI/NotasFiscaisDeSaida/Nota", 9101);
+            var itemView = new ItemDeTeste { Ipi = ipi => new IpiViewModel(ipi, false) { CstIpi = "50", AliquotaIpi = 5 }.Salva() };
+            var vm = new ItemDeNotaFiscalDeSaidaViewModel(itemView, nota.Itens[0], nota, CacheLocal.InscricoesEstaduais.FirstOrDefault(i => i.Id == nota.IdInscricaoEstadual), false);
+            vm.CstIcms = "51";
+            vm.AliquotaIcms = 12;
+            vm.PercDiferimentoIcms = 50;
+            Assert.Equal(3600m, vm.ValorIcms);
+
+            vm.AlteraIpi();
+            vm.ValorFrete = 1000;
+            itemView.Ipi = ipi => new IpiViewModel(ipi, false).Salva();
+            vm.AlteraIpi();
+            Assert.Null(itemView.Mensagem);
+            Assert.Equal(3050m, vm.ValorIpi);
+        }
+
+        /// <summary>
         /// The agricultural data edited in their dialog (a pesticide prescription) are saved with
         /// the note and read back.
         /// </summary>
