@@ -180,6 +180,7 @@ namespace GarraNo.ViewModels
 				FiltroDeCTesDTO.Copia(cloneDoFiltro, filtro);
 				notify(nameof(DataInicial));
 				notify(nameof(DataFinal));
+				notify(nameof(IdsEmpresasSelecionadas));
 				notify(nameof(NomesDasEmpresasSelecionadas));
 			}
 			catch (Exception exception)
