@@ -90,7 +90,7 @@ namespace GarraNo.UserControls
                     viewModel.AlteraPedido(EditaPedido);
                     break;
 
-                case Key.Delete:
+                case Key.Delete when !(e.OriginalSource is TextBox):
                     viewModel.ExcluiPedidos();
                     break;
 
