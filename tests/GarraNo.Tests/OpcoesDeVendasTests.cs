@@ -104,6 +104,7 @@ namespace GarraNo.Tests
             Assert.Null(lista.Mensagem);
             Assert.Equal((124110m, "Opção de Venda", 1, "112 - Clientes"),
                          (lista.Conta.ValorPrincipal, lista.Conta.Origem, lista.Conta.IdOrigem.Value, lista.Conta.LancamentoContabil.Partidas[0].NomeDaContaContabil));
+            Assert.Equal("Trading Grãos do Cerrado S.A.", lista.Conta.NomeDoCliente);
             Assert.Equal(124110m, lista.Opcoes.FilteredData[0].ValorContasAReceber);
 
             vm.LancaEmContasAReceber(0);
