@@ -87,6 +87,7 @@ namespace GarraNo.Tests
             PedidoDeVendaDTO editado = null;
             Func<PedidoDeVendaDTO, bool> edita = p => { var e = new PedidoDeVendaViewModel(servicos, p); edicao(e); editado = p; return e.Salva(); };
             vm.IncluiPedido(edita);
+            vm.Ordena("NomeDoItemDeEstoque");
             Assert.Null(servicos.Mensagem);
             var salvo = RestClient.Get<PedidoDeVendaDTO>("VendasAPI/PedidosDeVenda/Pedido", editado.Id);
             Assert.Equal(new[] { 12050m, 3000m }, salvo.Itens.Select(i => i.Valor));
