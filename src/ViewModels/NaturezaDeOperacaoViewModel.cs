@@ -675,8 +675,8 @@ namespace GarraNo.ViewModels
 				}
 
 				notify(nameof(IsRegrasDeContabilizacaoVisiveis));
-				notify(nameof(IsContaDebitoMovEstoqueVisivel));
-				notify(nameof(IsContaCreditoMovEstoqueVisivel));
+				notify(nameof(IsContaDebitoDoValorDaOperacaoVisivel));
+				notify(nameof(IsContaCreditoDoValorDaOperacaoVisivel));
 
 				Notify(nameof(IsContabilizavel));
 			}
@@ -2058,6 +2058,8 @@ namespace GarraNo.ViewModels
 					{
 						IbsCbs.SituacaoTributaria = null;
 						IbsCbs.ClasseTributaria = null;
+						IbsCbs.SituacaoTributariaRegular = null;
+						IbsCbs.ClasseTributariaRegular = null;
 
 						ClassesTributarias.Clear();
 
@@ -2075,6 +2077,8 @@ namespace GarraNo.ViewModels
 						};
 
 						IbsCbs.ClasseTributaria = null;
+						IbsCbs.SituacaoTributariaRegular = null;
+						IbsCbs.ClasseTributariaRegular = null;
 
 						carregaClassesTributarias();
 
@@ -2101,6 +2105,10 @@ namespace GarraNo.ViewModels
 					if (value == null)
 					{
 						IbsCbs.ClasseTributaria = null;
+						IbsCbs.SituacaoTributariaRegular = null;
+						IbsCbs.ClasseTributariaRegular = null;
+
+						NotifyAll();
 					}
 					else
 					{
@@ -2198,7 +2206,7 @@ namespace GarraNo.ViewModels
 
 					if (value == null)
 					{
-						IbsCbs.ClasseTributariaRegular.Codigo = null;
+						IbsCbs.ClasseTributariaRegular = null;
 					}
 					else
 					{

@@ -110,6 +110,24 @@ namespace GarraNo.Tests
             Assert.Null(view.Mensagem);
         }
 
+        /// <summary>
+        /// A stored filter may name a company and a client no longer in the register: the captions
+        /// fall back to the generic ones.
+        /// </summary>
+        [Fact]
+        public void FiltroGuardadoComEmpresaEClienteForaDoCadastroMostraORotuloGenerico()
+        {
+            Login.SetPreferencia("FiltroDeConfirmacoesDeEntrega", JsonConvert.SerializeObject(new FiltroDeConfirmacoesDeEntregaDTO
+            {
+                Periodo = new BasicPeriodoDTO(new DateTime(2026, 12, 1), new DateTime(2026, 12, 10)),
+                IsFiltrarEmpresas = true, IdsEmpresas = new[] { 99 }.ToList(),
+                IsFiltrarClientes = true, IdsClientes = new[] { 99 }.ToList()
+            }));
+            var vm = new ConfirmacoesDeEntregaViewModel(new ConfirmacoesDeTeste());
+            Assert.Equal("Empresas", vm.NomesDasEmpresas);
+            Assert.Equal("Clientes", vm.NomesDosClientes);
+        }
+
         [Fact]
         public void ConfirmaAEntregaDescontandoUmidadeEImpureza()
         {
@@ -129,6 +147,24 @@ namespace GarraNo.Tests
             vm.Atualiza();
             Assert.Equal(29157m, vm.Confirmacoes[0].QuantidadeLiquidaConfirmada);
             Assert.Equal(new DateTime(2026, 12, 8), vm.Confirmacoes[0].DataDaConfirmacaoDeEntrega);
+        }
+
+        /// <summary>
+        /// The price typed before the clean and dry weight is copied: the total follows the copied
+        /// quantity.
+        /// </summary>
+        [Fact]
+        public void PesoLimpoESecoCopiadoDepoisDoPrecoRecalculaOValorTotal()
+        {
+            var vm = new ConfirmacaoDeEntregaViewModel(new ServicosDeTeste(), Vendas.ConsultaConfirmacaoDeEntrega(Login.SessionId, 9101), false);
+            vm.ValorUnitarioEntrada = 2m;
+            vm.PesoBrutoEntrada = 45000;
+            vm.TaraEntrada = 15100;
+            vm.IncluiClassificacaoDeEntrada(tabelas => tabelas.First(t => t.Caption.StartsWith("Soja")));
+            vm.CopiaPesoLiquido();
+            vm.CopiaPesoLimpoESeco();
+            Assert.Equal(29900m, vm.QuantidadeEntrada);
+            Assert.Equal(59800m, vm.ValorTotalEntrada);
         }
 
         [Fact]
