@@ -30,7 +30,7 @@ namespace GarraNo
             InitializeComponent();
         }     
 
-        public bool IsInclusaoDePrevisoesPermitida => Login.PodeAcessar(1209);
+        public bool IsInclusaoDePrevisoesPermitida => Login.PodeAcessar((int) Sessao.Processos.IncluirContasAReceber);
 
         #region Permissões
         public override void AtribuiPermissoes()

@@ -37,7 +37,7 @@ namespace GarraNo.ViewModels
 
         public bool IsAlteracao => pedido.Id > 0;
 
-        public bool IsAlteracaoPermitida => Login.PodeAcessar(1074);
+        public bool IsAlteracaoPermitida => Login.PodeAcessar((int) Sessao.Processos.AlterarPedidos);
 
         public bool IsLavouraVisivel => Cache.ParametroDeSistemaCache.IsVerticalAgricola && Cache.ParametroDeSistemaCache.ValorDeParametroAsBool("LAVOURA_VISIVEL_NO_PEDIDO_DE_VENDA");
 
