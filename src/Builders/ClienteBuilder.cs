@@ -31,7 +31,7 @@ namespace GarraNo.Builders
             doc.Save(memory);
             // Save leaves the stream at its end, so the position must be rewound before reading or
             // Deserialize would find no content.
-            memory.Position = (long)0;
+            memory.Position = 0;
             XmlTextReader reader = new XmlTextReader(memory);
             reader.XmlResolver = null;
 

@@ -693,7 +693,7 @@ namespace GarraNo.ViewModels
 				message = message.Replace("[ValorTotalPrestacaoServico]", cte.ValoresDaPrestacaoDeServico.ValorTotalPrestacaoServico.ToString("#,##0.00"));
 				// The template is stored as plain text, so line breaks become HTML breaks before
 				// the text is wrapped in a styled paragraph.
-				message = message.Replace(Convert.ToString("\r\n"), "<br/>");
+				message = message.Replace("\r\n", "<br/>");
 				message = "<p style='font-family: Calibri,Tahoma, Arial; font-size: 11pt'>" + message + "</p>";
 
 				int idClienteFornecedor;

@@ -23,7 +23,7 @@ namespace GarraNo.ViewModels
 		/// Always reads null; the setter only raises the change so the binding goes back to that
 		/// value.
 		/// </summary>
-		public bool? IsCheckedComutarMarcacao { get { return null as bool?; } set { if (IsCheckedComutarMarcacao == value) return; notify(); } }
+		public bool? IsCheckedComutarMarcacao { get { return null; } set { if (IsCheckedComutarMarcacao == value) return; notify(); } }
 		public List<CondutorVM> CondutoresSelecionados
 		{
 			get { return _condutoresSelecionados; }
