@@ -66,7 +66,7 @@ namespace GarraNo.ViewModels
             texto = texto.Replace("[ValorTotalLiquido]", $"{nota.ValorLiquido:#,##0.00}");
             // Line breaks become <br/> because the body is sent as HTML wrapped in a single
             // paragraph.
-            texto = texto.Replace(Convert.ToString("\r\n"), "<br/>");
+            texto = texto.Replace("\r\n", "<br/>");
             texto = "<p style='font-family: Calibri,Tahoma, Arial; font-size: 11pt'>" + texto + "</p>";
 
             var cliente = Cache.ClienteFornecedorCache.Consulta(nota.IdCliente);

@@ -269,7 +269,7 @@ namespace GarraNo.ViewModels
                 DataFluxoDeCaixa = opcao.DataDoExercicio ?? opcao.DataDaOpcao,
                 NomeDoCliente = cliente?.Nome,
                 Origem = "Opção de Venda",
-                IdOrigem = (int?)opcao.Id,
+                IdOrigem = opcao.Id,
                 NumeroDocumento = $"Opção de Venda {opcao.Id}",
                 IdUnidadeDeNegocio = opcao.IdUnidadeDeNegocio,
                 NomeDaUnidadeDeNegocio = unidadeDeNegocio?.Nome,
