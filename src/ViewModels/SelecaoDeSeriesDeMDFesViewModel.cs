@@ -16,7 +16,7 @@ namespace GarraNo.ViewModels
 		/// Always reads null; the setter only raises the change so the binding goes back to that
 		/// value.
 		/// </summary>
-		public bool? IsCheckedComutarMarcacao { get { return null as bool?; } set { if (IsCheckedComutarMarcacao == value) return; notify(); } }
+		public bool? IsCheckedComutarMarcacao { get { return null; } set { if (IsCheckedComutarMarcacao == value) return; notify(); } }
 
 		public IEnumerable<InscricaoEstadualDTO> InscricoesEstaduais
 		{
@@ -59,8 +59,8 @@ namespace GarraNo.ViewModels
 				// rows.
 				idsInscricoesSelecionadas = value;
 
-				foreach (var empresa in InscricoesEstaduaisVM)
-					empresa.IsChecked = idsInscricoesSelecionadas != null && idsInscricoesSelecionadas.Contains(empresa.IdInscricaoEstadual);
+				foreach (var inscricao in InscricoesEstaduaisVM)
+					inscricao.IsChecked = idsInscricoesSelecionadas != null && idsInscricoesSelecionadas.Contains(inscricao.IdInscricaoEstadual);
 
 				notify();
 			}
@@ -103,11 +103,11 @@ namespace GarraNo.ViewModels
 			}
 		}
 
-		public void ComutaMarcacao(InscricaoEstadualVM empresa)
+		public void ComutaMarcacao(InscricaoEstadualVM inscricao)
 		{
 			try
 			{
-				empresa.IsChecked = !empresa.IsChecked;
+				inscricao.IsChecked = !inscricao.IsChecked;
 				notify("IdsSelecionados"); notify("SeriesSelecionadas");
 			}
 			// Apenas evita que a grid perca o foco...
@@ -122,8 +122,8 @@ namespace GarraNo.ViewModels
 				// cleared.
 				var marcar = InscricoesEstaduaisVM.Count(p => p.IsChecked) < InscricoesEstaduaisVM.Count;
 
-				foreach (var empresa in InscricoesEstaduaisVM)
-					empresa.IsChecked = marcar;
+				foreach (var inscricao in InscricoesEstaduaisVM)
+					inscricao.IsChecked = marcar;
 
 				notify("IdsSelecionados"); notify("SeriesSelecionadas");
 			}
