@@ -269,7 +269,7 @@ namespace GarraNo.ViewModels
         /// <summary>
         /// Editing an existing manifest needs access permission 1065.
         /// </summary>
-        public bool IsAlteracaoPermitida => Facilities.classes.Login.PodeAcessar(1065);
+        public bool IsAlteracaoPermitida => Facilities.classes.Login.PodeAcessar(Constants.PermissoesDeAcesso.AlteraMDFe);
         public string VisibilidadeBotaoSalvar
         {
             get

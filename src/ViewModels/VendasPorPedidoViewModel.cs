@@ -47,17 +47,17 @@ namespace GarraNo.ViewModels
 
 		public bool IsInclusaoPermitida
 		{
-			get { return Login.PodeAcessar(1073); }
+			get { return Login.PodeAcessar((int) Sessao.Processos.IncluirPedidos); }
 		}
 
 		public bool IsAlteracaoPermitida
 		{
-			get { return Login.PodeAcessar(1074); }
+			get { return Login.PodeAcessar((int) Sessao.Processos.AlterarPedidos); }
 		}
 
 		public bool IsExclusaoPermitida
 		{
-			get { return Login.PodeAcessar(1075); }
+			get { return Login.PodeAcessar((int) Sessao.Processos.ExcluirPedidos); }
 		}
 
 		public string DataInicial
