@@ -240,9 +240,9 @@ namespace GarraNo.ViewModels
 				
 				if (!view.EditaPedido(pedido)) return;
 
-				PedidosDeVendaDTO.Pedido inclui = new PedidosDeVendaDTO.Pedido();
-				PedidoVM pedidoVm = new PedidoVM(inclui);
-				pedidos.Pedidos.Add(inclui);
+				PedidosDeVendaDTO.Pedido linha = new PedidosDeVendaDTO.Pedido();
+				PedidoVM pedidoVm = new PedidoVM(linha);
+				pedidos.Pedidos.Add(linha);
 				// Inserting at LastIndex keeps the new order above the summary row, so the summary
 				// stays last.
 				Pedidos.InsertNewItem(Pedidos.LastIndex,pedidoVm);
@@ -552,19 +552,19 @@ namespace GarraNo.ViewModels
 				// unfiltered, then restored to filter the new rows; assigning null first also
 				// means the setter sees a change and runs Search again even when the text is the
 				// same.
-				string aux = textToSearch;
+				string textoDaBusca = textToSearch;
 				Pedidos.ClearAll();
 				TextToSearch = null;
 				
-				foreach (PedidosDeVendaDTO.Pedido inclui in pedidos.Pedidos)
+				foreach (PedidosDeVendaDTO.Pedido linha in pedidos.Pedidos)
 				{
-					PedidoVM pedidoVm = new PedidoVM(inclui);
+					PedidoVM pedidoVm = new PedidoVM(linha);
 					Pedidos.AddItem(pedidoVm);
 				}
 
 				Pedidos.AddItem(new SumarioVM(Pedidos));
 
-				TextToSearch = aux;
+				TextToSearch = textoDaBusca;
 				Sumario?.Atualiza();
 			}
 			catch (Exception e)
@@ -635,16 +635,16 @@ namespace GarraNo.ViewModels
 		{
 			// The list row is updated in place from the edited full order so the grid matches it
 			// without reloading the whole list.
-			PedidosDeVendaDTO.Pedido inclui = pedidoVm.Pedido;
-			inclui.DataDeEmissao = pedido.DataDeEmissao;
-			inclui.IdEmpresa = pedido.InfoEmpresa.Id;
-			inclui.IdCliente = pedido.InfoCliente.Id;
-			inclui.IdPedido = pedido.Id;
-			inclui.InfoEmpresa = new PedidosDeVendaDTO.Empresa { Id = pedido.InfoEmpresa.Id, Nome = pedido.InfoEmpresa.Nome };
-			inclui.InfoCliente = new PedidosDeVendaDTO.Cliente { Id = pedido.InfoCliente.Id, Nome = pedido.InfoCliente.Nome };
-			inclui.NumeroDoPedido = pedido.NumeroDoPedido;
+			PedidosDeVendaDTO.Pedido linha = pedidoVm.Pedido;
+			linha.DataDeEmissao = pedido.DataDeEmissao;
+			linha.IdEmpresa = pedido.InfoEmpresa.Id;
+			linha.IdCliente = pedido.InfoCliente.Id;
+			linha.IdPedido = pedido.Id;
+			linha.InfoEmpresa = new PedidosDeVendaDTO.Empresa { Id = pedido.InfoEmpresa.Id, Nome = pedido.InfoEmpresa.Nome };
+			linha.InfoCliente = new PedidosDeVendaDTO.Cliente { Id = pedido.InfoCliente.Id, Nome = pedido.InfoCliente.Nome };
+			linha.NumeroDoPedido = pedido.NumeroDoPedido;
 			// The row total is the sum of the item values, the same amount used for the forecast.
-			inclui.ValorTotal = pedido.Itens.Sum(i => i.Valor);
+			linha.ValorTotal = pedido.Itens.Sum(i => i.Valor);
 			pedidoVm.NotifyAll();
 			Sumario.Atualiza();
 		}
