@@ -1065,13 +1065,14 @@ namespace GarraNo.ViewModels
                 // The IPI base includes freight, insurance and other expenses minus the discount.
                 // The suggested IPI value applies the rate to that base, rounded to cents with banker's
                 // rounding. Example: 1000.00 at 5% gives 50.00, and a raw 0.125 would give 0.12.
+                var baseCalculoIpi = Item.ValorTotal + Item.ValorFrete + Item.ValorOutrasDespesas + Item.ValorSeguro - Item.ValorDesconto;
                 IpiDTO ipi = new IpiDTO
                 {
                     AliquotaIpi = Item.AliquotaIpi,
                     CEnqIpi = Item.CEnqIpi,
                     CstIpi = Item.CstIpi,
-                    BaseCalculoIpi = Item.ValorTotal + Item.ValorFrete + Item.ValorOutrasDespesas + Item.ValorSeguro - Item.ValorDesconto,
-                    ValorIpi = Decimal.Round((Item.ValorTotal + Item.ValorFrete + Item.ValorOutrasDespesas + Item.ValorSeguro - Item.ValorDesconto) * (Item.AliquotaIpi / 100), 2, MidpointRounding.ToEven),
+                    BaseCalculoIpi = baseCalculoIpi,
+                    ValorIpi = Decimal.Round(baseCalculoIpi * (Item.AliquotaIpi / 100), 2, MidpointRounding.ToEven),
                 };
 
                 if (!view.EditaIpi(ipi, false))
