@@ -273,6 +273,8 @@ namespace GarraNo.ViewModels
 		{
 			try
 			{
+				if (!IsAlteracaoPermitida)
+					throw new Exception("Sem permissão!");
 				if (CTesSelecionados == null || !CTesSelecionados.Any())
 					throw new Exception("Nenhum CTe selecionado!");
 				if (CTesSelecionados.Count > 1)
@@ -339,8 +341,9 @@ namespace GarraNo.ViewModels
 				// the authorization and the rejection notices carry it.
 				cte.ChaveDeAcesso = retorno.CTe.ChDFe;
 
-				// Only status "100" counts as authorization; every other status, including ones
-				// that are not final, is recorded as a rejection and shown as an error.
+				// Only status "100" counts as authorization. "103" and "105" (batch received, in
+				// processing) are not final: the situation stays as loaded, so the user can query
+				// it later. Every other status is recorded as a rejection and shown as an error.
 				if (retorno.Envio.CStat == "100")
 				{
 					viewServices.ShowInfo("Autorizado o uso do CTe!");
@@ -358,6 +361,8 @@ namespace GarraNo.ViewModels
 					// XML generation read back as cte.ArquivoXml.
 					RestClient.Post("VendasAPI/CTes/RegistraAutorizacaoDeUso", aviso);
 				}
+				else if (retorno.Envio.CStat == "103" || retorno.Envio.CStat == "105")
+					viewServices.ShowInfo("CTe em processamento pela Sefaz. Aguarde alguns minutos e realize nova consulta!");
 				else
 				{
 					var erro = retorno.Envio.CStat + " - " + retorno.Envio.XMotivo;
@@ -557,9 +562,9 @@ namespace GarraNo.ViewModels
 					.BuildCTe(empresa, inscricaoEstadual, cte, CnpjsCpfsAutorizados)
 					.Cancela(empresa, inscricaoEstadual, cte.ChaveDeAcesso, justificativa.Texto);
 
-				// Only status "135" means the cancellation was accepted. Any other status marks
-				// the document "Rejeitado" locally and posts a rejection notice with the returned
-				// XML.
+				// Only status "135" means the cancellation was accepted. Any other status leaves
+				// the document as it was and posts a rejection notice with the reason and the
+				// returned XML.
 				if (retorno.CStat == "135")
 				{
 					viewServices.ShowInfo("Cancelamento homologado!");
@@ -571,7 +576,6 @@ namespace GarraNo.ViewModels
 				else
 				{
 					var erro = retorno.CStat + " - " + retorno.XMotivo;
-					cte.SituacaoCTe = "Rejeitado";
 					var aviso = new AvisoDeRejeicaoDeCTeDTO
 					{
 						IdCTe = cte.Id,
@@ -763,6 +767,8 @@ namespace GarraNo.ViewModels
 		{
 			try
 			{
+				if (!IsAlteracaoDeParametrosDeEmailPermitida)
+					throw new Exception("Sem permissão!");
 				// Only active companies are offered, and with a single one the selection dialog is
 				// skipped.
 				var empresas = Cache.EmpresaCache.EmpresasAtivas.OrderBy(e => e.Nome).ToList();

@@ -316,11 +316,26 @@ namespace GarraNo.Tests
             view.Justificativa = "Erro";
             vm.CancelaCTe();
             Assert.StartsWith("225 - Rejeição", servicos.Mensagem);
-            Assert.Equal("Autorizado", RestClient.Get<CTeDTO>("VendasAPI/CTes", vm.CTes[0].IdCTe.Value).SituacaoCTe);
+            Assert.Equal(("Autorizado", "Autorizado"), (vm.CTes[0].SituacaoCTe, RestClient.Get<CTeDTO>("VendasAPI/CTes", vm.CTes[0].IdCTe.Value).SituacaoCTe));
 
             vm.CTesSelecionados = vm.CTes.Skip(1).ToList();
             vm.ExcluiCTe();
             Assert.Single(vm.CTes);
+        }
+
+        [Fact]
+        public void UsuarioSemPermissaoNaoAlteraCTeNemParametrosDeEmail()
+        {
+            var (vm, view, servicos) = lista();
+            vm.IncluiCTe();
+            vm.CTesSelecionados = vm.CTes.ToList();
+            Facilities.classes.Login.Entra("consulta");
+            view.Edicao = e => throw new Exception("não deveria editar");
+            vm.AlteraCTe();
+            Assert.Equal("Sem permissão!", servicos.Mensagem);
+            servicos.Mensagem = null;
+            vm.AlteraParametrosDeEmail();
+            Assert.Equal("Sem permissão!", servicos.Mensagem);
         }
 
         [Fact]
