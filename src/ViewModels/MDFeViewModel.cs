@@ -1241,8 +1241,7 @@ namespace GarraNo.ViewModels
         private void validaMunicipioDeDestino()
         {
             RemoveErrors(nameof(SiglaDaUfDeDestino));
-            // Destination is checked through the origin municipality Id.
-            if (mdfe.MunicipioDeOrigem.Id == 0)
+            if (mdfe.MunicipioDeDestino.Id == 0)
             {
                 AddError(nameof(SiglaDaUfDeDestino), "Informação obrigatória");
                 RaiseErrorsChanged(nameof(SiglaDaUfDeDestino));

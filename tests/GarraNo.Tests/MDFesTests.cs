@@ -187,6 +187,12 @@ namespace GarraNo.Tests
                 Assert.False(e.Salva());
                 Assert.Equal("Unidade de transporte inválida para a NF 3001/1", servicos.Mensagem);
                 e.ExcluiUnidadeDeTransporte(unidade);
+                var destino = ((MDFeDTO)typeof(MDFeViewModel).GetField("mdfe", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(e)).MunicipioDeDestino;
+                var idDoDestino = destino.Id;
+                destino.Id = 0;
+                Assert.False(e.Salva());
+                Assert.Equal(new[] { "Informação obrigatória" }, e.GetErrors(nameof(e.SiglaDaUfDeDestino)).Cast<string>());
+                destino.Id = idDoDestino;
             };
             vm.IncluiMDFeDeSaida();
             Assert.Single(noServidor(vm.MDFes.Single()).Condutores);
