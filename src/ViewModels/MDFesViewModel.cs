@@ -1018,7 +1018,7 @@ namespace GarraNo.ViewModels
                 if(municipioDeDescarga?.UnidadeDaFederacao?.CodigoIbge == null) throw new Exception("UF de destino não encontrada!");
                 var unidadeDaFederacao = municipioDeDescarga.UnidadeDaFederacao?.CodigoIbge;
                
-                var retorno = conector.EncerraMDFe(mdfe.ChaveDeAcesso, mdfe.NumeroProtocoloAutorizacao, unidadeDaFederacao, codigoDoMunicipio);
+                var retorno = conector.EncerraMDFe(mdfe.ChaveDeAcesso, mdfe.NumeroProtocoloAutorizacao, unidadeDaFederacao, codigoDoMunicipio, dataDoEncerramento.Value);
 
                 // Same rule as cancellation: only "135" moves the situation to "Encerrado". Any
                 // other status is logged as a rejected "ENCERRAMENTO" event.

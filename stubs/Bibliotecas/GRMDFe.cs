@@ -68,8 +68,8 @@ namespace GRMDFe
         public TRetEventoMDFe CancelaMDFe(string chaveDeAcesso, string protocolo, string justificativa)
             => Services.RetEventoDeserializer.Deserialize(evento("SefazMDFe/Cancelamento", new SefazMDFeDTO.PedidoDTO { ChaveDeAcesso = chaveDeAcesso, NumeroProtocolo = protocolo, Justificativa = justificativa }));
 
-        public TRetEventoMDFe EncerraMDFe(string chaveDeAcesso, string protocolo, string codigoDaUF, string codigoDoMunicipio)
-            => Services.RetEventoDeserializer.Deserialize(evento("SefazMDFe/Encerramento", new SefazMDFeDTO.PedidoDTO { ChaveDeAcesso = chaveDeAcesso, NumeroProtocolo = protocolo, CodigoDaUF = codigoDaUF, CodigoDoMunicipio = codigoDoMunicipio }));
+        public TRetEventoMDFe EncerraMDFe(string chaveDeAcesso, string protocolo, string codigoDaUF, string codigoDoMunicipio, DateTime dataDoEncerramento)
+            => Services.RetEventoDeserializer.Deserialize(evento("SefazMDFe/Encerramento", new SefazMDFeDTO.PedidoDTO { ChaveDeAcesso = chaveDeAcesso, NumeroProtocolo = protocolo, CodigoDaUF = codigoDaUF, CodigoDoMunicipio = codigoDoMunicipio, DataDoEncerramento = dataDoEncerramento }));
 
         /// <summary>
         /// Answers SEFAZ's XML of the event (retEventoMDFe).

@@ -95,6 +95,8 @@ namespace WebApi
                 if (string.IsNullOrWhiteSpace(evento.CodigoDaUF) || string.IsNullOrWhiteSpace(evento.CodigoDoMunicipio)
                     || !evento.CodigoDoMunicipio.StartsWith(evento.CodigoDaUF))
                     return "Rejeição: Falha no Schema XML do evento (UF e município de encerramento)";
+                if (evento.DataDoEncerramento == null || evento.DataDoEncerramento > DateTime.Today)
+                    return "Rejeição: Data de encerramento ausente ou posterior à data atual";
                 naSefaz.IsEncerrado = true;
                 return null;
             });

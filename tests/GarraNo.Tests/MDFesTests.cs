@@ -66,7 +66,8 @@ namespace GarraNo.Tests
             public List<CTesDTO.CTeDTO> SelecionaCTes(CTesDTO ctes) => new List<CTesDTO.CTeDTO> { new CTesDTO.CTeDTO { IdCTe = 9701 } };
             public object ApresentaPdf(string fileName) => Pdf = fileName;
             public bool EditaJustificativa(JustificativaDTO justificativa) { justificativa.Texto = "Carga devolvida antes do embarque"; return true; }
-            public DateTime? EditaData(DateTime data) => data;
+            public DateTime? Encerramento;
+            public DateTime? EditaData(DateTime data) => Encerramento ?? data;
             public CondutorDTO SelecionaCondutor() => Condutor;
 
             public bool EditaMDFe(MDFeDTO mdfe)
@@ -120,6 +121,11 @@ namespace GarraNo.Tests
             Assert.Equal("Adição de condutor realizada com sucesso!", servicos.Mensagem);
             Assert.Equal(2, noServidor(linha).Condutores.Count);
 
+            view.Encerramento = DateTime.Today.AddDays(1);
+            vm.EncerraMDFe();
+            Assert.Equal("225 - Rejeição: Data de encerramento ausente ou posterior à data atual", servicos.Mensagem);
+            Assert.Equal("Autorizado", noServidor(linha).SituacaoMDFe);
+            view.Encerramento = null;
             vm.EncerraMDFe();
             Assert.Equal("Encerrado", noServidor(linha).SituacaoMDFe);
         }

@@ -1,3 +1,5 @@
+using System;
+
 namespace DataTransfer.DTO
 {
     /// <summary>
@@ -15,6 +17,7 @@ namespace DataTransfer.DTO
             public string Justificativa { get; set; }
             public string CodigoDaUF { get; set; }
             public string CodigoDoMunicipio { get; set; }
+            public DateTime? DataDoEncerramento { get; set; }
             public string NomeDoCondutor { get; set; }
             public string CpfDoCondutor { get; set; }
         }
